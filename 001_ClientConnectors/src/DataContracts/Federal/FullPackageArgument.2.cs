@@ -1,0 +1,34 @@
+using Evvetia.Common.Infrastructure.Enums.FederalCommon;
+
+namespace ClientConnectors.DataContracts.Federal
+{
+  using System;
+  using System.Numerics;
+  using System.Runtime.Serialization;
+
+  /// <summary>
+  /// Identifies one full package for a download request; it is serializable both as a data contract
+  /// and as a binary object.
+  /// </summary>
+  [DataContract]
+  [Serializable]
+  public class FullPackageArgument
+  {
+
+    [DataMember]
+    public int RegionCode { get; set; }
+    [DataMember]
+    public int StationCode { get; set; }
+    /// <summary>
+    /// BigInteger, because package numbers can exceed the range of long.
+    /// </summary>
+    [DataMember]
+    public BigInteger PackageNumber { get; set; }
+    [DataMember]
+    public int InvoiceNumber { get; set; }
+    [DataMember]
+    public FiltrFullPackageArguments PackageArg { get; set; }
+    [DataMember]
+    public FullPackageLanguageTypes LanguageType { get; set; }
+  }
+}

@@ -1,0 +1,11 @@
+namespace ClientConnectors.DataContracts.Federal
+{
+  /// <summary>
+  /// Kind of downloadable file: a package or a PDF archive.
+  /// </summary>
+  public enum FullPackageType
+  {
+    Ipem,
+    PdfArchive
+  }
+}

@@ -1,0 +1,25 @@
+namespace Evvetia.DataTransfer
+{
+
+    /// <summary>
+    /// Steps of one client upload: a header first, then chunks, ending with the last chunk.
+    /// </summary>
+    public enum DataTransferCommand
+    {
+        /// <summary>
+        /// Отправка заголовка
+        /// </summary>
+        ClientSendHeader,
+
+        /// <summary>
+        /// Отправка куска данных на сервер
+        /// </summary>
+        ClientSendChunkData,
+
+        /// <summary>
+        /// Отправка последнего куска данных
+        /// </summary>
+        ClientSendLastChunk,
+    }
+
+}

@@ -1,0 +1,65 @@
+using System.ComponentModel;
+
+namespace Evvetia.DataTransfer
+{
+    public enum ServerConnectionState
+    {
+        /// <summary>
+        /// Descriptions are the user-facing status texts.
+        /// </summary>
+        [Description("-")]
+        None,
+        [Description("Хранилище бланков не задано")]
+        StorageNotset,
+
+        [Description("Устанавливаем соединение")]
+        StartConnect,
+
+        [Description("Cоединение установлено")]
+        Connnect,
+        [Description("Нет соединения")]
+        Disconnect,
+        /// <summary>
+        /// Despite its name, the text reports missing portal access rights.
+        /// </summary>
+        [Description("У вас нет прав доступа к порталу")]
+        CertificateNotFound,
+        [Description("Портал выключен")]
+        Disable
+    }
+
+    public enum StateAutorization
+    {
+        [Description("Токен найден")]
+        Container,
+        /// <summary>
+        /// Covers both a missing token and a wrong password.
+        /// </summary>
+        [Description("Токен не найден или указан неверный пароль")]
+        NullContainer,
+        [Description("Передача данных завершена")]
+        UploadEnd,
+        [Description("Передача данных запущена")]
+        UploadStart,
+        [Description("Передача данных остановлена")]
+        UploadStop
+    }
+
+    public enum ServiceState
+    {
+        [Description("Хранилище бланков не задано")]
+        StorageNotset,
+        [Description("Сервис работает")]
+        Ok
+    }
+
+    /// <summary>
+    /// Short error codes, separate from the status enums.
+    /// </summary>
+    public enum ErrorState
+    {
+        None,
+        Disconnect,
+        CertNotFound
+    }
+}

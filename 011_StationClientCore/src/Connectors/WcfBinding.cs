@@ -1,0 +1,95 @@
+namespace StationClient.Core.Connectors
+{
+    using ClientConnectors.Connectors;
+    using global::Autofac;
+    using global::Autofac.Integration.Wcf;
+    using System;
+    using System.Linq;
+    using System.ServiceModel;
+    using System.ServiceModel.Description;
+
+    public class WcfBinding
+    {
+		/// <summary>
+		/// Registers a shared channel factory for T and a per-resolve channel with user
+		/// credentials, falling back to the stub.
+		/// </summary>
+		public static void BuildWcf<T>(ContainerBuilder builder, string serviceName, T nullProxy)
+        {
+            BuildWcfHttps<T>(builder, serviceName, nullProxy);
+        }
+
+        private static void BuildWcfHttps<T>(ContainerBuilder builder, string serviceName, T nullProxy)
+        {
+            builder.Register(c =>
+            {
+                var httpBinding = new BasicHttpBinding();
+                // Transport security with Basic auth, so the endpoint address must use HTTPS.
+                httpBinding.Security.Mode = BasicHttpSecurityMode.Transport;
+                httpBinding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
+                httpBinding.Security.Transport.ProxyCredentialType = HttpProxyCredentialType.None;
+                httpBinding.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
+                httpBinding.MaxReceivedMessageSize = int.MaxValue;
+                httpBinding.SendTimeout = httpBinding.OpenTimeout = TimeSpan.FromMinutes(5);
+                // Quotas are raised to the maximum so large package chunks and date lists are not
+                // rejected.
+                httpBinding.MaxBufferPoolSize = httpBinding.ReaderQuotas.MaxDepth = httpBinding.ReaderQuotas.MaxStringContentLength =
+                    httpBinding.ReaderQuotas.MaxArrayLength = httpBinding.ReaderQuotas.MaxBytesPerRead = httpBinding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
+
+                return new ChannelFactory<T>(httpBinding);
+            }).SingleInstance();
+
+			builder.Register((c, p) =>
+			{
+				try
+				{
+					EndpointAddressArgument endpointAddress = null;
+					// то что используется, если определено в регистраторе
+					if (p.Any() && p.FirstOrDefault() is NamedParameter np)
+					{
+						endpointAddress = np.Value as EndpointAddressArgument;
+					}
+					else
+					{
+						// пытаемся попробовать считать из настроек адресата
+						endpointAddress = c.ResolveNamed(serviceName, typeof(EndpointAddressArgument)) as EndpointAddressArgument;
+					}
+
+					endpointAddress.ServiceName = serviceName;
+					if (!c.IsRegisteredWithKey(serviceName, typeof(EndpointAddressArgument)))
+						return default(T);
+
+					EndpointAddress address = c.Resolve<EndpointAddressMiddle>()
+							.Get(endpointAddress);
+
+					// When the address is the null address, the given stub is returned instead of
+					// opening a channel.
+					if (address.Uri == EndpointAddressMiddle.NullAddress)
+						return nullProxy;
+
+					LocalCredentials localCredentials = c.Resolve<LocalCredentials>();
+					ChannelFactory<T> factory = c.Resolve<ChannelFactory<T>>();
+					// сбрасываем фабрику
+					ClientCredentials browserClientCredentials = factory.Endpoint.Behaviors.Find<ClientCredentials>();
+					if (browserClientCredentials != null)
+					{
+						factory.Endpoint.Behaviors.Remove(browserClientCredentials);
+					}
+
+					ClientCredentials clientCredentials = new ClientCredentials();
+					clientCredentials.UserName.UserName = localCredentials.UserName;
+					clientCredentials.UserName.Password = localCredentials.Password;
+
+					factory.Endpoint.Behaviors.Add(clientCredentials);
+					return factory.CreateChannel(address);
+				}
+				catch (Exception)
+				{
+					// Any failure, including a missing address, resolves to null rather than
+					// throwing to the caller.
+					return default(T);
+				}
+			}).As<T>().UseWcfSafeRelease();
+        }
+    }
+}

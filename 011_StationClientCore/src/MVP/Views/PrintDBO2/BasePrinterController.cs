@@ -1,0 +1,69 @@
+using Foxit.PDF.Printing;
+using Evvetia.Common.AutofacImpl;
+using Evvetia.Common.Infrastructure;
+using System;
+using System.Drawing.Printing;
+namespace StationClient.Core.MVP.Views.PrintDBO2
+{
+    public abstract class BasePrinterController
+    {
+        protected PrintJob _job;
+        protected ILogger Logger { get { return AutofacBuilder.Get<ILogger>(); } }
+
+        /// <summary>
+        /// The static constructor runs once per process, before the first controller is built, so
+        /// the license is added before any PrintJob is used.
+        /// </summary>
+        static BasePrinterController()
+        {
+            PrintJob.AddLicense(@"YOUR_FOXIT_LICENSE_KEY");
+        }
+
+        protected PrintDocument Document { get; set; }
+        public PrinterSettings PrinterSettings { get; set; }
+
+        /// <summary>
+        /// Defaults to true, so printing proceeds without a prompt unless the caller assigns its
+        /// own handler.
+        /// </summary>
+        public Func<string, string, bool> ActionMessage = (a, b) => { return true; };
+
+        protected BasePrinterController(bool landscape)
+        {
+            PrinterSettings = new PrinterSettings()
+            {
+                Copies = 1,
+                PrintToFile = false,
+                PrintRange = PrintRange.AllPages,
+                Duplex = Duplex.Simplex
+            };
+
+            PrinterSettings.DefaultPageSettings.Landscape = landscape;
+            PrinterSettings.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
+
+            // RawKind 9 is the System.Drawing PaperKind value for A4; Width and Height are in
+            // hundredths of an inch, so 827 x 1169 is 8.27 x 11.69 inches (210 x 297 mm).
+            var paperFormat = new PaperSize { RawKind = 9, Width = 827, Height = 1169 };
+            PrinterSettings.DefaultPageSettings.PaperSize = paperFormat;
+
+            Document = new PrintDocument
+            {
+                PrinterSettings = PrinterSettings,
+                PrintController = new StandardPrintController(),
+                DocumentName = Guid.NewGuid().ToString()
+            };
+        }
+
+        public void SetPrinter(string printerName)
+        {
+            PrinterSettings.PrinterName = printerName;
+        }
+
+        protected void PrintDocument(String name)
+        {
+            // _job must be assigned by the derived class before this is called; the name argument
+            // is not used.
+            _job.Print();
+        }
+    }
+}
