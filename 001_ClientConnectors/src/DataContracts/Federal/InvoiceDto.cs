@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 
 using Evvetia.Entities.Packages;
@@ -61,5 +62,14 @@ namespace ClientConnectors.DataContracts.Federal
         /// </summary>
         [DataMember]
         public bool InvoiceDublicate { get; set; }
+
+        [DataMember]
+        public DateTime CreateDateUtc { get; set; }
+
+        [DataMember]
+        public DateTime? CloseDateUtc { get; set; }
+
+        [DataMember]
+        public InvoicePackagesDto[] InvoicePackages { get; set; }
     }
 }

@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Threading.Tasks;
 using ClientConnectors.DataContracts.Federal;
 using ClientConnectors.ServiceInterfaces;
+using InvoicesArg = ClientConnectors.ServiceInterfaces.InvoicesArg;
 using Evvetia.Common.Entitis;
 using Evvetia.Common.Helper;
 using Evvetia.Common.Infrastructure;

@@ -1,6 +1,7 @@
 using ClientConnectors.Connectors;
 using ClientConnectors.DataContracts.Federal;
 using ClientConnectors.ServiceInterfaces;
+using InvoicesArg = ClientConnectors.ServiceInterfaces.InvoicesArg;
 using ClientConnectors.ServiceInterfaces.MainStation;
 using Files.Core;
 using Evvetia.Common;
