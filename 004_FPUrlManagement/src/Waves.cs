@@ -16,6 +16,7 @@ namespace FP.UrlManagement
         [Custom("https://test-storage-ppe.exam-portal.example")]
         [Description("Апробации")]
         Main = 2,
+        FirstWave = Main,
         [Custom("https://storage-ppe.exam-portal.example")]
         [Description("Экзамены")]
         AfterMain = 3,

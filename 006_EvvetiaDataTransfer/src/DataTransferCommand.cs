@@ -15,6 +15,7 @@ namespace Evvetia.DataTransfer
         /// Отправка куска данных на сервер
         /// </summary>
         ClientSendChunkData,
+        ClientSendChunk = ClientSendChunkData,
 
         /// <summary>
         /// Отправка последнего куска данных

@@ -14,18 +14,25 @@ namespace Evvetia.DataTransfer
 
         [Description("Устанавливаем соединение")]
         StartConnect,
+        Connecting = StartConnect, Activating = StartConnect, Reconnect = StartConnect,
 
         [Description("Cоединение установлено")]
         Connnect,
+        Connected = Connnect, FullConnected = Connnect, Ok = Connnect, Ready = Connnect, Active = Connnect, Available = Connnect,
+        Worked = Connnect, Tested = Connnect, SuccessfulCheckOfConnection = Connnect,
         [Description("Нет соединения")]
         Disconnect,
+        NoConnection = Disconnect, NotConnected = Disconnect, Disconnected = Disconnect, NotAvailable = Disconnect, CantConnectByWcfException = Disconnect,
         /// <summary>
         /// Despite its name, the text reports missing portal access rights.
         /// </summary>
         [Description("У вас нет прав доступа к порталу")]
         CertificateNotFound,
         [Description("Портал выключен")]
-        Disable
+        Disable,
+        [Description("произошла ошибка")]
+        Error,
+        FaultConnected = Error, BadReceived = Error
     }
 
     public enum StateAutorization
@@ -60,6 +67,7 @@ namespace Evvetia.DataTransfer
     {
         None,
         Disconnect,
-        CertNotFound
+        CertNotFound,
+        Default = None, Error = Disconnect, Warning = CertNotFound
     }
 }

@@ -223,7 +223,6 @@ namespace StationClient.Core
                     lbl.Image = Resources.wait;
                     break;
                 case ServerConnectionState.NotAvailable:
-                case ServerConnectionState.Disconnected:
                     lbl.Image = Resources.ball_red;
                     break;
                 case ServerConnectionState.Connected:
@@ -288,6 +287,7 @@ namespace StationClient.Core
             _qualeRexManager = AutofacBuilder.Get<IQualeRexManager>();
             _qualeRexManager.OnConnectionStateChanged += _qualeRexManager_OnConnectionTypeChanged;
             _qualeRexManager.OnConnectionTypeChanged += _qualeRexManager_OnConnectionTypeChanged;
+            _qualeRexManager.OnFullPackageAdressChange += (url, state) => this.DoInvoke(() => _qualeRexManager_OnFullPackageAdressChange(url, state));
             _qualeRexManager.Start();
 
             #region RefreshInfo
@@ -400,6 +400,7 @@ namespace StationClient.Core
                 tssFullPackage.Image = Resources.ball_red;
             }
             tssFullPackage.Text = "сервис выдачи ЭМ";
+            tssFullPackage.Visible = true;
         }
 
         /// <summary>

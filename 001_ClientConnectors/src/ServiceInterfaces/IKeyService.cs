@@ -71,15 +71,15 @@ namespace ClientConnectors.ServiceInterfaces
     void SendExamStatus(int regionCode, int stationCode, DateTime examDate, int[] statuses, string fio);
 
     /// <summary>
-    /// Out parameters return the blank wave and the statistic id; keep the id for
+    /// Ref parameters return the blank wave and the statistic id; keep the id for
     /// SetDboStatisticStatus.
     /// </summary>
     [OperationContract]
     IEnumerable<string> GetDboNumbers(int regionCode, int stationCode, int blankCount, BlankKind blankType,
-      out int blankTypeWave, out int dboStatisticId);
+      ref int blankTypeWave, ref int dboStatisticId);
 
     [OperationContract]
-    string GetDboInformation(int regionCode, int stationCode, out bool activeChina, out bool activePhysics);
+    string GetDboInformation(int regionCode, int stationCode, ref bool activeChina, ref bool activePhysics);
 
     [OperationContract]
     IEnumerable<DboBlankStatisticItem> GetDboStatistics(int regionCode, int stationCode);

@@ -10,7 +10,8 @@ namespace Evvetia.DataTransfer.HttpBindings
     {
         Basic, 
         Ws,
-        Transport
+        Transport,
+        Static = Basic, Dynamic = Ws
     }
     interface IHttpBindings : IDisposable
     {

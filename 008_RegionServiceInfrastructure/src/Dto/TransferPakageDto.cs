@@ -48,6 +48,7 @@ namespace RegionService.Infrastructure.Dto
     {
         [Description("Передано")] Done = 0,
         [Description("Ошибка при сохранении")] Error = 1,
-        [Description("Заголовок файла не найден")] HeaderNotFound = 2
+        [Description("Заголовок файла не найден")] HeaderNotFound = 2,
+        Success = Done
     }
 }

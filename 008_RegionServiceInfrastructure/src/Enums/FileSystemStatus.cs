@@ -24,6 +24,7 @@ namespace RegionService.Infrastructure.Enums
         [Description("Ошибка сервиса")]
         ErrorOnServer = 8,
         [Description("Ошибка клиента")]
-        ErrorOnClient = 16
+        ErrorOnClient = 16,
+        DeleteOnService = DeleteService, Delete = DeleteClient, Locked = DeleteClient, LockByTransfer = DeleteClient
     }
 }

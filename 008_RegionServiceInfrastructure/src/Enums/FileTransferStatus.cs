@@ -33,6 +33,8 @@ namespace RegionService.Infrastructure.Enums
         [Description("Ошибка клиента")]
         ErrorOnClient = 4096,
         [Description("Подтвержден")]
-        RegionConfirm = 16384
+        RegionConfirm = 16384,
+        Undefined = Empty, Loaded = Wait, Sending = InProgress, Transfers = InProgress, Transfering = InProgress, Stopped = Stop, Pause = Stop,
+        Uploaded = Send, Success = SaveOk, Accepted = RegionConfirm, Ready = NeedRepeat, Duplicated = NeedRepeat
     }
 }

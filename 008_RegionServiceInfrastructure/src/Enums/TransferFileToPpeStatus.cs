@@ -29,6 +29,9 @@ namespace RegionService.Infrastructure.Enums
         [Description("Ошибка сервиса")]
         ErrorOnServer = 2048,
         [Description("Ошибка клиента")]
-        ErrorOnClient = 4096
+        ErrorOnClient = 4096,
+        Normal = Empty, Supported = Send, Supports = Send, Loading = InProgress, Paused = Stop, BreakUserLoop = Stop, ForceStop = Stop, Force = StopRcoi,
+        FileModified = ReadyToDownload, Deleted = DeletedOnClient, FileDelete = DeletedOnClient, SavedToStation = SaveOk,
+        Broken = ErrorOnServer, Error_Get_File = ErrorOnClient, RenameError = ErrorOnClient
     }
 }

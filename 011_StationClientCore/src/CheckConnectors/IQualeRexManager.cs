@@ -37,21 +37,28 @@ namespace StationClient.Core.CheckConnectors
 
         /// <summary>
         /// timeout defaults to 120, and uri, login, password and settings default to null.
+        /// serviceTimeout, when given, replaces timeout; doWaitReceipt passes errors to the caller
+        /// as throwException does.
         /// </summary>
         TResult Execute<TContract, TResult>(Func<TContract, TResult> command, bool showError = false, int timeout = 120, string uri = null, bool throwException = false,
-           string login = null, string password = null, SettingsStation settings = null);
+           string login = null, string password = null, SettingsStation settings = null, int? serviceTimeout = null, bool doWaitReceipt = false);
 
         TResult Execute<TContract, TResult>(IWin32Window owner, Func<TContract, TResult> command, bool showError = false, int timeout = 120, string uri = null, bool throwException = false,
             string login = null, string password = null, SettingsStation settings = null);
 
         /// <summary>
-        /// Unlike the Func overloads, the Action overloads take no uri argument.
+        /// Unlike the Func overloads, the Action overloads take no uri argument. timeoutSecond, when
+        /// given, replaces timeout; doRetrySendCheck passes errors to the caller as throwException
+        /// does; no answers are cached, so useCache changes nothing.
         /// </summary>
         void Execute<TContract>(Action<TContract> command, bool showError = false, int timeout = 120, bool throwException = false, string login = null, string password = null,
-            SettingsStation settings = null);
+            SettingsStation settings = null, bool useCache = false, int? timeoutSecond = null, bool doRetrySendCheck = false);
 
+        /// <summary>
+        /// ignoreException only logs a failure: no error window and no exception to the caller.
+        /// </summary>
         void Execute<TContract>(IWin32Window owner, Action<TContract> command, bool showError = false, int timeout = 120, bool throwException = false, string login = null,
-            string password = null, SettingsStation settings = null);
+            string password = null, SettingsStation settings = null, bool ignoreException = false);
 
         void ResetCurrentConnection();
 

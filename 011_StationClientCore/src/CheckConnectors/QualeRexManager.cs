@@ -265,9 +265,9 @@ namespace StationClient.Core.CheckConnectors
         /// <summary>
         /// Запрос данных от службы
         /// </summary>
-        public TResult Execute<TContract, TResult>(Func<TContract, TResult> command, bool showError = false, int timeout = 120, string uri = null, bool throwException = false, string login = null, string password = null, SettingsStation settings = null)
+        public TResult Execute<TContract, TResult>(Func<TContract, TResult> command, bool showError = false, int timeout = 120, string uri = null, bool throwException = false, string login = null, string password = null, SettingsStation settings = null, int? serviceTimeout = null, bool doWaitReceipt = false)
         {
-            return Execute(null, command, showError, timeout, uri, throwException, login, password, settings);
+            return Execute(null, command, showError, serviceTimeout ?? timeout, uri, throwException || doWaitReceipt, login, password, settings);
         }
         
         /// <summary>
@@ -331,14 +331,14 @@ namespace StationClient.Core.CheckConnectors
         /// <summary>
         /// Запрос данных от службы
         /// </summary>
-        public void Execute<TContract>(Action<TContract> command, bool showError = false, int timeout = 120, bool throwException = false, string login = null, string password = null, SettingsStation settings = null)
+        public void Execute<TContract>(Action<TContract> command, bool showError = false, int timeout = 120, bool throwException = false, string login = null, string password = null, SettingsStation settings = null, bool useCache = false, int? timeoutSecond = null, bool doRetrySendCheck = false)
         {
-            Execute(null, command, showError, timeout, throwException, login, password, settings);
+            Execute(null, command, showError, timeoutSecond ?? timeout, throwException || doRetrySendCheck, login, password, settings);
         }
         /// <summary>
         /// Запрос данных от службы
         /// </summary>
-        public void Execute<TContract>(IWin32Window owner, Action<TContract> command, bool showError = false, int timeout = 120, bool throwException = false, string login = null, string password = null, SettingsStation settings = null)
+        public void Execute<TContract>(IWin32Window owner, Action<TContract> command, bool showError = false, int timeout = 120, bool throwException = false, string login = null, string password = null, SettingsStation settings = null, bool ignoreException = false)
         {
             IQualeRexConnector baseConnector = null;
             ConnectionProxy<TContract> proxy = null;
@@ -354,11 +354,11 @@ namespace StationClient.Core.CheckConnectors
             }
             catch (Exception e)
             {
-                if (throwException)
+                if (throwException && !ignoreException)
                 {
                     throw;
                 }                
-                if (showError && owner is UserControl)
+                if (showError && !ignoreException && owner is UserControl)
                 {
                     ((UserControl)owner).DoInvoke(() => ProcessException(e, owner));
                 }

@@ -9,6 +9,7 @@ namespace StationClient.Core.Utils
         Error,
         Warning,
         NotSert,
-        Problem
+        Problem,
+        Sign = Success
     }
 }

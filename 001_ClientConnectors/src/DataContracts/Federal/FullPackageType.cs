@@ -6,6 +6,7 @@ namespace ClientConnectors.DataContracts.Federal
   public enum FullPackageType
   {
     Ipem,
-    PdfArchive
+    PdfArchive,
+    Pdf = PdfArchive
   }
 }

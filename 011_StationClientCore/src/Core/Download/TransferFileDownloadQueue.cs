@@ -19,6 +19,7 @@ using StationClient.Core.Utils;
 namespace StationClient.Core.Core.Download
 {
     using ClientConnectors.Connectors;
+    using ClientConnectors.Utils;
     /// <summary>
     /// Прокси для выгрузки файлов из регионального сервиса
     /// </summary>

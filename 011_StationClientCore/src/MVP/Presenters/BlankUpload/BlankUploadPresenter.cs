@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using ClientConnectors.Connectors;
 using ClientConnectors.DataContracts.Federal;
 using ClientConnectors.ServiceInterfaces;
+using ClientConnectors.Utils;
 using CommonServiceLocator;
 using Data.Transfer.Enities;
 using Files.Core;
@@ -461,7 +462,7 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
                     Thread.Sleep(TimeSpan.FromSeconds(3));
                 }
 
-                foreach (var task in data.OrderBy(x => x.Date))
+                foreach (var task in data.OrderBy(x => x.CreateDate))
                 {                    
                     if (task.NeedUpload())
                     {

@@ -8,6 +8,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 	using ClientConnectors.Connectors;
 	using ClientConnectors.DataContracts.Federal;
 	using ClientConnectors.ServiceInterfaces;
+	using ClientConnectors.Utils;
 	using CommonServiceLocator;
 	using Core;
 	using Core.Cache;

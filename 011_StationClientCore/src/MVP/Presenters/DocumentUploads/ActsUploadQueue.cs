@@ -83,7 +83,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 
                 // The checksum is computed from the same bytes that are sent, so the service can
                 // compare the two on receipt.
-                if (!_qualeRexManager.Execute(c => c.SendAct(item.Report, item.Filename, md5, item.Data), false))
+                if (!_qualeRexManager.Execute<IKeyService, bool>(c => c.SendAct(item.Report, item.Filename, md5, item.Data), false))
                 {
                     _logger.Info("Ошибка при передаче файла: {0}, {1}", item.Report.ExamDate, item.Filename);
                     // A failed send does not return here, so the station report date below is

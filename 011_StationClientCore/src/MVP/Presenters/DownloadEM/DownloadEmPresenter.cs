@@ -450,8 +450,7 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
         void _checkConnector_OnConnectionChange(object sender, FederalConnectionStateChangedEventArgs e)
         {
             this._connectionStatus = e.CurrentState;
-            // The connection flag is passed in the isReserve position of this overload.
-            RefreshAuthorizedState(this._authorizationHelper != null && this._authorizationHelper.IsAuthorized, e.CurrentState == ServerConnectionState.Connected);
+            RefreshAuthorizedState();
         }
         private void View_Load(object sender, EventArgs e)
         {

@@ -817,8 +817,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
 
         private void RefreshAuthorizedState(bool? isAuthorized, bool isReserve)
         {
-            // The controls count as connected only when the federal manager is in the Ok state;
-            // Ready does not count here.
+            // The controls count as connected only when the federal manager is in the Ok state.
             View.RefreshControlsState(isAuthorized != null && isAuthorized.Value
                 , _qualeRexManager.State == ServerConnectionState.Ok, isReserve);
         }

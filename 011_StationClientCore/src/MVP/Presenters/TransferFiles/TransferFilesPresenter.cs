@@ -1,4 +1,5 @@
 using ClientConnectors.Connectors;
+using ClientConnectors.Utils;
 using FP.UrlManagement;
 using Evvetia.Common;
 using Evvetia.Common.Configurations;
