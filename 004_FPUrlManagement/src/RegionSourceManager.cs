@@ -112,8 +112,10 @@ namespace FP.UrlManagement
         {
             if (_regionSources == null)
             {
-                // A missing "RegionSources" setting fails here, before any lookup.
-                _regionSources = ReadFromString(ConfigurationManager.AppSettings["RegionSources"].DecryptAsUnicode());
+                // A missing "RegionSources" setting gives an empty table, so every region gets the
+                // defaults below.
+                var setting = ConfigurationManager.AppSettings["RegionSources"];
+                _regionSources = setting == null ? new Dictionary<int, RegionSource>() : ReadFromString(setting.DecryptAsUnicode());
             }
 
             if (_regionSources.TryGetValue(regionCode, out var res))

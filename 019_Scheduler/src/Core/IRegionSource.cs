@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Scheduler.Core
+{
+    public interface IRegionSource
+    {
+        IEnumerable<ScheduleRegion> GetRegions();
+    }
+}
