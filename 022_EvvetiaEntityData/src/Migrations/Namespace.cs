@@ -1,0 +1,5 @@
+// FullPackageMetadata and FullPackageNumbers import this namespace but use nothing from it; the
+// declaration lets that using directive resolve.
+namespace Evvetia.EntityData.Migrations
+{
+}
