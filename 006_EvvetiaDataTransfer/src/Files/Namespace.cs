@@ -1,0 +1,5 @@
+// SeatingFileInfo imports this namespace but uses nothing from it; the declaration lets that using
+// directive resolve.
+namespace Evvetia.DataTransfer.Files
+{
+}
