@@ -2,6 +2,7 @@ using Clients.Common.Interfaces;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Exceptions;
 using Evvetia.Common.Extensions;
+using Evvetia.Common.Infrastructure.Enums;
 using Evvetia.DataTransfer;
 using RegionService.Infrastructure.Enums;
 using StationClient.Core.DatabaseEntities;
@@ -192,6 +193,24 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             if (dr == DialogResult.OK && OnUploadVoiceFiles != null)
             {
                 OnUploadVoiceFiles(control.Files, control.Comment);
+            }
+        }
+
+        /// <summary>
+        /// Кнопка - Бланки: packages with blanks (.bnk), test packages included.
+        /// </summary>
+        private void btnBlanks_Click(object sender, EventArgs e)
+        {
+            var control = AutofacBuilder.Get<IBlankUploadFileSelector>();
+            control.Control.Dock = DockStyle.Fill;
+            control.ValidTypes = new[] { TypeFile.Blank, TypeFile.OtherFiles };
+            control.Clear();
+
+            var dr = FormViewer.ShowModal(this, control.Control, "Подготовка пакетов с бланками участников для передачи", null, null);
+
+            if (dr == DialogResult.OK)
+            {
+                OnUploadFiles?.Invoke(control.FileNames, control.Comment);
             }
         }
 

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Evvetia.Common.Dialog
+{
+    /// <summary>
+    /// Выбор съёмного накопителя: lists the removable drives that are ready.
+    /// </summary>
+    public partial class SelectDriveDialog : Form
+    {
+        public SelectDriveDialog()
+        {
+            InitializeComponent();
+        }
+
+        public string HeaderText
+        {
+            get => _lblHeader.Text;
+            set => _lblHeader.Text = value;
+        }
+
+        /// <summary>Root of the chosen drive (DriveInfo.Name); null when none is chosen.</summary>
+        public string SelectedDrive => (_lbDrives.SelectedItem as DriveItem)?.Drive.Name;
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            RefreshDrives();
+        }
+
+        private void RefreshDrives()
+        {
+            _lbDrives.Items.Clear();
+            foreach (var drive in DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.Removable && x.IsReady))
+                _lbDrives.Items.Add(new DriveItem(drive));
+            if (_lbDrives.Items.Count > 0)
+                _lbDrives.SelectedIndex = 0;
+            _btnOk.Enabled = _lbDrives.SelectedItem != null;
+        }
+
+        private void _lbDrives_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            _btnOk.Enabled = _lbDrives.SelectedItem != null;
+        }
+
+        private void _btnRefresh_Click(object sender, EventArgs e)
+        {
+            RefreshDrives();
+        }
+
+        private class DriveItem
+        {
+            public DriveItem(DriveInfo drive)
+            {
+                Drive = drive;
+            }
+
+            public DriveInfo Drive { get; }
+
+            public override string ToString()
+            {
+                return string.IsNullOrEmpty(Drive.VolumeLabel) ? Drive.Name : $"{Drive.Name} ({Drive.VolumeLabel})";
+            }
+        }
+    }
+}
