@@ -1,0 +1,14 @@
+namespace Data.Transfer.Enities
+{
+    /// <summary>
+    /// An auditorium's KEGE (computer exam) answers: the number of works and of expected participants.
+    /// </summary>
+    public class KegeAuditoryPackage : IAuditoryPackage
+    {
+        public int AuditoryCode { get; set; }
+
+        public int WorksCount { get; set; }
+
+        public int? ParticipantCount { get; set; }
+    }
+}
