@@ -1,4 +1,5 @@
 using Db4objects.Db4o.Config.Attributes;
+using JetBrains.Annotations;
 using StationClient.Annotations;
 using System;
 using System.ComponentModel;
