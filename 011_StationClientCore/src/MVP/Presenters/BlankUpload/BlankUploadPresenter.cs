@@ -554,7 +554,7 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
                             CommentPPE = commentFiles,
                             TypeFile = metaData.File,
                             CreateDate = metaData.CreateDate,
-                            ExamDate = DateTime.Parse(metaData.ExamDate),
+                            ExamDate = DateTime.ParseExact(metaData.ExamDate, "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture),
                             SubjectCode = metaData.SubjectCode,
                             SubjectName = metaData.SubjectName,
                             RegionCode = metaData.RegionCode,
