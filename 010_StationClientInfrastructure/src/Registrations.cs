@@ -42,6 +42,7 @@ using StationClient.Core.MVP.Views.PrintDBO2;
 using StationClient.Core.MVP.Views.UploadKey;
 using StationClient.Core.Services;
 using StationClient.Core.Utils;
+using RegionService.Interfaces;
 using RegionCheckConnectionConnector = ClientConnectors.Connectors.RegionCheckConnectionConnector;
 
 namespace StationClient.Infrastructure

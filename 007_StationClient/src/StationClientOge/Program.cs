@@ -67,8 +67,8 @@ internal static class Program
       // The protocol is always HTTPS. The URL is FullPackageUrl when it is not null, otherwise
       // FederalAdress.
       cnf.CreateMap<SettingsStation, EndpointAddressArgument>()
-         .ForMember(arg => arg.Protocol, o => { o.UseValue(HttpProtocol.Https); })
-         .ForMember(arg => arg.Url, o => { o.ResolveUsing(f => f.FullPackageUrl ?? f.FederalAdress); })
+         .ForMember(arg => arg.Protocol, o => { o.MapFrom(f => HttpProtocol.Https); })
+         .ForMember(arg => arg.Url, o => { o.MapFrom(f => f.FullPackageUrl ?? f.FederalAdress); })
          .ForMember(arg => arg.UseProxy, o => o.MapFrom(f => f.UseProxy))
          .ForMember(arg => arg.ProxyLogin, o => o.MapFrom(f => f.ProxyLogin))
          .ForMember(arg => arg.ProxyPassword, o => o.MapFrom(f => f.ProxyPassword));

@@ -1,0 +1,9 @@
+namespace Evvetia.Common.WMI
+{
+    /// <summary>
+    /// Registered by Registrations as one shared instance; no caller uses a member of it.
+    /// </summary>
+    public interface IUsbPrinterResolver
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Evvetia.Common.WMI
+{
+    /// <inheritdoc cref="IUsbPrinterResolver"/>
+    public class UsbPrinterResolver : IUsbPrinterResolver
+    {
+    }
+}

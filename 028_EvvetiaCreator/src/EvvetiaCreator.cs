@@ -1,0 +1,7 @@
+namespace Evvetia.Creator
+{
+    /// <inheritdoc cref="IEvvetiaCreator"/>
+    public class EvvetiaCreator : IEvvetiaCreator
+    {
+    }
+}
