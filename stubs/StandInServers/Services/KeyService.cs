@@ -1,0 +1,94 @@
+// Stand-in for the federal portal's KeyService.svc.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
+using ClientConnectors.DataContracts.Federal;
+using ClientConnectors.Entities;
+using ClientConnectors.ServiceInterfaces;
+using Evvetia.Common.Infrastructure.Enums.Common;
+using Evvetia.DataTransfer;
+using Evvetia.ProtocolEntities;
+using Evvetia.ProtocolEntities.Acts;
+using Scheduler.Core.Enums;
+
+namespace StandInServers.Services
+{
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    public partial class KeyService : IKeyService
+    {
+        private readonly StandIn _standIn;
+        private readonly bool _reserve;
+
+        public KeyService(StandIn standIn, bool reserve)
+        {
+            _standIn = standIn;
+            _reserve = reserve;
+        }
+
+        public ServerConnectionState ClientCanConnect() => _standIn.FederalState(_reserve);
+
+        /// <summary>The exam dates of the state, earliest first.</summary>
+        public DateTime[] GetExamDates() => _standIn.Store.Read(s => s.ExamDates.OrderBy(d => d).ToArray());
+
+        public AuthorizationData ResponseAuthorizationData(DateTime examDate, int regionCode, int stationCode, bool getKey, string oid) => throw new NotSupportedException();
+
+        public RegionAdressResult TrySendSettings(string settings, bool confirmIncorrectAdress) => throw new NotSupportedException();
+
+        public bool SendAct(BaseReport baseReportDto, string fileName, string decriptedHash, byte[] data) => throw new NotSupportedException();
+
+        public UploadDataEntities GetUploadData(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public ExamDto[] GetExams() => throw new NotSupportedException();
+
+        public PositionExamDto[] GetPositionExams(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public Dictionary<int, int> GetAvailablePacksCount(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public void ClearCache() => throw new NotSupportedException();
+
+        public ExamStatusEntities[] GetExamStatuses() => throw new NotSupportedException();
+
+        public void SendExamStatus(int regionCode, int stationCode, DateTime examDate, int[] statuses, string fio) => throw new NotSupportedException();
+
+        public IEnumerable<string> GetDboNumbers(int regionCode, int stationCode, int blankCount, BlankKind blankType, ref int blankTypeWave, ref int dboStatisticId) => throw new NotSupportedException();
+
+        public string GetDboInformation(int regionCode, int stationCode, ref bool activeChina, ref bool activePhysics) => throw new NotSupportedException();
+
+        public IEnumerable<DboBlankStatisticItem> GetDboStatistics(int regionCode, int stationCode) => throw new NotSupportedException();
+
+        public void SetDboStatisticStatus(int dboStatisticId, DboStatisticsStatus status) => throw new NotSupportedException();
+
+        public RegionCertificateData GetRegionCertificates(int regionCode, int stationCode) => throw new NotSupportedException();
+
+        public void CancelLastStatus(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public CertificateInfoDto[] GetAuthorizationInfo(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public StatusHistory[] GetStatusHistory(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public void DeleteUploadData(int uploadDataId, string computerUniqueHash) => throw new NotSupportedException();
+
+        public string[] GetUploadedBaseReport(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public UploadHistory[] GetUploadedHistory(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public Tuple<int, int> GetGekInfo(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public SoftVersionDto[] GetVersions() => throw new NotSupportedException();
+
+        public string[] GetFullPackages(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
+
+        public Tuple<byte[], string> GetReserveKey(ReserveKeyArgs argument) => throw new NotSupportedException();
+
+        public ExamType GetExamType() => throw new NotSupportedException();
+
+        public UserContextDto GetCertificateInfo() => throw new NotSupportedException();
+
+        public CertificateInfo[] GetAppointedCertificates(int regionCode, int subjectCode, DateTime examDate, int stationCode) => throw new NotSupportedException();
+
+        public FullPackagesResult<FullPackageDto[]> GetFullPackageDto(FullPackageArgument argument) => throw new NotSupportedException();
+
+        public int GetMaxReserveIK() => throw new NotSupportedException();
+    }
+}
