@@ -46,6 +46,9 @@ namespace StandInServers
         /// <summary>Calls one service runs at a time (Mono keeps a waiting pool thread for each).</summary>
         private const int CallsPerService = 2;
 
+        /// <summary>Mono's table of HTTP listeners is shared by every host in the process and not thread-safe.</summary>
+        private static readonly object HostsLocker = new object();
+
         private readonly StandInOptions _options;
         private readonly List<ServiceHost> _hosts = new List<ServiceHost>();
         private readonly List<ServiceHost> _mainHosts = new List<ServiceHost>();
@@ -212,12 +215,13 @@ namespace StandInServers
             var debug = host.Description.Behaviors.Find<ServiceDebugBehavior>();
             debug.HttpHelpPageEnabled = debug.HttpsHelpPageEnabled = false;
             host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentCalls = CallsPerService, MaxConcurrentSessions = CallsPerService });
-            host.Open();
+            lock (HostsLocker) host.Open();
             return host;
         }
 
         private static void CloseAll(List<ServiceHost> hosts)
         {
+            lock (HostsLocker)
             foreach (var host in hosts)
             {
                 try

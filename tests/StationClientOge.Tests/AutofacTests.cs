@@ -33,6 +33,7 @@ public class WithName
   public string Name { get; }
 }
 
+[Collection(nameof(AutofacBuilder))]
 public class AutofacTests
 {
   [Fact]
