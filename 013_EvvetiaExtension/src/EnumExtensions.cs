@@ -20,7 +20,7 @@ namespace Evvetia.Extension
             var type = value.GetType();
             var name = Enum.GetName(type, value);
             if (name != null || !type.IsDefined(typeof(FlagsAttribute), false))
-                return name != null ? Description(type.GetField(name)) : value.ToString();
+                return name != null ? Description(DescribedField(type, name, value)) : value.ToString();
 
             var bits = ToBits(value);
             var parts = new List<string>();
@@ -71,6 +71,17 @@ namespace Evvetia.Extension
             return enumType.GetFields(BindingFlags.Public | BindingFlags.Static)
                 .Select(f => new EnumDescription(Convert.ToInt32(f.GetValue(null)), Description(f)))
                 .ToList();
+        }
+
+        /// <summary>
+        /// Enum.GetName may name any of several members with one value (an alias such as Paused =
+        /// Stop); the member of that value that has a Description is preferred.
+        /// </summary>
+        private static FieldInfo DescribedField(Type type, string name, Enum value)
+        {
+            return type.GetFields(BindingFlags.Public | BindingFlags.Static)
+                       .FirstOrDefault(f => f.IsDefined(typeof(DescriptionAttribute), false) && Equals(f.GetValue(null), value))
+                   ?? type.GetField(name);
         }
 
         private static string Description(FieldInfo field)
