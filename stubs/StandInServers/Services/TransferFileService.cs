@@ -24,12 +24,6 @@ namespace StandInServers.Services
 
         public DateTime[] GetFileDates() => throw new NotSupportedException();
 
-        public int[] SetState(Dictionary<int, TransferFileToPpeStatus> states, bool updateDB = true, DateTime? changeStatusDate = null) => throw new NotSupportedException();
-
-        public IEnumerable<HeaderTransferFileDto> GetAllTransferFilesToStation(int stationCode) => throw new NotSupportedException();
-
-        public TransferChunkDto GetFileChunk(int transferKey, int lastDownloadedChunk) => throw new NotSupportedException();
-
         public Dictionary<int, string[]> GetUploadedFiles() => throw new NotSupportedException();
 
         public Dictionary<int, string[]> GetUploadedInternetPackages() => throw new NotSupportedException();
