@@ -129,8 +129,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(5, 6);
             this.label1.Name = "label1";
-            this.label1.Padding = new System.Windows.Forms.Padding(0, 0, 0, 4);
-            this.label1.Size = new System.Drawing.Size(89, 17);
+            this.label1.Size = new System.Drawing.Size(89, 13);
             this.label1.TabIndex = 0;
             this.label1.Text = "Дата экзамена:";
             // 
@@ -174,7 +173,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
             this._btnPlay.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this._btnPlay.Margin = new System.Windows.Forms.Padding(3, 0, 5, 0);
             this._btnPlay.Name = "_btnPlay";
-            this._btnPlay.Size = new System.Drawing.Size(120, 33);
+            this._btnPlay.Size = new System.Drawing.Size(100, 33);
             this._btnPlay.TabIndex = 0;
             this._btnPlay.Text = "    Скачать";
             this._btnPlay.UseVisualStyleBackColor = false;
@@ -189,7 +188,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
             this._btnPlayAll.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this._btnPlayAll.Margin = new System.Windows.Forms.Padding(3, 0, 5, 0);
             this._btnPlayAll.Name = "_btnPlayAll";
-            this._btnPlayAll.Size = new System.Drawing.Size(130, 33);
+            this._btnPlayAll.Size = new System.Drawing.Size(115, 33);
             this._btnPlayAll.TabIndex = 1;
             this._btnPlayAll.Text = "    Скачать все";
             this._btnPlayAll.UseVisualStyleBackColor = false;
@@ -204,7 +203,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
             this._btnPause.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this._btnPause.Margin = new System.Windows.Forms.Padding(3, 0, 5, 0);
             this._btnPause.Name = "_btnPause";
-            this._btnPause.Size = new System.Drawing.Size(140, 33);
+            this._btnPause.Size = new System.Drawing.Size(125, 33);
             this._btnPause.TabIndex = 2;
             this._btnPause.Text = "    Приостановить";
             this._btnPause.UseVisualStyleBackColor = false;
@@ -219,7 +218,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
             this._btnSave.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this._btnSave.Margin = new System.Windows.Forms.Padding(3, 0, 5, 0);
             this._btnSave.Name = "_btnSave";
-            this._btnSave.Size = new System.Drawing.Size(125, 33);
+            this._btnSave.Size = new System.Drawing.Size(105, 33);
             this._btnSave.TabIndex = 3;
             this._btnSave.Text = "    Сохранить";
             this._btnSave.UseVisualStyleBackColor = false;
@@ -234,7 +233,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
             this._btnSaveInternetPackage.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this._btnSaveInternetPackage.Margin = new System.Windows.Forms.Padding(3, 0, 5, 0);
             this._btnSaveInternetPackage.Name = "_btnSaveInternetPackage";
-            this._btnSaveInternetPackage.Size = new System.Drawing.Size(150, 33);
+            this._btnSaveInternetPackage.Size = new System.Drawing.Size(135, 33);
             this._btnSaveInternetPackage.TabIndex = 4;
             this._btnSaveInternetPackage.Text = "    Интернет-пакеты";
             this._btnSaveInternetPackage.UseVisualStyleBackColor = false;
@@ -249,7 +248,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
             this._btnDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this._btnDelete.Margin = new System.Windows.Forms.Padding(3, 0, 5, 0);
             this._btnDelete.Name = "_btnDelete";
-            this._btnDelete.Size = new System.Drawing.Size(115, 33);
+            this._btnDelete.Size = new System.Drawing.Size(95, 33);
             this._btnDelete.TabIndex = 5;
             this._btnDelete.Text = "    Удалить";
             this._btnDelete.UseVisualStyleBackColor = false;
@@ -264,7 +263,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
             this._btnRefresh.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this._btnRefresh.Margin = new System.Windows.Forms.Padding(3, 0, 5, 0);
             this._btnRefresh.Name = "_btnRefresh";
-            this._btnRefresh.Size = new System.Drawing.Size(120, 33);
+            this._btnRefresh.Size = new System.Drawing.Size(105, 33);
             this._btnRefresh.TabIndex = 6;
             this._btnRefresh.Text = "    Обновить";
             this._btnRefresh.UseVisualStyleBackColor = false;
