@@ -281,7 +281,7 @@ internal sealed class MonitoringRun : IDisposable
   }
 
   /// <summary>Program.cs's mapping; AutoMapper's static mapper is set once per process.</summary>
-  private static void InitMapper()
+  internal static void InitMapper()
   {
     lock (MapperLock)
     {

@@ -89,7 +89,7 @@ namespace StationClient.Core.Dialogs
             this._clmnSent.DataPropertyName = "BlanksHasBeenSent";
             this._clmnSent.HeaderText = "Бланки переданы";
             this._clmnSent.Name = "_clmnSent";
-            this._clmnSent.Width = 100;
+            this._clmnSent.Width = 120;
             // 
             // _clmnComment
             // 

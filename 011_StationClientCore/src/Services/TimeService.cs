@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using ClientConnectors.Connectors;
 using CommonServiceLocator;
 using Evvetia.Common.Infrastructure;
@@ -45,6 +46,9 @@ namespace StationClient.Core.Services
             var connectionProxy = _connector.Connector();
             if (connectionProxy == null) return DateTime.Now;
             if (connectionProxy.Connector == null) return DateTime.Now;
+            // As in WcfUtility: under Mono a call made on the UI thread would wait for itself.
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 return connectionProxy.Connector.GetServiceTime();
@@ -53,6 +57,10 @@ namespace StationClient.Core.Services
             {
                 _logger.Error(ex, true);
                 return DateTime.Now;
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
     }

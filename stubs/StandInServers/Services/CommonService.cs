@@ -16,8 +16,6 @@ namespace StandInServers.Services
             _standIn = standIn;
         }
 
-        public AuditoriumExamsDto[] GetAuditoriumExams(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
-
         public ReconnectSetting GetReconnectSetting() => FederalConnectionService.ReconnectSettings(_standIn);
     }
 }

@@ -18,7 +18,5 @@ namespace StandInServers.Services
         }
 
         public void CreateLog(LogTypeUploadData logType, DateTime examDate, int regionCode, int stationCode, string name, TypeFile typeFile, int subjectCode, int auditoryCode) => throw new NotSupportedException();
-
-        public void ConfirmUpload(LogUploadConfirmationDto uploadConfirmation) => throw new NotSupportedException();
     }
 }

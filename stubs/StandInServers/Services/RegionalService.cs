@@ -23,21 +23,7 @@ namespace StandInServers.Services
         /// <summary>The regional host is up whenever the stand-in runs.</summary>
         public ServerConnectionState ClientCanConnect() => ServerConnectionState.Connected;
 
-        public HeaderRequestDto ClientSendHeader(HeaderDto header) => throw new NotSupportedException();
-
-        public TransferStatus ClientSendChunkData(TransferPakageDto package) => throw new NotSupportedException();
-
-        public void ClientSendLastChunk(Guid packageId) => throw new NotSupportedException();
-
-        public TransferStatus DeleteFile(Guid dataId) => throw new NotSupportedException();
-
         public Guid[] GetItemsToSend(Guid stationId) => throw new NotSupportedException();
-
-        public IEnumerable<FileTransferGeneration> GetFileGeneration(Guid stationId, IEnumerable<FileTransferGeneration> request) => throw new NotSupportedException();
-
-        public DateTime? SendClientCompleteState(Guid stationId, DateTime examDate, bool isComplite) => throw new NotSupportedException();
-
-        public DateTime? GetClientCompleteState(Guid stationId, DateTime examDate) => throw new NotSupportedException();
 
         /// <summary>The clock of the machine the stand-in runs on.</summary>
         public DateTime GetServiceTime() => DateTime.Now;
