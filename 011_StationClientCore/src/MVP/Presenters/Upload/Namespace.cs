@@ -1,0 +1,5 @@
+// DownloadFullPackagesPresenter imports this namespace but uses nothing from it; the declaration lets
+// that using directive resolve.
+namespace StationClient.Core.MVP.Presenters.Upload
+{
+}
