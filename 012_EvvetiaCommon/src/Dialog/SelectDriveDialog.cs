@@ -33,11 +33,22 @@ namespace Evvetia.Common.Dialog
         private void RefreshDrives()
         {
             _lbDrives.Items.Clear();
-            foreach (var drive in DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.Removable && x.IsReady))
+            foreach (var drive in DriveInfo.GetDrives().Where(x => IsRemovable(x) && x.IsReady))
                 _lbDrives.Items.Add(new DriveItem(drive));
             if (_lbDrives.Items.Count > 0)
                 _lbDrives.SelectedIndex = 0;
             _btnOk.Enabled = _lbDrives.SelectedItem != null;
+        }
+
+        /// <summary>
+        /// Mono on Linux reports every disk, a USB stick too, as Fixed; there a drive mounted where
+        /// removable media are mounted (/media, /run/media) counts as removable.
+        /// </summary>
+        private static bool IsRemovable(DriveInfo drive)
+        {
+            return drive.DriveType == DriveType.Removable ||
+                   Environment.OSVersion.Platform == PlatformID.Unix &&
+                   (drive.Name.StartsWith("/media/", StringComparison.Ordinal) || drive.Name.StartsWith("/run/media/", StringComparison.Ordinal));
         }
 
         private void _lbDrives_SelectedIndexChanged(object sender, EventArgs e)

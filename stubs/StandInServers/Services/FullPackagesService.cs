@@ -19,15 +19,7 @@ namespace StandInServers.Services
             _standIn = standIn;
         }
 
-        public TransferChunkDto GetFileChunk(FullPackageArgument argument, long lastDownloadedChunk) => throw new NotSupportedException();
-
-        public FullPackageResult ChangeStatus(FullPackageArgument argument, FullPackageStatuses status) => throw new NotSupportedException();
-
         /// <summary>The full-package host is up whenever the stand-in runs.</summary>
         public ServerConnectionState ClientCanConnect() => ServerConnectionState.Connected;
-
-        public FullPackagesResult<FullPackageDto[]>[] GetPackageDto(FullPackageArgument argument) => throw new NotSupportedException();
-
-        public PdfArchivesDto GetPdfArchivesDto(int packageId) => throw new NotSupportedException();
     }
 }

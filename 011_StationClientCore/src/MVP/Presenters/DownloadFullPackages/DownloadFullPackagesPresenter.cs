@@ -201,6 +201,16 @@ namespace StationClient.Core.MVP.Presenters.DownloadFullPackages
                         Path.GetFileName(fullPackageItem.PackagePath));
                     try
                     {
+                        // A progress dialog left over from an earlier save is closed before a new
+                        // one is created, because the field holds only one dialog.
+                        if (_customDialog != null)
+                        {
+                            _customDialog.Close();
+                        }
+                        var owner = new WindowWrapper(ViewControl.Handle);
+                        // The new dialog is in the field before the task starts, so the
+                        // ContinueWith closes this one even when the task ends first.
+                        _customDialog = new ProgressDialogWindow();
                         // The copy or unpack runs on a pool task. ShowDlg below blocks this
                         // handler until the ContinueWith closes the dialog. That is why hasError
                         // can be read after ShowDlg returns.
@@ -251,14 +261,6 @@ namespace StationClient.Core.MVP.Presenters.DownloadFullPackages
                                    ViewControl.DoInvoke(_customDialog.Close);
                                }
                            });
-                        // A progress dialog left over from an earlier save is closed before a new
-                        // one is created, because the field holds only one dialog.
-                        if (_customDialog != null)
-                        {
-                            _customDialog.Close();
-                        }
-                        var owner = new WindowWrapper(ViewControl.Handle);
-                        _customDialog = new ProgressDialogWindow();
                         _customDialog.ShowDlg(owner, "Идет сохранение ЭМ...");
                     }
                     catch (Exception ex)
