@@ -182,7 +182,7 @@ public sealed class BlankUploadPageFixture : IDisposable
         return result;
       Thread.Sleep(50);
     }
-    var open = Ui(() => string.Join("; ", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.Text + (f is DialogWindow d ? ": " + d.Message : "") + " [" + string.Join(",", All(f).Select(c => c.GetType().Name + ":" + c.Text)) + "]")));
+    var open = Ui(() => string.Join("; ", Windows().Select(f => f.Text + (f is DialogWindow d ? ": " + d.Message : "") + " [" + string.Join(",", All(f).Select(c => c.GetType().Name + ":" + c.Text)) + "]")));
     throw new TimeoutException("Не дождались: " + (what ?? typeof(T).Name) + ". Открыты окна: " + open);
   }
 
@@ -191,10 +191,15 @@ public sealed class BlankUploadPageFixture : IDisposable
     WaitFor(() => condition() ? "" : null, seconds, what);
   }
 
+  /// <summary>
+  /// The page's visible windows (on the UI thread; other tests' windows belong to other threads).
+  /// </summary>
+  public List<Form> Windows() => Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f.Visible).ToList();
+
   /// <summary>The visible open window holding a control of type T, and that control.</summary>
   public (Form Form, T Control) OpenWith<T>() where T : Control
   {
-    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != Host))
+    foreach (var form in Windows().Where(f => f != Host))
     {
       var control = All(form).OfType<T>().FirstOrDefault();
       if (control != null)
@@ -221,7 +226,7 @@ public sealed class BlankUploadPageFixture : IDisposable
   /// </summary>
   public void ChooseFiles(params string[] files)
   {
-    var dialog = WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"), what: "диалог выбора файлов");
+    var dialog = WaitFor(() => Windows().FirstOrDefault(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"), what: "диалог выбора файлов");
     Ui(() =>
     {
       var name = All(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
@@ -233,7 +238,7 @@ public sealed class BlankUploadPageFixture : IDisposable
   /// <summary>Clicks the button with this caption in the message window when it opens.</summary>
   public string Answer(string caption)
   {
-    var window = WaitFor(() => Application.OpenForms.OfType<DialogWindow>().FirstOrDefault(d => d.Visible && All(d).OfType<Button>().Any(b => b.Text == caption)), what: caption);
+    var window = WaitFor(() => Windows().OfType<DialogWindow>().FirstOrDefault(d => All(d).OfType<Button>().Any(b => b.Text == caption)), what: caption);
     return Ui(() =>
     {
       var message = window.Message;
@@ -328,6 +333,8 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
   public BlankUploadPageTests(BlankUploadPageFixture page)
   {
     _page = page;
+    // A test that failed with a window open would leave it to the next one.
+    _page.Ui(() => _page.Windows().Where(f => f != _page.Host).ToList().ForEach(f => f.Close()));
   }
 
   /// <summary>
@@ -420,7 +427,7 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
     _page.WaitUntil(() => BlankUploadPageFixture.Find<Button>(_page.View, "_btnConfirm").Enabled, what: "кнопка «Подтвердить»");
 
     _page.UiLater(() => BlankUploadPageFixture.Find<Button>(_page.View, "_btnConfirm").PerformClick());
-    var check = _page.WaitFor(() => Application.OpenForms.OfType<ValidateAuditoriesFrom>().FirstOrDefault(f => f.Visible), what: "проверка аудиторий");
+    var check = _page.WaitFor(() => _page.Windows().OfType<ValidateAuditoriesFrom>().FirstOrDefault(), what: "проверка аудиторий");
     var items = _page.Ui(() => check.AuditoryCheckItems.ToList());
     Assert.Equal(new[] { (2, 1, true), (2, 2, true) }, items.Select(i => (i.SubjectCode, i.Code, i.Assigned)));
     _page.Ui(() => BlankUploadPageFixture.Find<Button>(check, "_btnOk").PerformClick());
@@ -496,7 +503,7 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
     _page.WaitUntil(() => BlankUploadPageFixture.Find<Button>(_page.View, "_btnConfirm").Enabled, what: "записи к отправке");
 
     _page.UiLater(() => BlankUploadPageFixture.Find<Button>(_page.View, "_btnBack").PerformClick());
-    var ask = _page.WaitFor(() => Application.OpenForms.OfType<ConfirmNotificationDlg>().FirstOrDefault(f => f.Visible), what: "напоминание");
+    var ask = _page.WaitFor(() => _page.Windows().OfType<ConfirmNotificationDlg>().FirstOrDefault(), what: "напоминание");
     _page.Ui(() => BlankUploadPageFixture.Find<Button>(ask, "_btnStay").PerformClick());
     _page.WaitUntil(() => !ask.Visible, what: "закрытие напоминания");
 
@@ -571,7 +578,7 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
       });
     }
     var result = _page.WaitFor(() => _page.Files(date).Where(f => added.Contains(f.File)).ToList() is var a && a.Count == added.Length ? a : null, what: "чтение пакетов");
-    _page.WaitUntil(() => !Application.OpenForms.Cast<Form>().Any(f => f.Visible && f != _page.Host), what: "закрытие окон");
+    _page.WaitUntil(() => !_page.Windows().Any(f => f != _page.Host), what: "закрытие окон");
     return result;
   }
 }
