@@ -89,7 +89,10 @@ public sealed class ConnectionMonitoringTests : IDisposable
     Manager.OnFullPackageAdressChange += (u, s) => (url, state) = (u, s);
     StartAsTheProgramDoes();
 
-    MonitoringRun.WaitFor(() => LastChange() == (ConnectionType.Main, ServerConnectionState.Connected, 0) && url != null, 30);
+    var attemptCount = _run.StandIn.Store.Read(s => s.ReconnectAttemptCount);
+    // The reconnect settings are stored after the connection is announced: wait for them too.
+    MonitoringRun.WaitFor(() => LastChange() == (ConnectionType.Main, ServerConnectionState.Connected, 0) && url != null
+      && AutofacBuilder.Get<IDatasourceService>().Get<SettingsStation>()?.AttemptCount == attemptCount, 30);
 
     Assert.Equal(ServerConnectionState.Connected, Manager.State);
     Assert.Equal(_run.StandIn.FullPackagesUrl, url);
