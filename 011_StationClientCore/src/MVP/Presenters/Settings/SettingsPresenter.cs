@@ -36,6 +36,7 @@ using StationClient.Core.Core.Cache;
 using StationClient.Core.DatabaseEntities;
 using StationClient.Core.MVP.Interfaces.Settings;
 using StationClient.Core.Utils;
+using Region = StationClient.Core.DatabaseEntities.Region;
 
 namespace StationClient.Core.MVP.Presenters.Settings
 {
