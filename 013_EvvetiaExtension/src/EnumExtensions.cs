@@ -20,7 +20,7 @@ namespace Evvetia.Extension
             var type = value.GetType();
             var name = Enum.GetName(type, value);
             if (name != null || !type.IsDefined(typeof(FlagsAttribute), false))
-                return name != null ? Description(type.GetField(name)) : value.ToString();
+                return name != null ? Description(Member(type, value, name)) : value.ToString();
 
             var bits = ToBits(value);
             var parts = new List<string>();
@@ -71,6 +71,17 @@ namespace Evvetia.Extension
             return enumType.GetFields(BindingFlags.Public | BindingFlags.Static)
                 .Select(f => new EnumDescription(Convert.ToInt32(f.GetValue(null)), Description(f)))
                 .ToList();
+        }
+
+        /// <summary>
+        /// The member named name; of several names for one value (aliases), the one that has a
+        /// Description, whichever name Enum.GetName gave.
+        /// </summary>
+        private static FieldInfo Member(Type type, Enum value, string name)
+        {
+            return type.GetFields(BindingFlags.Public | BindingFlags.Static)
+                       .FirstOrDefault(f => f.IsDefined(typeof(DescriptionAttribute), false) && Equals(f.GetValue(null), value))
+                   ?? type.GetField(name);
         }
 
         private static string Description(FieldInfo field)

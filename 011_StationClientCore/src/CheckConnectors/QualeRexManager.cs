@@ -277,6 +277,10 @@ namespace StationClient.Core.CheckConnectors
         {
             ConnectionProxy<TContract> proxy = null;
             IQualeRexConnector connector = null;
+            // Under Mono the WCF client completes a request through the caller's synchronization
+            // context, so a call made on the UI thread would wait for itself; it runs without one.
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 // Unregistered contracts raise an exception. Like any failure, it is rethrown,
@@ -324,6 +328,7 @@ namespace StationClient.Core.CheckConnectors
                 {
                     ((QualeRexConnector<TContract>)connector).Close(proxy);
                 }
+                SynchronizationContext.SetSynchronizationContext(context);
             }
             return default(TResult);
         }
@@ -342,6 +347,9 @@ namespace StationClient.Core.CheckConnectors
         {
             IQualeRexConnector baseConnector = null;
             ConnectionProxy<TContract> proxy = null;
+            // Without a synchronization context, as in the overload above.
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 // This overload has no uri parameter. An unregistered contract fails here with the
@@ -370,6 +378,7 @@ namespace StationClient.Core.CheckConnectors
                 {
                     ((QualeRexConnector<TContract>)baseConnector).Close(proxy);
                 }
+                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
         

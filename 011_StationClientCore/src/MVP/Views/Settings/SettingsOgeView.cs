@@ -210,9 +210,16 @@ namespace StationClient.Core.MVP.Views.Settings
             tbFederalAdress.Modified = false;
         }
 
+        /// <summary>
+        /// The regional check reports every result here, a good one too, so the colour follows the state.
+        /// </summary>
         public void ConnectionRcoiErrorMessage(ServerConnectionState state, string message)
         {
-            this.DoInvoke(() => lblRegionError.Text = message ?? "");
+            this.DoInvoke(() =>
+            {
+                lblRegionError.Text = message ?? "";
+                lblRegionError.ForeColor = state == ServerConnectionState.Connected ? Color.Green : Color.Red;
+            });
         }
 
         public void ConnectionFederalErrorMessage(string message)
