@@ -20,7 +20,7 @@ namespace Evvetia.Extension
             var type = value.GetType();
             var name = Enum.GetName(type, value);
             if (name != null || !type.IsDefined(typeof(FlagsAttribute), false))
-                return name != null ? Description(Member(type, value, name)) : value.ToString();
+                return name != null ? Description(DescribedField(type, name, value)) : value.ToString();
 
             var bits = ToBits(value);
             var parts = new List<string>();
@@ -74,10 +74,10 @@ namespace Evvetia.Extension
         }
 
         /// <summary>
-        /// The member named name; of several names for one value (aliases), the one that has a
-        /// Description, whichever name Enum.GetName gave.
+        /// Enum.GetName may name any of several members with one value (an alias such as Paused =
+        /// Stop); the member of that value that has a Description is preferred.
         /// </summary>
-        private static FieldInfo Member(Type type, Enum value, string name)
+        private static FieldInfo DescribedField(Type type, string name, Enum value)
         {
             return type.GetFields(BindingFlags.Public | BindingFlags.Static)
                        .FirstOrDefault(f => f.IsDefined(typeof(DescriptionAttribute), false) && Equals(f.GetValue(null), value))

@@ -9,6 +9,9 @@ using StationClient.Core.DatabaseEntities;
 using StationClient.Core.Utils;
 using Xunit;
 
+// DatasourceService keeps the store's file name in a static field, so stores are not opened at once
+// by tests of the program's container either.
+[Collection(nameof(Evvetia.Common.AutofacImpl.AutofacBuilder))]
 public class LocalStoreTests
 {
   [Fact]

@@ -388,8 +388,7 @@ public sealed class SettingsPageTests : IDisposable
 
     public Page(string station)
     {
-      // AuthorizationHelper keeps the first container's store for the process.
-      typeof(AuthorizationHelper).GetField("_datasource", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+      ForgetStore();
       Action<ContainerBuilder> register = builder => Register(builder, station);
       AutofacBuilder.OnInit += register;
       try
@@ -459,7 +458,12 @@ public sealed class SettingsPageTests : IDisposable
       _host.Close();
       _host.Dispose();
       ((IDisposable)Get<IDatasourceService>()).Dispose();
+      ForgetStore();
     }
+
+    /// <summary>AuthorizationHelper keeps the store of the first container that used it for the process.</summary>
+    private static void ForgetStore() =>
+      typeof(AuthorizationHelper).GetField("_datasource", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
     /// <summary>As Registrations and Program register them, for the page's pieces.</summary>
     private static void Register(ContainerBuilder builder, string station)

@@ -59,7 +59,6 @@ namespace StandInServers.Services
 
         public void SetDboStatisticStatus(int dboStatisticId, DboStatisticsStatus status) => throw new NotSupportedException();
 
-        public RegionCertificateData GetRegionCertificates(int regionCode, int stationCode) => throw new NotSupportedException();
 
         public void CancelLastStatus(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
