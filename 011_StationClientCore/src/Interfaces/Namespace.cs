@@ -1,0 +1,5 @@
+// DownloadEmPresenter imports this namespace but uses nothing from it; the declaration lets
+// that using directive resolve.
+namespace StationClient.Core.Interfaces
+{
+}
