@@ -10,7 +10,6 @@ using Evvetia.Common.Infrastructure.Enums.FederalCommon;
 using Evvetia.Common.MVP.Views;
 using Evvetia.DataTransfer;
 using Evvetia.Entities.Packages;
-using Evvetia.Extension;
 using StationClient.Core.MVP.Interfaces.UploadKey;
 using StationClient.Core.Properties;
 using StationClient.Core.Utils;
@@ -83,7 +82,11 @@ namespace StationClient.Core.MVP.Views.DownloadEm
             {
                 this.DoInvoke(() =>
                 {
-                    _lblConnection.Text = "Федеральный портал: " + value.GetDescription();
+                    // Connected has several names, so the text is chosen here rather than read
+                    // from the enum's descriptions.
+                    _lblConnection.Text = "Федеральный портал: " + (value == ServerConnectionState.Connected
+                        ? "соединение установлено"
+                        : value == ServerConnectionState.Activating ? "устанавливаем соединение" : "нет соединения");
                     _lblConnection.Image = value == ServerConnectionState.Connected ? Resources.ball_green : Resources.ball_red;
                 });
             }
