@@ -299,7 +299,7 @@ namespace StationClient.Core.CheckConnectors
                 baseConnector.SetCredentials(login, password);
                 proxy = baseConnector.Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                return command(proxy.Connector);
+                return WithoutSynchronizationContext(() => command(proxy.Connector));
             }
             catch (Exception e)
             {
@@ -350,7 +350,7 @@ namespace StationClient.Core.CheckConnectors
                 ((QualeRexConnector<TContract>)baseConnector).SetCredentials(login, password);
                 proxy = ((QualeRexConnector<TContract>)baseConnector).Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                command(proxy.Connector);
+                WithoutSynchronizationContext(() => { command(proxy.Connector); return true; });
             }
             catch (Exception e)
             {
@@ -373,6 +373,25 @@ namespace StationClient.Core.CheckConnectors
             }
         }
         
+        /// <summary>
+        /// Runs a blocking service call with no synchronization context: under Mono the HTTP
+        /// client's own continuations would otherwise be posted to the UI thread that waits for
+        /// them, and a call made from a page would never end.
+        /// </summary>
+        private static T WithoutSynchronizationContext<T>(Func<T> call)
+        {
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         /// <summary>
         /// Marks both portals as down and clears the failure counter. Then the empty main state is
         /// passed through normal main processing, so listeners see the reset unless the reserve is

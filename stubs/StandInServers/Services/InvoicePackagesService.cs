@@ -18,21 +18,17 @@ namespace StandInServers.Services
             _standIn = standIn;
         }
 
-        public FullPackagesResult<InvoiceDto[]> GetInvoices(ClientConnectors.ServiceInterfaces.InvoicesArg arg) => throw new NotSupportedException();
 
         public FullPackagesResult<InvoiceDto> GetInvoice(int invoceId) => throw new NotSupportedException();
 
-        public FullPackageResult ChangeInvoiceSatatus(int invoceId, InvoiceInfoStatuses status) => throw new NotSupportedException();
 
         public FullPackageResult ChangeInvoice(int invoiceNumber, InvoicePackagesDto[] numbers) => throw new NotSupportedException();
 
-        public TransferChunkDto GetFileChunk(int invoiceNumber, int packageNumber, int lastDownloadedChunk) => throw new NotSupportedException();
 
         public ExamDto[] GetExams() => throw new NotSupportedException();
 
         public RegionDto[] GetRegions() => throw new NotSupportedException();
 
-        public FullPackagesResult<int> CreateInvoice(InvoiceDto invoiceDto) => throw new NotSupportedException();
 
         public FullPackageResult UploadSavedPackage(string packageNumber, byte[] package, string fileName) => throw new NotSupportedException();
 

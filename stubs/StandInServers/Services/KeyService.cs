@@ -39,7 +39,6 @@ namespace StandInServers.Services
 
         public UploadDataEntities GetUploadData(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
-        public ExamDto[] GetExams() => throw new NotSupportedException();
 
         public PositionExamDto[] GetPositionExams(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 

@@ -245,8 +245,9 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
                                 })
                                 .ContinueWith(t =>
                                 {
-                                    if (_customDialog != null)
-                                        this.ViewControl.DoInvoke(_customDialog.Close);
+                                    // The field is read on the UI thread, which gets to the
+                                    // call only once the dialog is shown: copying may end first.
+                                    this.ViewControl.DoInvoke(() => _customDialog?.Close());
                                 });
                             // A progress dialog left over from an earlier save is closed before a
                             // new one is shown.

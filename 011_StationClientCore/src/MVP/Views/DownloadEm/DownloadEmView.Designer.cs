@@ -72,7 +72,7 @@ namespace StationClient.Core.MVP.Views.DownloadEm
             this.lb_title.Font = new System.Drawing.Font("Segoe UI", 11F);
             this.lb_title.Location = new System.Drawing.Point(62, 6);
             this.lb_title.Name = "lb_title";
-            this.lb_title.Size = new System.Drawing.Size(661, 42);
+            this.lb_title.Size = new System.Drawing.Size(601, 42);
             this.lb_title.TabIndex = 1;
             this.lb_title.Text = "Получение экзаменационных материалов";
             this.lb_title.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -81,9 +81,9 @@ namespace StationClient.Core.MVP.Views.DownloadEm
             // 
             this._lblConnection.Dock = System.Windows.Forms.DockStyle.Right;
             this._lblConnection.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this._lblConnection.Location = new System.Drawing.Point(723, 6);
+            this._lblConnection.Location = new System.Drawing.Point(663, 6);
             this._lblConnection.Name = "_lblConnection";
-            this._lblConnection.Size = new System.Drawing.Size(220, 42);
+            this._lblConnection.Size = new System.Drawing.Size(280, 42);
             this._lblConnection.TabIndex = 2;
             this._lblConnection.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
