@@ -2,7 +2,8 @@
 // made once and kept in a folder (ca.pfx, and ca.cer for whoever checks station certificates); each token is
 // the .tkn file the station client loads: an OgeTokenContainer with the station's certificate, issued by that
 // CA for the station code (subject CN names the station), and the station's RSA key under the token password
-// (CryptoHelper.ProtectKey), written by the client's own serializer.
+// (CryptoHelper.ProtectKey), written by the client's own serializer. Each certificate issued is also kept in
+// the folder (issued/<serial number>.cer), as a CA keeps what it issued, for the stand-in portal to look up.
 using System;
 using System.IO;
 using System.Security.Cryptography;
@@ -20,12 +21,15 @@ namespace TokenIssuer
         private const string CaCertificateFile = "ca.cer";
         // The CA's key file is only as safe as its folder; the stand-in keeps it under no password.
         private const string CaPassword = "";
+        private const string IssuedFolder = "issued";
 
         private readonly X509Certificate2 _ca;
+        private readonly string _caFolder;
 
-        private FederalTokenIssuer(X509Certificate2 ca)
+        private FederalTokenIssuer(X509Certificate2 ca, string caFolder)
         {
             _ca = ca;
+            _caFolder = caFolder;
         }
 
         public X509Certificate2 Ca => _ca;
@@ -49,7 +53,7 @@ namespace TokenIssuer
                     File.WriteAllBytes(Path.Combine(caFolder, CaCertificateFile), ca.RawData);
                 }
             }
-            return new FederalTokenIssuer(new X509Certificate2(file, CaPassword, X509KeyStorageFlags.Exportable));
+            return new FederalTokenIssuer(new X509Certificate2(file, CaPassword, X509KeyStorageFlags.Exportable), caFolder);
         }
 
         /// <summary>
@@ -63,6 +67,9 @@ namespace TokenIssuer
                 var now = DateTime.UtcNow.Date;
                 var der = CreateCertificate(Issuer(_ca), Name($"ППЭ {stationCode}", $"Регион {regionCode:00}"),
                     key, caKey, now.AddDays(-1), now.AddYears(2), false);
+                var issued = Path.Combine(_caFolder, IssuedFolder);
+                Directory.CreateDirectory(issued);
+                File.WriteAllBytes(Path.Combine(issued, new X509Certificate2(der).SerialNumber + ".cer"), der);
                 var token = new OgeTokenContainer
                 {
                     RegionCode = regionCode,

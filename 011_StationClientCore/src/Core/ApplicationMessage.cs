@@ -28,8 +28,9 @@ namespace StationClient.Core.Core
 
         public ApplicationMessage()
         {
-            // Starts true so exam dates are fetched on the first check.
+            // Starts true so exam dates are fetched on the first check; until then there are none.
             NeedUpdateExamDates = true;
+            ExamDates = new List<DateTime>();
         }
 
         public void OnStationChange()
