@@ -179,7 +179,7 @@ namespace StandInServers
         private IEnumerable<ServiceHost> OpenFederal(string url, bool reserve)
         {
             yield return Open(url, typeof(IFederalCheckConnectionSerivce), new FederalConnectionService(this, reserve), "FederalConnectionService.svc");
-            yield return Open(url, typeof(IKeyService), new KeyService(this, reserve), "KeyService.svc");
+            yield return Open(url, typeof(IKeyService), new KeyService(this, reserve), "KeyService.svc", KeyService.AskCredentials);
             yield return Open(url, typeof(ICommonService), new CommonService(this), "CommonService.svc");
             yield return Open(url, typeof(IInvoicePackages), new InvoicePackagesService(this), "InvocePackages.svc");
             yield return Open(url, typeof(ILogUploadDataService), new LogUploadDataService(this), "LogUploadDataService.svc");
@@ -188,9 +188,9 @@ namespace StandInServers
         /// <summary>
         /// One host per service, its single instance serving every call, at url/name with the
         /// binding the client's connectors build for that scheme: basic HTTP, or basic HTTP over
-        /// TLS (the client's Basic credentials are not asked for).
+        /// TLS (the client's Basic credentials are not asked for unless configure asks).
         /// </summary>
-        private static ServiceHost Open(string url, Type contract, object service, string name)
+        private static ServiceHost Open(string url, Type contract, object service, string name, Action<ServiceHost, BasicHttpBinding> configure = null)
         {
             var https = url.StartsWith("https:", StringComparison.Ordinal);
             // Exact: Mono then listens on localhost only; the help page, which would listen on every
@@ -215,6 +215,7 @@ namespace StandInServers
             var debug = host.Description.Behaviors.Find<ServiceDebugBehavior>();
             debug.HttpHelpPageEnabled = debug.HttpsHelpPageEnabled = false;
             host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentCalls = CallsPerService, MaxConcurrentSessions = CallsPerService });
+            configure?.Invoke(host, binding);
             lock (HostsLocker) host.Open();
             return host;
         }

@@ -299,7 +299,7 @@ namespace StationClient.Core.CheckConnectors
                 baseConnector.SetCredentials(login, password);
                 proxy = baseConnector.Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                return command(proxy.Connector);
+                return WithoutSynchronizationContext(() => command(proxy.Connector));
             }
             catch (Exception e)
             {
@@ -350,7 +350,11 @@ namespace StationClient.Core.CheckConnectors
                 ((QualeRexConnector<TContract>)baseConnector).SetCredentials(login, password);
                 proxy = ((QualeRexConnector<TContract>)baseConnector).Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                command(proxy.Connector);
+                WithoutSynchronizationContext(() =>
+                {
+                    command(proxy.Connector);
+                    return true;
+                });
             }
             catch (Exception e)
             {
@@ -373,6 +377,29 @@ namespace StationClient.Core.CheckConnectors
             }
         }
         
+        /// <summary>
+        /// A call from a window's thread runs without the window's synchronization context: under
+        /// Mono the TLS handshake of a new connection continues on that context, which the waiting
+        /// call blocks, so the call would wait until its timeout.
+        /// </summary>
+        private static TResult WithoutSynchronizationContext<TResult>(Func<TResult> call)
+        {
+            var context = SynchronizationContext.Current;
+            if (context == null)
+            {
+                return call();
+            }
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         /// <summary>
         /// Marks both portals as down and clears the failure counter. Then the empty main state is
         /// passed through normal main processing, so listeners see the reset unless the reserve is

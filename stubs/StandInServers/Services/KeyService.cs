@@ -31,8 +31,6 @@ namespace StandInServers.Services
         /// <summary>The exam dates of the state, earliest first.</summary>
         public DateTime[] GetExamDates() => _standIn.Store.Read(s => s.ExamDates.OrderBy(d => d).ToArray());
 
-        public AuthorizationData ResponseAuthorizationData(DateTime examDate, int regionCode, int stationCode, bool getKey, string oid) => throw new NotSupportedException();
-
         public RegionAdressResult TrySendSettings(string settings, bool confirmIncorrectAdress) => throw new NotSupportedException();
 
         public bool SendAct(BaseReport baseReportDto, string fileName, string decriptedHash, byte[] data) => throw new NotSupportedException();
@@ -40,10 +38,6 @@ namespace StandInServers.Services
         public UploadDataEntities GetUploadData(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
         public ExamDto[] GetExams() => throw new NotSupportedException();
-
-        public PositionExamDto[] GetPositionExams(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
-
-        public Dictionary<int, int> GetAvailablePacksCount(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
         public void ClearCache() => throw new NotSupportedException();
 
@@ -79,8 +73,6 @@ namespace StandInServers.Services
 
         public string[] GetFullPackages(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
-        public Tuple<byte[], string> GetReserveKey(ReserveKeyArgs argument) => throw new NotSupportedException();
-
         public ExamType GetExamType() => throw new NotSupportedException();
 
         public UserContextDto GetCertificateInfo() => throw new NotSupportedException();
@@ -88,7 +80,5 @@ namespace StandInServers.Services
         public CertificateInfo[] GetAppointedCertificates(int regionCode, int subjectCode, DateTime examDate, int stationCode) => throw new NotSupportedException();
 
         public FullPackagesResult<FullPackageDto[]> GetFullPackageDto(FullPackageArgument argument) => throw new NotSupportedException();
-
-        public int GetMaxReserveIK() => throw new NotSupportedException();
     }
 }

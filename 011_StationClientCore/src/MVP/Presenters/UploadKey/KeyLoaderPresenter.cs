@@ -104,12 +104,12 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
             _wmiEvents.OnUsbChange += _wmiEvents_OnUsbChange;
             // The polling loop is started before the connection handler and reserve-key handler
             // are attached, so a first container scan can run while the constructor is still
-            // wiring events; _cryptoService is assigned only at the end of the constructor, so
-            // that first scan may see it unset.
+            // wiring events; _cryptoService is assigned before it starts, since a scan that found
+            // it unset would end the loop.
+            _cryptoService = cryptoService;
             Task.Factory.StartNew(ReadContainers);
             _qualeRexManager.OnConnectionStateChanged += _checkConnector_OnConnectionChange;
             _uploadReserveKey.OnGetKey += UploadReserveKey_OnGetKey;
-            _cryptoService = cryptoService;
         }
 
         private DateTime? GetExamDate()

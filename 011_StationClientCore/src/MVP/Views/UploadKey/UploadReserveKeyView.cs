@@ -44,7 +44,7 @@ namespace StationClient.Core.MVP.Views.UploadKey
         {
             set
             {
-                this.DoInvoke(() =>
+                OnOwnThread(() =>
                 {
                     _positionExams = value ?? new PositionExamDto[0];
                     BindSubjects();
@@ -59,7 +59,7 @@ namespace StationClient.Core.MVP.Views.UploadKey
         {
             set
             {
-                this.DoInvoke(() =>
+                OnOwnThread(() =>
                 {
                     _availablePacksCount = value ?? new Dictionary<int, int>();
                     RefreshCounts();
@@ -74,7 +74,7 @@ namespace StationClient.Core.MVP.Views.UploadKey
         {
             set
             {
-                this.DoInvoke(() =>
+                OnOwnThread(() =>
                 {
                     _lblDbo2Count.Visible = _nudDbo2Count.Visible = value;
                     if (!value)
@@ -94,7 +94,7 @@ namespace StationClient.Core.MVP.Views.UploadKey
             set
             {
                 _maxReserveIk = value;
-                this.DoInvoke(() =>
+                OnOwnThread(() =>
                 {
                     _nudIkCount.Maximum = Math.Max(1, value);
                     _lblMaxIk.Text = value > 0 ? $"не более {value}" : "";
@@ -104,7 +104,7 @@ namespace StationClient.Core.MVP.Views.UploadKey
 
         public void ClearForm()
         {
-            this.DoInvoke(() =>
+            OnOwnThread(() =>
             {
                 _positionExams = new PositionExamDto[0];
                 _availablePacksCount = new Dictionary<int, int>();
@@ -113,6 +113,22 @@ namespace StationClient.Core.MVP.Views.UploadKey
                 _cbRequestType.SelectedIndex = 0;
                 BindSubjects();
             });
+        }
+
+        /// <summary>
+        /// On the thread of the view's window; directly while it has none (not shown yet, or its
+        /// window closed), when nothing else draws it.
+        /// </summary>
+        private void OnOwnThread(Action action)
+        {
+            if (IsHandleCreated)
+            {
+                this.DoInvoke(action);
+            }
+            else
+            {
+                action();
+            }
         }
 
         private KeyRequestType RequestType => ((Tuple<KeyRequestType, string>)_cbRequestType.SelectedItem).Item1;
