@@ -44,6 +44,16 @@ using TokenIssuer;
 using Xunit;
 
 /// <summary>
+/// Tests of the program's container (AutofacBuilder) one at a time, and, since their pages' windows
+/// run on their test's thread and Mono's WinForms can fail with windows on several threads at once,
+/// not beside other tests.
+/// </summary>
+[CollectionDefinition(nameof(AutofacBuilder), DisableParallelization = true)]
+public class AutofacBuilderCollection
+{
+}
+
+/// <summary>
 /// The key page's jobs through KeyLoaderPresenter and PasswordPresenter with their real views, in
 /// the program's container, against the stand-in portal, with the windows they open answered as
 /// an operator would. The station's token is issued by the stand-in token issuer from the CA the
