@@ -249,13 +249,13 @@ public sealed class BlankUploadPageFixture : IDisposable
 
   /// <summary>Writes a package as a scan or KEGE station writes it.</summary>
   public string Package(string name, DateTime examDate, int subject = 1, string subjectName = "Русский язык", int sizeKb = 64,
-    bool broken = false, int station = Station, TypeFile type = TypeFile.Blank)
+    bool broken = false, int station = Station, TypeFile type = TypeFile.Blank, bool voice = false)
   {
     var file = Path.Combine(Folder, name);
     var payload = new byte[sizeKb * 1024];
     new Random(name.GetHashCode()).NextBytes(payload);
     using (var output = File.Create(file))
-      PackageFile.Write(output, PackageFile.Header(type, Region, station, examDate.ToString("dd.MM.yyyy"), subject, subjectName, new[] { 1, 2 }, false), payload, broken);
+      PackageFile.Write(output, PackageFile.Header(type, Region, station, examDate.ToString("dd.MM.yyyy"), subject, subjectName, new[] { 1, 2 }, voice), payload, broken);
     return file;
   }
 
@@ -466,6 +466,24 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
     Assert.Equal(TypeFile.Kege, file.TypeFile);
     _page.WaitUntil(() => _page.Uploaded(file.Key)?.State == FileTransferStatus.SaveOk, what: "передача ответов");
     Assert.Equal(File.ReadAllBytes(answers), File.ReadAllBytes(_page.UploadPath(file.Key)));
+  }
+
+  /// <summary>
+  /// «Аудиозаписи» (the button the EGE variant shows): the selector keeps the recordings' packages
+  /// itself and the page sends them.
+  /// </summary>
+  [Fact]
+  public void VoicePackagesArePreparedBySelectorAndSent()
+  {
+    var date = new DateTime(2025, 5, 27);
+    _page.SelectDate(date);
+    _page.Ui(() => BlankUploadPageFixture.Find<Button>(_page.View, "bt_Voice").Visible = true);
+    var voice = _page.Package("russian-voice.bnk", date, voice: true);
+
+    var file = AddPackages("bt_Voice", date, new[] { voice }, new[] { voice }).Single();
+    Assert.Equal(new[] { 1, 2 }, file.Auditory.Select(a => a.AuditoryCode));
+    _page.WaitUntil(() => _page.Uploaded(file.Key)?.State == FileTransferStatus.SaveOk, what: "передача аудиозаписей");
+    Assert.Equal(File.ReadAllBytes(voice), File.ReadAllBytes(_page.UploadPath(file.Key)));
   }
 
   /// <summary>
