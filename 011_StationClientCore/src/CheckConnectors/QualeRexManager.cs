@@ -299,7 +299,7 @@ namespace StationClient.Core.CheckConnectors
                 baseConnector.SetCredentials(login, password);
                 proxy = baseConnector.Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                return command(proxy.Connector);
+                return WithoutSynchronizationContext(() => command(proxy.Connector));
             }
             catch (Exception e)
             {
@@ -350,7 +350,7 @@ namespace StationClient.Core.CheckConnectors
                 ((QualeRexConnector<TContract>)baseConnector).SetCredentials(login, password);
                 proxy = ((QualeRexConnector<TContract>)baseConnector).Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                command(proxy.Connector);
+                WithoutSynchronizationContext(() => { command(proxy.Connector); return true; });
             }
             catch (Exception e)
             {
@@ -394,6 +394,25 @@ namespace StationClient.Core.CheckConnectors
         public bool IsWellFormedUriString(string uri)
         {
             return Uri.IsWellFormedUriString(uri, UriKind.Absolute);
+        }
+
+        /// <summary>
+        /// Runs a service call without the calling thread's SynchronizationContext: Mono's HTTP client
+        /// may finish a synchronous call through it, which on the UI thread, waiting for that very
+        /// call, never happens.
+        /// </summary>
+        private static TResult WithoutSynchronizationContext<TResult>(Func<TResult> call)
+        {
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
         }
 
         private void ProcessException(Exception e, IWin32Window owner)

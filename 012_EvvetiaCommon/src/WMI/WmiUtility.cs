@@ -15,6 +15,7 @@ namespace Evvetia.Common.WMI
     public static class WmiUtility
     {
         private static readonly object Locker = new object();
+        private static readonly object PrintersLocker = new object();
         private static string _value;
         private static string _hash;
 
@@ -90,10 +91,15 @@ namespace Evvetia.Common.WMI
             var result = new List<string>();
             try
             {
-                foreach (string name in PrinterSettings.InstalledPrinters)
+                // One reader at a time: Mono's printer list is not safe for threads (the printer
+                // watch polls while a page lists the printers).
+                lock (PrintersLocker)
                 {
-                    if (!onlyValid || new PrinterSettings { PrinterName = name }.IsValid)
-                        result.Add(name);
+                    foreach (string name in PrinterSettings.InstalledPrinters)
+                    {
+                        if (!onlyValid || new PrinterSettings { PrinterName = name }.IsValid)
+                            result.Add(name);
+                    }
                 }
             }
             catch (Exception)

@@ -51,13 +51,9 @@ namespace StandInServers.Services
 
         public void SendExamStatus(int regionCode, int stationCode, DateTime examDate, int[] statuses, string fio) => throw new NotSupportedException();
 
-        public IEnumerable<string> GetDboNumbers(int regionCode, int stationCode, int blankCount, BlankKind blankType, ref int blankTypeWave, ref int dboStatisticId) => throw new NotSupportedException();
 
-        public string GetDboInformation(int regionCode, int stationCode, ref bool activeChina, ref bool activePhysics) => throw new NotSupportedException();
 
-        public IEnumerable<DboBlankStatisticItem> GetDboStatistics(int regionCode, int stationCode) => throw new NotSupportedException();
 
-        public void SetDboStatisticStatus(int dboStatisticId, DboStatisticsStatus status) => throw new NotSupportedException();
 
         public RegionCertificateData GetRegionCertificates(int regionCode, int stationCode) => throw new NotSupportedException();
 
@@ -81,7 +77,6 @@ namespace StandInServers.Services
 
         public Tuple<byte[], string> GetReserveKey(ReserveKeyArgs argument) => throw new NotSupportedException();
 
-        public ExamType GetExamType() => throw new NotSupportedException();
 
         public UserContextDto GetCertificateInfo() => throw new NotSupportedException();
 
