@@ -279,13 +279,14 @@ public sealed class PrintDBO2Tests : IDisposable
     var timer = new System.Windows.Forms.Timer { Interval = 100 };
     timer.Tick += (_, _) =>
     {
-      foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f != _host).ToArray())
+      foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f != _host && !f.InvokeRequired).ToArray())
       {
         var button = AllControls(form).OfType<Button>().FirstOrDefault(b => b.Text == caption);
         if (button == null) continue;
         timer.Stop();
         title = form.Text;
         button.PerformClick();
+        return;
       }
     };
     timer.Start();

@@ -277,6 +277,10 @@ namespace StationClient.Core.CheckConnectors
         {
             ConnectionProxy<TContract> proxy = null;
             IQualeRexConnector connector = null;
+            // Under Mono the WCF client completes a request through the caller's synchronization
+            // context, so a call made on the UI thread would wait for itself; it runs without one.
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 // Unregistered contracts raise an exception. Like any failure, it is rethrown,
@@ -324,6 +328,7 @@ namespace StationClient.Core.CheckConnectors
                 {
                     ((QualeRexConnector<TContract>)connector).Close(proxy);
                 }
+                SynchronizationContext.SetSynchronizationContext(context);
             }
             return default(TResult);
         }
@@ -342,6 +347,9 @@ namespace StationClient.Core.CheckConnectors
         {
             IQualeRexConnector baseConnector = null;
             ConnectionProxy<TContract> proxy = null;
+            // Without a synchronization context, as in the overload above.
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 // This overload has no uri parameter. An unregistered contract fails here with the
@@ -370,9 +378,29 @@ namespace StationClient.Core.CheckConnectors
                 {
                     ((QualeRexConnector<TContract>)baseConnector).Close(proxy);
                 }
+                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
         
+        /// <summary>
+        /// Runs a blocking service call with no synchronization context: under Mono the HTTP
+        /// client's own continuations would otherwise be posted to the UI thread that waits for
+        /// them, and a call made from a page would never end.
+        /// </summary>
+        private static T WithoutSynchronizationContext<T>(Func<T> call)
+        {
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         /// <summary>
         /// Marks both portals as down and clears the failure counter. Then the empty main state is
         /// passed through normal main processing, so listeners see the reset unless the reserve is
@@ -394,25 +422,6 @@ namespace StationClient.Core.CheckConnectors
         public bool IsWellFormedUriString(string uri)
         {
             return Uri.IsWellFormedUriString(uri, UriKind.Absolute);
-        }
-
-        /// <summary>
-        /// Runs a service call without the calling thread's SynchronizationContext: Mono's HTTP client
-        /// may finish a synchronous call through it, which on the UI thread, waiting for that very
-        /// call, never happens.
-        /// </summary>
-        private static TResult WithoutSynchronizationContext<TResult>(Func<TResult> call)
-        {
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
-            try
-            {
-                return call();
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(context);
-            }
         }
 
         private void ProcessException(Exception e, IWin32Window owner)

@@ -15,7 +15,12 @@ namespace Evvetia.Common.WMI
     public static class WmiUtility
     {
         private static readonly object Locker = new object();
-        private static readonly object PrintersLocker = new object();
+
+        /// <summary>
+        /// Held while System.Drawing reads the print system: Mono's printer list is not safe for
+        /// threads (the printer watch polls while a page lists printers or sets up a print).
+        /// </summary>
+        public static readonly object PrintersLocker = new object();
         private static string _value;
         private static string _hash;
 
@@ -91,8 +96,6 @@ namespace Evvetia.Common.WMI
             var result = new List<string>();
             try
             {
-                // One reader at a time: Mono's printer list is not safe for threads (the printer
-                // watch polls while a page lists the printers).
                 lock (PrintersLocker)
                 {
                     foreach (string name in PrinterSettings.InstalledPrinters)

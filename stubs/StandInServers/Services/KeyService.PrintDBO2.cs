@@ -103,12 +103,6 @@ namespace StandInServers.Services
 
         public ExamType GetExamType() => _standIn.Store.Read(s => s.DboExamType);
 
-        private void CheckStation(int regionCode, int stationCode)
-        {
-            if (!_standIn.Store.Read(s => s.Station != null && s.Station.RegionCode == regionCode && s.Station.StationCode == stationCode))
-                throw new FaultException($"ППЭ {stationCode} региона {regionCode} не найден.");
-        }
-
         private static IEnumerable<DboIssue> StationIssues(State s, int regionCode, int stationCode)
         {
             return s.DboIssues.Where(i => i.RegionCode == regionCode && i.StationCode == stationCode);

@@ -1,6 +1,7 @@
 using Foxit.PDF.Printing;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Infrastructure;
+using Evvetia.Common.WMI;
 using System;
 using System.Drawing.Printing;
 namespace StationClient.Core.MVP.Views.PrintDBO2
@@ -30,33 +31,38 @@ namespace StationClient.Core.MVP.Views.PrintDBO2
 
         protected BasePrinterController(bool landscape)
         {
-            PrinterSettings = new PrinterSettings()
+            // The settings and the document read the print system (see WmiUtility.PrintersLocker).
+            lock (WmiUtility.PrintersLocker)
             {
-                Copies = 1,
-                PrintToFile = false,
-                PrintRange = PrintRange.AllPages,
-                Duplex = Duplex.Simplex
-            };
+                PrinterSettings = new PrinterSettings()
+                {
+                    Copies = 1,
+                    PrintToFile = false,
+                    PrintRange = PrintRange.AllPages,
+                    Duplex = Duplex.Simplex
+                };
 
-            PrinterSettings.DefaultPageSettings.Landscape = landscape;
-            PrinterSettings.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
+                PrinterSettings.DefaultPageSettings.Landscape = landscape;
+                PrinterSettings.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
 
-            // RawKind 9 is the System.Drawing PaperKind value for A4; Width and Height are in
-            // hundredths of an inch, so 827 x 1169 is 8.27 x 11.69 inches (210 x 297 mm).
-            var paperFormat = new PaperSize { RawKind = 9, Width = 827, Height = 1169 };
-            PrinterSettings.DefaultPageSettings.PaperSize = paperFormat;
+                // RawKind 9 is the System.Drawing PaperKind value for A4; Width and Height are in
+                // hundredths of an inch, so 827 x 1169 is 8.27 x 11.69 inches (210 x 297 mm).
+                var paperFormat = new PaperSize { RawKind = 9, Width = 827, Height = 1169 };
+                PrinterSettings.DefaultPageSettings.PaperSize = paperFormat;
 
-            Document = new PrintDocument
-            {
-                PrinterSettings = PrinterSettings,
-                PrintController = new StandardPrintController(),
-                DocumentName = Guid.NewGuid().ToString()
-            };
+                Document = new PrintDocument
+                {
+                    PrinterSettings = PrinterSettings,
+                    PrintController = new StandardPrintController(),
+                    DocumentName = Guid.NewGuid().ToString()
+                };
+            }
         }
 
         public void SetPrinter(string printerName)
         {
-            PrinterSettings.PrinterName = printerName;
+            lock (WmiUtility.PrintersLocker)
+                PrinterSettings.PrinterName = printerName;
         }
 
         protected void PrintDocument(String name)

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Evvetia.Common.Extensions;
 using Evvetia.Common.Infrastructure.Enums.Common;
 using Evvetia.Common.MVP.Views;
+using Evvetia.Common.WMI;
 using StationClient.Core.MVP.Interfaces.PrintDBO2;
 
 namespace StationClient.Core.MVP.Views.PrintDBO2
@@ -147,7 +148,8 @@ namespace StationClient.Core.MVP.Views.PrintDBO2
         {
             try
             {
-                return PrinterSettings.InstalledPrinters.Cast<string>().ToList();
+                lock (WmiUtility.PrintersLocker)
+                    return PrinterSettings.InstalledPrinters.Cast<string>().ToList();
             }
             catch (Exception)
             {
