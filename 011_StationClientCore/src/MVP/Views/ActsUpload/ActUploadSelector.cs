@@ -490,6 +490,24 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             return new Tuple<string, string>("", "");
         }
 
+        /// <summary>
+        /// An act that names the internet package loaded on its station is refused when the
+        /// portal has no package with that file name and hash. Reports that name no package pass.
+        /// A null portal list counts as empty.
+        /// </summary>
+        private bool IsInvalidFullPackageName(BaseReport report)
+        {
+            var (fileName, fileHash) = GetFullPackagesInfo(report);
+            if (string.IsNullOrEmpty(fileName))
+            {
+                return false;
+            }
+
+            return !(_fullPackagesName ?? new FullPackageDto[0])
+                .Any(x => string.Equals(Path.GetFileName(x.PackagePath), fileName, StringComparison.OrdinalIgnoreCase)
+                    && (string.IsNullOrEmpty(fileHash) || string.Equals(x.PackageHash, fileHash, StringComparison.OrdinalIgnoreCase)));
+        }
+
         private UICommon.Item InvalidFullPackageName(KeyValuePair<string, Tuple<byte[], BaseReport>> file)
         {
             var fileName = file.Key;

@@ -1,0 +1,5 @@
+// ActsUploadPresenter imports this namespace (as View.Dialogs) but uses nothing from it; the
+// declaration lets that using directive resolve.
+namespace StationClient.Core.View.Dialogs
+{
+}
