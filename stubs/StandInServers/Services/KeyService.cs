@@ -35,9 +35,7 @@ namespace StandInServers.Services
 
         public RegionAdressResult TrySendSettings(string settings, bool confirmIncorrectAdress) => throw new NotSupportedException();
 
-        public bool SendAct(BaseReport baseReportDto, string fileName, string decriptedHash, byte[] data) => throw new NotSupportedException();
 
-        public UploadDataEntities GetUploadData(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
         public ExamDto[] GetExams() => throw new NotSupportedException();
 
@@ -47,9 +45,7 @@ namespace StandInServers.Services
 
         public void ClearCache() => throw new NotSupportedException();
 
-        public ExamStatusEntities[] GetExamStatuses() => throw new NotSupportedException();
 
-        public void SendExamStatus(int regionCode, int stationCode, DateTime examDate, int[] statuses, string fio) => throw new NotSupportedException();
 
         public IEnumerable<string> GetDboNumbers(int regionCode, int stationCode, int blankCount, BlankKind blankType, ref int blankTypeWave, ref int dboStatisticId) => throw new NotSupportedException();
 
@@ -61,21 +57,15 @@ namespace StandInServers.Services
 
         public RegionCertificateData GetRegionCertificates(int regionCode, int stationCode) => throw new NotSupportedException();
 
-        public void CancelLastStatus(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
         public CertificateInfoDto[] GetAuthorizationInfo(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
-        public StatusHistory[] GetStatusHistory(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
-        public void DeleteUploadData(int uploadDataId, string computerUniqueHash) => throw new NotSupportedException();
 
-        public string[] GetUploadedBaseReport(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
-        public UploadHistory[] GetUploadedHistory(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
         public Tuple<int, int> GetGekInfo(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
-        public SoftVersionDto[] GetVersions() => throw new NotSupportedException();
 
         public string[] GetFullPackages(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
@@ -85,9 +75,7 @@ namespace StandInServers.Services
 
         public UserContextDto GetCertificateInfo() => throw new NotSupportedException();
 
-        public CertificateInfo[] GetAppointedCertificates(int regionCode, int subjectCode, DateTime examDate, int stationCode) => throw new NotSupportedException();
 
-        public FullPackagesResult<FullPackageDto[]> GetFullPackageDto(FullPackageArgument argument) => throw new NotSupportedException();
 
         public int GetMaxReserveIK() => throw new NotSupportedException();
     }

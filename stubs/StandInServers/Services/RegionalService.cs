@@ -37,7 +37,6 @@ namespace StandInServers.Services
 
         public DateTime? SendClientCompleteState(Guid stationId, DateTime examDate, bool isComplite) => throw new NotSupportedException();
 
-        public DateTime? GetClientCompleteState(Guid stationId, DateTime examDate) => throw new NotSupportedException();
 
         /// <summary>The clock of the machine the stand-in runs on.</summary>
         public DateTime GetServiceTime() => DateTime.Now;
