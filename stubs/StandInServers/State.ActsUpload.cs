@@ -1,6 +1,6 @@
 // Stand-in for the federal portal and regional centre (РЦОИ) servers: what the acts upload page leaves
-// there and reads back (exam statuses, acts, journals and protocols, registered versions, the internet
-// packages, the tokens appointed to exams, "all packages sent").
+// there and reads back (exam statuses, acts, journals and protocols, registered versions, the tokens
+// appointed to exams, "all packages sent").
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,9 +25,6 @@ namespace StandInServers
         public List<SoftVersionDto> SoftVersions { get; set; } = Enum.GetValues(typeof(StationType)).Cast<StationType>().Distinct()
             .Select(t => new SoftVersionDto { StationType = t, Version = typeof(SoftVersionDto).Assembly.GetName().Version.ToString(), CreateDate = new DateTime(2025, 1, 1) })
             .ToList();
-
-        /// <summary>Internet packages placed on the portal for stations (GetFullPackageDto).</summary>
-        public List<FullPackageDto> FullPackages { get; set; } = new List<FullPackageDto>();
 
         /// <summary>Tokens appointed to exams (GetAppointedCertificates).</summary>
         public List<AppointedCertificate> AppointedCertificates { get; set; } = new List<AppointedCertificate>();

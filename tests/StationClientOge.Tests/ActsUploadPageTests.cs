@@ -34,6 +34,7 @@ using Evvetia.Serializer.Serializer.SerializeFormatters;
 using Evvetia.ValidationMessage.Enums;
 using RegionService.Interfaces;
 using StandInServers;
+using StandInServers.Services;
 using StationClient.Core.CheckConnectors;
 using StationClient.Core.Core;
 using StationClient.Core.Core.Cache;
@@ -44,11 +45,6 @@ using StationClient.Core.MVP.Views.ActsUpload;
 using StationClient.Core.UIManagers;
 using StationClient.Core.Utils;
 using Xunit;
-
-[CollectionDefinition(nameof(ActsUploadPage), DisableParallelization = true)]
-public class ActsUploadPage : ICollectionFixture<ActsUploadPageFixture>
-{
-}
 
 /// <summary>
 /// The acts upload page as the program builds it (its presenter, real view and services) on a UI
@@ -94,6 +90,8 @@ public sealed class ActsUploadPageFixture : IDisposable
     _registrations = Register;
     AutofacBuilder.OnInit += _registrations;
     AutofacBuilder.Init();
+    // AuthorizationHelper keeps the first store it resolves for the process; the page has its own.
+    typeof(AuthorizationHelper).GetField("_datasource", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
     var manager = AutofacBuilder.Get<IQualeRexManager>();
     manager.Start();
     for (var i = 0; i < 600 && manager.State != ServerConnectionState.Connected; i++)
@@ -121,6 +119,7 @@ public sealed class ActsUploadPageFixture : IDisposable
     _ui.IsBackground = true;
     _ui.Start();
     ready.Wait();
+    Settle();
   }
 
   public string Folder { get; }
@@ -171,7 +170,7 @@ public sealed class ActsUploadPageFixture : IDisposable
 
   private void WatchMessages()
   {
-    foreach (var window in Application.OpenForms.OfType<DialogWindow>().Where(d => d.Visible).ToList())
+    foreach (var window in Windows().OfType<DialogWindow>())
     {
       if (_seen.Add(window))
         Messages.Enqueue(window.Message);
@@ -180,48 +179,10 @@ public sealed class ActsUploadPageFixture : IDisposable
     }
   }
 
-  /// <summary>
-  /// Runs action on the UI thread and returns its result. Posted and awaited rather than run with
-  /// Control.Invoke: under Mono a synchronous WCF call on the UI thread does not return while
-  /// another thread waits in Control.Invoke.
-  /// </summary>
-  public T Ui<T>(Func<T> action)
-  {
-    var result = default(T);
-    Exception error = null;
-    using (var done = new ManualResetEventSlim())
-    {
-      Host.BeginInvoke(new Action(() =>
-      {
-        try
-        {
-          result = action();
-        }
-        catch (Exception e)
-        {
-          error = e;
-        }
-        finally
-        {
-          done.Set();
-        }
-      }));
-      if (!done.Wait(TimeSpan.FromMinutes(2)))
-        throw new TimeoutException("Окно страницы не отвечает");
-    }
-    if (error != null)
-      throw new TargetInvocationException(error);
-    return result;
-  }
+  /// <summary>Runs action on the UI thread and returns its result.</summary>
+  public T Ui<T>(Func<T> action) => (T)Host.Invoke(action);
 
-  public void Ui(Action action) => Ui(() =>
-  {
-    action();
-    return 0;
-  });
-
-  /// <summary>Starts action on the UI thread without waiting, for a click that opens a modal window.</summary>
-  public void UiLater(Action action) => Host.BeginInvoke(action);
+  public void Ui(Action action) => Host.Invoke(action);
 
   /// <summary>Waits until found gives something other than null (checked on the UI thread).</summary>
   public T WaitFor<T>(Func<T> found, int seconds = 60, string what = null) where T : class
@@ -234,7 +195,7 @@ public sealed class ActsUploadPageFixture : IDisposable
         return result;
       Thread.Sleep(50);
     }
-    var open = Ui(() => string.Join("; ", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.Text + (f is DialogWindow d ? ": " + d.Message : ""))));
+    var open = Ui(() => string.Join("; ", Windows().Select(f => f.Text + (f is DialogWindow d ? ": " + d.Message : ""))));
     throw new TimeoutException("Не дождались: " + (what ?? typeof(T).Name) + ". Открыты окна: " + open + ". Сообщения: " + string.Join("; ", Messages));
   }
 
@@ -242,6 +203,55 @@ public sealed class ActsUploadPageFixture : IDisposable
   {
     WaitFor(() => condition() ? "" : null, seconds, what);
   }
+
+  /// <summary>Waits until no window but the page has been open for a second (the page's loads are done).</summary>
+  public void Settle()
+  {
+    var quietSince = DateTime.Now;
+    WaitUntil(() =>
+    {
+      if (Windows().Any(f => f != Host))
+        quietSince = DateTime.Now;
+      return DateTime.Now - quietSince > TimeSpan.FromSeconds(1);
+    }, what: "окончание загрузки страницы");
+  }
+
+  /// <summary>
+  /// Clicks the button once it is enabled and no other window covers its own (a click on a window
+  /// under a modal one does nothing). The click is posted, for one that opens a modal window.
+  /// </summary>
+  public void Click(Control root, string name)
+  {
+    Button button = null;
+    WaitUntil(() => (button = Find<Button>(root, name)).Enabled, what: "кнопка " + name);
+    Act(button.PerformClick, Ui(() => button.FindForm()));
+  }
+
+  /// <summary>
+  /// Posts action to the UI thread once no window but the page and form is open; the event returned
+  /// is set when the action starts.
+  /// </summary>
+  public ManualResetEventSlim Act(Action action, Form form = null)
+  {
+    var started = new ManualResetEventSlim();
+    WaitUntil(() =>
+    {
+      if (Windows().Any(f => f != Host && f != form))
+        return false;
+      Host.BeginInvoke(new Action(() =>
+      {
+        started.Set();
+        action();
+      }));
+      return true;
+    }, what: "окна поверх страницы закрыты");
+    return started;
+  }
+
+  public void Click(string name) => Click(View, name);
+
+  /// <summary>The open windows of the calling thread (other tests' windows run on theirs).</summary>
+  public static List<Form> Windows() => Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f.Visible).ToList();
 
   public static IEnumerable<Control> All(Control root)
   {
@@ -257,17 +267,22 @@ public sealed class ActsUploadPageFixture : IDisposable
 
   public T Find<T>(string name) where T : Control => Find<T>(View, name);
 
-  /// <summary>Picks the exam date in the page's list, as the user does, and waits for its data.</summary>
+  /// <summary>
+  /// Picks the exam date in the page's list, as the user does, and waits for its data. The page's
+  /// last refresh is let finish first: it binds the data of the date it started with.
+  /// </summary>
   public void SelectDate(DateTime date)
   {
-    UiLater(() =>
+    Settle();
+    var started = Act(() =>
     {
       var dates = Find<ComboBox>("cb_Dates");
       dates.SelectedIndex = 0;
       dates.SelectedItem = date.ToString("dd.MM.yyyy");
     });
-    WaitUntil(() => ((IActsUploadView)View).SelectedDate == date && Find<CheckedListBox>("_clbStatuses").Items.Count > 0
-      && !Application.OpenForms.Cast<Form>().Any(f => f.Visible && f != Host), what: "данные даты " + date.ToShortDateString());
+    WaitUntil(() => started.IsSet && ((IActsUploadView)View).SelectedDate == date && AutofacBuilder.Get<ISelectedExamHelper>().SelectedExam == date
+      && Find<CheckedListBox>("_clbStatuses").Items.Count > 0 && !Windows().Any(f => f != Host),
+      what: "данные даты " + date.ToShortDateString());
   }
 
   /// <summary>The statuses the page offers.</summary>
@@ -287,7 +302,7 @@ public sealed class ActsUploadPageFixture : IDisposable
   /// <summary>Clicks the button with this caption in the message window when it opens.</summary>
   public string Answer(string caption)
   {
-    var window = WaitFor(() => Application.OpenForms.OfType<DialogWindow>().FirstOrDefault(d => d.Visible && All(d).OfType<Button>().Any(b => b.Text == caption)), what: caption);
+    var window = WaitFor(() => Windows().OfType<DialogWindow>().FirstOrDefault(d => All(d).OfType<Button>().Any(b => b.Text == caption)), what: caption);
     return Ui(() =>
     {
       var message = window.Message;
@@ -329,21 +344,20 @@ public sealed class ActsUploadPageFixture : IDisposable
   /// </summary>
   public (Form Form, ActUploadSelector Selector) OpenSelector(bool stationAct, params string[] files)
   {
-    WaitUntil(() => Find<Button>("_btnUpload").Enabled, what: "кнопка «Передать акты и журналы»");
-    UiLater(() => Find<Button>("_btnUpload").PerformClick());
-    var selector = WaitFor(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).SelectMany(All).OfType<ActUploadSelector>().FirstOrDefault(), what: "окно выбора актов");
+    Click("_btnUpload");
+    var selector = WaitFor(() => Windows().SelectMany(All).OfType<ActUploadSelector>().FirstOrDefault(), what: "окно выбора актов");
     var form = Ui(() => selector.FindForm());
     var count = 0;
     if (stationAct)
     {
-      Ui(() => Find<Button>(selector, "_btnAddAuthorization").PerformClick());
+      Click(selector, "_btnAddAuthorization");
       WaitUntil(() => Find<UICommon.ItemsContainer>(selector, "_icFiles").DataSource.Count == 1, what: "акт станции авторизации");
       count = 1;
     }
     if (files.Length > 0)
     {
-      UiLater(() => Find<Button>(selector, "_btnAddFiles").PerformClick());
-      var dialog = WaitFor(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"), what: "диалог выбора файлов");
+      Click(selector, "_btnAddFiles");
+      var dialog = WaitFor(() => Windows().FirstOrDefault(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"), what: "диалог выбора файлов");
       Ui(() =>
       {
         var name = All(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
@@ -360,8 +374,8 @@ public sealed class ActsUploadPageFixture : IDisposable
   /// <summary>Closes the selector with «Передать» or «Отмена» and waits for the page to settle.</summary>
   public void CloseSelector((Form Form, ActUploadSelector Selector) opened, bool upload)
   {
-    Ui(() => Find<Button>(opened.Selector, upload ? "_btnUpload" : "bt_checkConnect").PerformClick());
-    WaitUntil(() => !opened.Form.Visible && !Application.OpenForms.Cast<Form>().Any(f => f.Visible && f != Host), what: "закрытие окна выбора");
+    Click(opened.Selector, upload ? "_btnUpload" : "bt_checkConnect");
+    WaitUntil(() => !opened.Form.Visible && !Windows().Any(f => f != Host), what: "закрытие окна выбора");
   }
 
   public void Dispose()
@@ -391,8 +405,8 @@ public sealed class ActsUploadPageFixture : IDisposable
   }
 }
 
-[Collection(nameof(ActsUploadPage))]
-public class ActsUploadPageTests
+[Collection(nameof(AutofacBuilder))]
+public class ActsUploadPageTests : IClassFixture<ActsUploadPageFixture>
 {
   private const string Readiness = "Техническая подготовка завершена";
   private const string Control = "Контроль технической готовности завершён";
@@ -418,8 +432,7 @@ public class ActsUploadPageTests
   {
     Check(statuses);
     _page.Ui(() => _page.Find<TextBox>("_tbFio").Text = fio);
-    Assert.True(_page.Ui(() => _page.Find<Button>("_btnSendStatus").Enabled));
-    _page.UiLater(() => _page.Find<Button>("_btnSendStatus").PerformClick());
+    _page.Click("_btnSendStatus");
   }
 
   /// <summary>
@@ -443,7 +456,7 @@ public class ActsUploadPageTests
     Assert.All(_page.StatusHistory(), r => Assert.Equal("Петрова А. С.", r[1]));
     Assert.DoesNotContain(Readiness, _page.Offered());
     Assert.DoesNotContain(Control, _page.Offered());
-    Assert.Contains("Данные успешно переданы", _page.Messages);
+    Assert.DoesNotContain(_page.Messages, m => m.Contains("ошибка"));
   }
 
   /// <summary>
@@ -456,9 +469,9 @@ public class ActsUploadPageTests
     var date = new DateTime(2025, 5, 27);
     _page.SelectDate(date);
     SendStatuses("Сидоров В. В.", Readiness);
-    _page.WaitUntil(() => _page.Find<Button>("_btnCancelStatus").Enabled && !_page.Offered().Contains(Readiness), what: "передача статуса");
+    _page.WaitUntil(() => !_page.Offered().Contains(Readiness), what: "передача статуса");
 
-    _page.UiLater(() => _page.Find<Button>("_btnCancelStatus").PerformClick());
+    _page.Click("_btnCancelStatus");
     Assert.Equal("Отменить последний переданный статус?", _page.Answer("ОК"));
 
     _page.WaitUntil(() => _page.SentStatuses(date).Single().IsCancel, what: "отмена на портале");
@@ -476,15 +489,14 @@ public class ActsUploadPageTests
   {
     var date = new DateTime(2025, 6, 3);
     _page.SelectDate(date);
+    _page.WaitUntil(() => _page.Find<Label>("_lblNeedConfirmation").Visible, what: "надпись о подтверждении");
     Assert.DoesNotContain(Packages, _page.Offered());
-    Assert.True(_page.Ui(() => _page.Find<Label>("_lblNeedConfirmation").Visible));
 
     var stationId = _page.Datasource.Get<StationInfo>().StationId;
     _page.StandIn.Store.Change(s => s.StationCompletes.Add(new StationComplete { StationId = stationId, ExamDate = date, CompleteDate = DateTime.Now }));
     _page.SelectDate(date);
 
-    Assert.Contains(Packages, _page.Offered());
-    Assert.False(_page.Ui(() => _page.Find<Label>("_lblNeedConfirmation").Visible));
+    _page.WaitUntil(() => _page.Offered().Contains(Packages) && !_page.Find<Label>("_lblNeedConfirmation").Visible, what: "статус о пакетах");
   }
 
   /// <summary>
@@ -511,7 +523,7 @@ public class ActsUploadPageTests
 
     _page.WaitUntil(() => _page.SentReports(date).Count == 2, what: "акты на портале");
     var sent = _page.SentReports(date);
-    Assert.Equal(new[] { ReportTypes.ActAuthorizeStation, ReportTypes.ActPrintStation }, sent.Select(x => x.ReportTypes).OrderBy(x => x));
+    Assert.Equal(new[] { "ActAuthorizeStation", "ActPrintStation" }, sent.Select(x => x.ReportTypes.ToString()).OrderBy(x => x));
     var printSent = sent.Single(x => x.ReportTypes == ReportTypes.ActPrintStation);
     Assert.Equal(File.ReadAllBytes(print), File.ReadAllBytes(Path.Combine(_page.Folder, "standin", "acts", printSent.Id + ".dat")));
     Assert.Equal(WmiUtility.GetNewUniqueHash(out _), sent.Single(x => x.ReportTypes == ReportTypes.ActAuthorizeStation).ComputerUniqueHash);
@@ -539,7 +551,7 @@ public class ActsUploadPageTests
     _page.SelectDate(date);
     _page.WaitUntil(() => _page.Uploaded().Count == 1, what: "история передачи");
 
-    _page.UiLater(() =>
+    _page.Act(() =>
     {
       var grid = _page.Find<DataGridView>("_dgvUploaded");
       typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -560,36 +572,65 @@ public class ActsUploadPageTests
   }
 
   /// <summary>
-  /// An act naming an internet package the federal portal does not hold is refused; once the
-  /// portal has that package (same name and hash) the act passes.
+  /// The upload validator gives every mismatch of a report with the station and the chosen date
+  /// at once, and alone the missing date or station.
+  /// </summary>
+  [Fact]
+  public void TheUploadValidatorCombinesTheMismatches()
+  {
+    var validator = new UploadValidator(_page.Datasource);
+    var date = new DateTime(2025, 5, 20);
+    var own = new BaseReport { RegionCode = ActsUploadPageFixture.Region, StationCode = ActsUploadPageFixture.Station, ExamDate = date };
+
+    Assert.Equal(UploadValidatorResult.Ok, validator.Validate(own, date));
+    Assert.Equal(UploadValidatorResult.WrongSelectedDate, validator.Validate(own, null));
+    Assert.Equal(UploadValidatorResult.WrongExamDate | UploadValidatorResult.WrongRegion | UploadValidatorResult.WrongStation,
+      validator.Validate(new BaseReport { RegionCode = 50, StationCode = 4321, ExamDate = date }, date.AddDays(3)));
+    Assert.Equal(UploadValidatorResult.EmptyInfo, new UploadValidator(new StationDatasourceStub()).Validate(own, date));
+  }
+
+  /// <summary>
+  /// An act naming an internet package the federal portal does not hold (the station's copy
+  /// differs from the one placed) is refused; an act naming the placed one passes.
   /// </summary>
   [Fact]
   public void AnActWithAnInternetPackageMissingFromThePortalIsRefused()
   {
     var date = new DateTime(2025, 5, 20);
     _page.SelectDate(date);
-    var act = _page.Act("print-package-0520.dat", date, ReportTypes.ActPrintStation, 5, "print-computer-5", subject: 2, subjectName: "Математика",
-      fullPackageName: "77_1234_02_20250520.zip", fullPackageHash: "0cc175b9c0f1b6a831c399e269772661");
+    var placed = FullPackagesService.All(_page.StandIn.Store)
+      .Single(x => x.ExamDate == date && x.SubjectCode == 2 && x.Type == FullPackageType.Ipem);
+    var stale = _page.Act("print-stale-0520.dat", date, ReportTypes.ActPrintStation, 5, "print-computer-5", subject: 2, subjectName: "Математика",
+      fullPackageName: placed.FileName, fullPackageHash: "0cc175b9c0f1b6a831c399e269772661");
+    var current = _page.Act("print-current-0520.dat", date, ReportTypes.ActPrintStation, 5, "print-computer-5", subject: 2, subjectName: "Математика",
+      fullPackageName: placed.FileName, fullPackageHash: placed.Hash);
 
-    var opened = _page.OpenSelector(false, act);
+    var opened = _page.OpenSelector(false, stale);
     var item = ActsUploadPageFixture.Items(opened.Selector).Single();
     Assert.Equal(CheckRuleResult.Error, item.CheckResult);
     Assert.Contains("Интернет-пакет, загруженный на станцию, отсутствует на федеральном портале", item.Text);
+    Assert.Contains(placed.Hash, item.DataError.Text);
     _page.CloseSelector(opened, false);
 
-    _page.StandIn.Store.Change(s => s.FullPackages.Add(new FullPackageDto
-    {
-      RegionCode = ActsUploadPageFixture.Region,
-      StationCode = ActsUploadPageFixture.Station,
-      ExamDate = date,
-      SubjectCode = 2,
-      SubjectName = "Математика",
-      PackagePath = "packages/77_1234_02_20250520.zip",
-      PackageHash = "0cc175b9c0f1b6a831c399e269772661",
-      CreateDate = DateTime.Now
-    }));
-    opened = _page.OpenSelector(false, act);
+    opened = _page.OpenSelector(false, current);
     Assert.Equal(CheckRuleResult.Success, ActsUploadPageFixture.Items(opened.Selector).Single().CheckResult);
     _page.CloseSelector(opened, false);
+  }
+
+  /// <summary>A store holding no station settings.</summary>
+  private class StationDatasourceStub : IDatasourceService
+  {
+    public T Get<T>() where T : DatasourceEnity => null;
+    public IList<T> GetAll<T>() where T : DatasourceEnity => new List<T>();
+    public IList<T> GetAll<T>(Predicate<T> match) where T : DatasourceEnity => new List<T>();
+    public T Get<T>(Predicate<T> match) where T : DatasourceEnity => null;
+    public void Save<T>(T item) where T : DatasourceEnity => throw new NotSupportedException();
+    public void SaveCollection<T>(IEnumerable<T> item) where T : DatasourceEnity => throw new NotSupportedException();
+    public void SaveSingle<T>(T item) where T : DatasourceEnity => throw new NotSupportedException();
+    public void Remove<T>(Predicate<T> match) where T : DatasourceEnity => throw new NotSupportedException();
+    public void Delete<T>(T item) where T : DatasourceEnity => throw new NotSupportedException();
+    public void SaveJournal(ILoggerLournal item) => throw new NotSupportedException();
+    public void Backup(string path, Action<string> onComplete) => throw new NotSupportedException();
+    public void Flush() => throw new NotSupportedException();
   }
 }

@@ -277,6 +277,10 @@ namespace StationClient.Core.CheckConnectors
         {
             ConnectionProxy<TContract> proxy = null;
             IQualeRexConnector connector = null;
+            // Under Mono the WCF client completes a request through the caller's synchronization
+            // context, so a call made on the UI thread would wait for itself; it runs without one.
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 // Unregistered contracts raise an exception. Like any failure, it is rethrown,
@@ -299,7 +303,7 @@ namespace StationClient.Core.CheckConnectors
                 baseConnector.SetCredentials(login, password);
                 proxy = baseConnector.Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                return command(proxy.Connector);
+                return WithoutSynchronizationContext(() => command(proxy.Connector));
             }
             catch (Exception e)
             {
@@ -324,6 +328,7 @@ namespace StationClient.Core.CheckConnectors
                 {
                     ((QualeRexConnector<TContract>)connector).Close(proxy);
                 }
+                SynchronizationContext.SetSynchronizationContext(context);
             }
             return default(TResult);
         }
@@ -342,6 +347,9 @@ namespace StationClient.Core.CheckConnectors
         {
             IQualeRexConnector baseConnector = null;
             ConnectionProxy<TContract> proxy = null;
+            // Without a synchronization context, as in the overload above.
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 // This overload has no uri parameter. An unregistered contract fails here with the
@@ -350,7 +358,7 @@ namespace StationClient.Core.CheckConnectors
                 ((QualeRexConnector<TContract>)baseConnector).SetCredentials(login, password);
                 proxy = ((QualeRexConnector<TContract>)baseConnector).Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                command(proxy.Connector);
+                WithoutSynchronizationContext(() => { command(proxy.Connector); return true; });
             }
             catch (Exception e)
             {
@@ -370,9 +378,29 @@ namespace StationClient.Core.CheckConnectors
                 {
                     ((QualeRexConnector<TContract>)baseConnector).Close(proxy);
                 }
+                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
         
+        /// <summary>
+        /// Runs a blocking service call with no synchronization context: under Mono the HTTP
+        /// client's own continuations would otherwise be posted to the UI thread that waits for
+        /// them, and a call made from a page would never end.
+        /// </summary>
+        private static T WithoutSynchronizationContext<T>(Func<T> call)
+        {
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         /// <summary>
         /// Marks both portals as down and clears the failure counter. Then the empty main state is
         /// passed through normal main processing, so listeners see the reset unless the reserve is

@@ -260,13 +260,14 @@ namespace StandInServers.Services
                 .ToArray());
         }
 
-        /// <summary>The station's internet packages, of the date asked or of every date.</summary>
+        /// <summary>The station's packages of the kind asked (FullPackages.svc's), of the date asked or of every date.</summary>
         public FullPackagesResult<FullPackageDto[]> GetFullPackageDto(FullPackageArgument argument)
         {
-            return FullPackagesResult<FullPackageDto[]>.OK(_standIn.Store.Read(s => s.FullPackages
-                .Where(x => x.RegionCode == argument.RegionCode && x.StationCode == argument.StationCode
-                    && (argument.ExamDate == null || x.ExamDate.Date == argument.ExamDate.Value.Date))
-                .ToArray()));
+            return FullPackagesResult<FullPackageDto[]>.OK(FullPackagesService.All(_standIn.Store)
+                .Where(x => x.RegionCode == argument.RegionCode && x.StationCode == argument.StationCode && x.Type == argument.FullPackageType
+                    && (argument.ExamDate == null || x.ExamDate == argument.ExamDate.Value.Date))
+                .Select(FullPackagesService.ToDto)
+                .ToArray());
         }
     }
 }

@@ -31,21 +31,9 @@ namespace StandInServers.Services
         /// <summary>The exam dates of the state, earliest first.</summary>
         public DateTime[] GetExamDates() => _standIn.Store.Read(s => s.ExamDates.OrderBy(d => d).ToArray());
 
-        public AuthorizationData ResponseAuthorizationData(DateTime examDate, int regionCode, int stationCode, bool getKey, string oid) => throw new NotSupportedException();
-
         public RegionAdressResult TrySendSettings(string settings, bool confirmIncorrectAdress) => throw new NotSupportedException();
 
-
-
-        public ExamDto[] GetExams() => throw new NotSupportedException();
-
-        public PositionExamDto[] GetPositionExams(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
-
-        public Dictionary<int, int> GetAvailablePacksCount(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
-
         public void ClearCache() => throw new NotSupportedException();
-
-
 
         public IEnumerable<string> GetDboNumbers(int regionCode, int stationCode, int blankCount, BlankKind blankType, ref int blankTypeWave, ref int dboStatisticId) => throw new NotSupportedException();
 
@@ -55,28 +43,14 @@ namespace StandInServers.Services
 
         public void SetDboStatisticStatus(int dboStatisticId, DboStatisticsStatus status) => throw new NotSupportedException();
 
-        public RegionCertificateData GetRegionCertificates(int regionCode, int stationCode) => throw new NotSupportedException();
-
-
         public CertificateInfoDto[] GetAuthorizationInfo(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
-
-
-
-
 
         public Tuple<int, int> GetGekInfo(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
 
-
         public string[] GetFullPackages(int regionCode, int stationCode, DateTime examDate) => throw new NotSupportedException();
-
-        public Tuple<byte[], string> GetReserveKey(ReserveKeyArgs argument) => throw new NotSupportedException();
 
         public ExamType GetExamType() => throw new NotSupportedException();
 
         public UserContextDto GetCertificateInfo() => throw new NotSupportedException();
-
-
-
-        public int GetMaxReserveIK() => throw new NotSupportedException();
     }
 }

@@ -31,7 +31,10 @@ namespace StationClient.Core.MVP.Views.ActsUpload
         private DateTime? _selectedDate;
         private ExamStatusEntities[] _statuses = new ExamStatusEntities[0];
         private UploadDataEntities _uploadData;
-        private bool _packageConfirmed = true;
+        /// <summary>
+        /// Unknown, and so false, until the presenter tells it for the date.
+        /// </summary>
+        private bool _packageConfirmed;
         private bool _isAuthorized;
         private bool _isConnected;
         private bool _isReserve;
@@ -64,7 +67,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             this.DoInvoke(() =>
             {
                 _uploadData = null;
-                _packageConfirmed = true;
+                _packageConfirmed = false;
                 _lblError.Text = "";
                 _lblNeedConfirmation.Visible = false;
                 BindStatusList();
@@ -130,8 +133,13 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             return min == max ? $"{name}: переданы {min:dd.MM.yyyy HH:mm}" : $"{name}: переданы с {min:dd.MM.yyyy HH:mm} по {max:dd.MM.yyyy HH:mm}";
         }
 
+        /// <summary>
+        /// The page refreshes itself while the operator ticks statuses, so ticked ones still offered
+        /// stay ticked.
+        /// </summary>
         private void BindStatusList()
         {
+            var ticked = CheckedStatuses.ToList();
             _clbStatuses.Items.Clear();
             if (_uploadData != null)
             {
@@ -140,7 +148,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
                     && (_uploadData.DisableStatuses == null || !_uploadData.DisableStatuses.Contains(x.Id))
                     && (_packageConfirmed || x.Id != PackageStatusId)))
                 {
-                    _clbStatuses.Items.Add(status);
+                    _clbStatuses.Items.Add(status, ticked.Contains(status.Id));
                 }
             }
             RefreshButtons();
@@ -266,6 +274,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             {
                 _selectedDate = date;
                 _uploadData = null;
+                _packageConfirmed = false;
                 BindStatusList();
                 OnExamSelected?.Invoke();
             }
