@@ -1,5 +1,6 @@
 // Stand-in for the federal portal and regional centre (РЦОИ) servers: what the blank upload page leaves
-// there and reads back (seating, the files stations sent, "all packages sent", confirmations).
+// there and reads back (seating, the files stations sent, confirmations); "all packages sent" is
+// StationCompletes (State.ActsUpload.cs).
 using System;
 using System.Collections.Generic;
 using ClientConnectors.DataContracts.Federal;
@@ -16,9 +17,6 @@ namespace StandInServers
 
         /// <summary>Files stations sent to РЦОИ; what arrived of each is uploads/&lt;Key&gt; in the data folder.</summary>
         public List<UploadedFile> Uploads { get; set; } = new List<UploadedFile>();
-
-        /// <summary>«Все пакеты сформированы и отправлены в РЦОИ», per station and exam date.</summary>
-        public List<StationComplete> StationCompletes { get; set; } = new List<StationComplete>();
 
         /// <summary>Confirmations of sent blanks that reached the federal portal.</summary>
         public List<LogUploadConfirmationDto> UploadConfirmations { get; set; } = new List<LogUploadConfirmationDto>();
@@ -73,14 +71,5 @@ namespace StandInServers
         public FileSystemStatus SystemStatus { get; set; }
 
         public DateTime LastChange { get; set; }
-    }
-
-    public class StationComplete
-    {
-        public Guid StationId { get; set; }
-
-        public DateTime ExamDate { get; set; }
-
-        public DateTime CompleteDate { get; set; }
     }
 }

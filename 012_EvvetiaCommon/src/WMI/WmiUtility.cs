@@ -15,6 +15,12 @@ namespace Evvetia.Common.WMI
     public static class WmiUtility
     {
         private static readonly object Locker = new object();
+
+        /// <summary>
+        /// Held while System.Drawing reads the print system: Mono's printer list is not safe for
+        /// threads (the printer watch polls while a page lists printers or sets up a print).
+        /// </summary>
+        public static readonly object PrintersLocker = new object();
         private static string _value;
         private static string _hash;
 
@@ -90,10 +96,13 @@ namespace Evvetia.Common.WMI
             var result = new List<string>();
             try
             {
-                foreach (string name in PrinterSettings.InstalledPrinters)
+                lock (PrintersLocker)
                 {
-                    if (!onlyValid || new PrinterSettings { PrinterName = name }.IsValid)
-                        result.Add(name);
+                    foreach (string name in PrinterSettings.InstalledPrinters)
+                    {
+                        if (!onlyValid || new PrinterSettings { PrinterName = name }.IsValid)
+                            result.Add(name);
+                    }
                 }
             }
             catch (Exception)

@@ -149,7 +149,7 @@ namespace StandInServers.Services
             return store.Read(state => state.FullPackages.ToList());
         }
 
-        private static FullPackageDto ToDto(FullPackage package)
+        internal static FullPackageDto ToDto(FullPackage package)
         {
             return new FullPackageDto
             {

@@ -214,10 +214,5 @@ namespace StandInServers.Services
             });
             return result;
         }
-
-        public DateTime? GetClientCompleteState(Guid stationId, DateTime examDate)
-        {
-            return _standIn.Store.Read(s => s.StationCompletes.FirstOrDefault(c => c.StationId == stationId && c.ExamDate == examDate.Date)?.CompleteDate);
-        }
     }
 }
