@@ -94,13 +94,7 @@ public sealed class FullPackagesPageTests : IDisposable
     _enviroment = new TestEnviroment(_root);
 
     // As Program.cs maps the settings to the full packages' address and Registrations registers it.
-    Mapper.Reset();
-    Mapper.Initialize(c => c.CreateMap<SettingsStation, EndpointAddressArgument>()
-      .ForMember(arg => arg.Protocol, o => o.MapFrom(f => HttpProtocol.Https))
-      .ForMember(arg => arg.Url, o => o.MapFrom(f => f.FullPackageUrl ?? f.FederalAdress))
-      .ForMember(arg => arg.UseProxy, o => o.MapFrom(f => f.UseProxy))
-      .ForMember(arg => arg.ProxyLogin, o => o.MapFrom(f => f.ProxyLogin))
-      .ForMember(arg => arg.ProxyPassword, o => o.MapFrom(f => f.ProxyPassword)));
+    MonitoringRun.InitMapper();
     _registrations = builder =>
     {
       builder.RegisterInstance(_datasource).As<IDatasourceService>();

@@ -58,8 +58,8 @@ namespace StationClient.Core.MVP.Views.PrintDBO2
             // 
             // _pnlTop
             // 
-            this._pnlTop.Controls.Add(this._lblTitle);
             this._pnlTop.Controls.Add(this._btnBack);
+            this._pnlTop.Controls.Add(this._lblTitle);
             this._pnlTop.Dock = System.Windows.Forms.DockStyle.Top;
             this._pnlTop.Location = new System.Drawing.Point(0, 0);
             this._pnlTop.Name = "_pnlTop";
