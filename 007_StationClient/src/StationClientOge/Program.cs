@@ -82,6 +82,10 @@ internal static class Program
     Configurator.AutofacInit();
 
     Application.Run(MainForm.Instance);
+
+    // The exit handler has stopped the loops. A return from Main would, under Mono, abort their
+    // threads and wait out their finally blocks (a poll interval), the window frozen meanwhile.
+    Environment.Exit(0);
   }
 
 
