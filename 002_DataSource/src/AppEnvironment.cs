@@ -30,7 +30,8 @@ namespace DataSource
 
 		public static string ApplicationVersion(this Assembly assembly)
 		{
-			var version = assembly.GetName().Version;
+			// No entry assembly (a test runner's domain) gives null: the version is then this program's.
+			var version = (assembly ?? typeof(AppEnvironment).Assembly).GetName().Version;
 			// Build appears only when positive: 2.5.0 gives "2.5", 2.5.7 gives "2.5.7".
 			return $"{version.Major}.{version.Minor}{(version.Build > 0 ? "." + version.Build : "")}";
 		}

@@ -2,11 +2,30 @@ namespace StationClientOge.Tests;
 
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Autofac;
+using Evvetia.Common.AutofacImpl;
+using Evvetia.Common.Configurations;
+using Evvetia.Common.Entitis;
 using Evvetia.Common.Services;
+using StationClient.Core;
+using StationClient.Core.CheckConnectors.MVP.Presenters;
+using StationClient.Core.Core;
 using StationClient.Core.DatabaseEntities;
 using StationClient.Core.MVP.Interfaces;
+using StationClient.Core.MVP.Presenters.BlankUpload;
+using StationClient.Core.MVP.Presenters.DocumentUploads;
+using StationClient.Core.MVP.Presenters.DownloadEM;
+using StationClient.Core.MVP.Presenters.DownloadFullPackages;
+using StationClient.Core.MVP.Presenters.PrintDBO2;
+using StationClient.Core.MVP.Presenters.Settings;
+using StationClient.Core.MVP.Presenters.TransferFiles;
+using StationClient.Core.MVP.Presenters.UploadKey;
+using StationClient.Core.Utils;
+using StationClient.Infrastructure;
 using StationClientOge.View;
 using Xunit;
 
@@ -112,5 +131,70 @@ public class StartTests
     public void SaveJournal(ILoggerLournal item) => throw new NotSupportedException();
     public void Backup(string path, Action<string> onComplete) => throw new NotSupportedException();
     public void Flush() => throw new NotSupportedException();
+  }
+}
+
+/// <summary>The start as Program.Main makes it: Registrations, Program's own registrations, Configurator.AutofacInit.</summary>
+[Collection(nameof(AutofacBuilder))]
+public class ProgramStartTests
+{
+  private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Static;
+
+  private static Delegate[] InitHandlers() =>
+    ((Delegate)typeof(AutofacBuilder).GetField(nameof(AutofacBuilder.OnInit), Private).GetValue(null))?.GetInvocationList() ?? new Delegate[0];
+
+  [Fact]
+  public void TheProgramsContainerBuildsTheMainFormWhichOpensSettingsAndResolvesEachPage()
+  {
+    var version = "test-" + Guid.NewGuid().ToString("N");
+    // As Main sets it before the registrations.
+    ConfigurationService.ConfigurationItem = new ConfigurationItem
+    {
+      EncryptionType = EncryptionType.ПоФайлу,
+      UiType = UiTechnology.Ogepep,
+      ExamType = Scheduler.Core.Enums.ExamType.Oge,
+    };
+    MonitoringRun.InitMapper();
+    var before = InitHandlers();
+    Registrations.RegistrModules();
+    typeof(MainForm).Assembly.GetType("StationClientOge.Program").GetMethod("RegistryIoc", Private).Invoke(null, null);
+    // Registered last, so the default: a new store of its own rather than the user's.
+    AutofacBuilder.OnInit += b => b.RegisterType<StationDatasourceService>().As<IStationDatasourceService>().As<IDatasourceService>()
+      .WithParameter("version", version).SingleInstance();
+    var added = InitHandlers().Except(before).Cast<Action<ContainerBuilder>>().ToList();
+    var earlier = MainForm.Instance;
+    try
+    {
+      Configurator.AutofacInit();
+
+      // Built with the container (AutoActivate), as Main runs it; a fresh store opens Settings.
+      using var form = MainForm.Instance;
+      Assert.NotNull(form);
+      Assert.NotSame(earlier, form);
+      form.Show();
+      Assert.Same(form, AutofacBuilder.Get<SettingsPresenter>().ViewControl.FindForm());
+      Assert.Equal("ППЭ: 0000", form.Controls.Find("_lblPpe", true).Single().Text);
+
+      Assert.IsType<MainControl>(AutofacBuilder.Get<IMainControl>());
+      Assert.NotNull(AutofacBuilder.Get<KeyLoaderPresenter>().ViewControl);
+      Assert.NotNull(AutofacBuilder.Get<BlankUploadPresenter>().ViewControl);
+      Assert.NotNull(AutofacBuilder.Get<ActsUploadPresenter>().ViewControl);
+      Assert.NotNull(AutofacBuilder.Get<TransferFilesPresenter>().ViewControl);
+      Assert.NotNull(AutofacBuilder.Get<DownloadEmPresenter>().ViewControl);
+      Assert.NotNull(AutofacBuilder.Get<DownloadFullPackagesPresenter>().ViewControl);
+      Assert.NotNull(AutofacBuilder.Get<PrintDBO2Presenter>().ViewControl);
+      Assert.NotNull(AutofacBuilder.Get<ReserveModeRequestPresenter>().ViewControl);
+
+      // As the window closes: Configurator's exit handler (IApp.Exit, the store disposed).
+      typeof(Configurator).GetMethod("Application_ApplicationExit", Private).Invoke(null, new object[] { null, EventArgs.Empty });
+      Assert.True(AutofacBuilder.Get<IApp>().IsExit);
+    }
+    finally
+    {
+      added.ForEach(h => AutofacBuilder.OnInit -= h);
+      // AuthorizationHelper keeps the first store it resolves for the process.
+      typeof(AuthorizationHelper).GetField("_datasource", Private).SetValue(null, null);
+      File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), new Enviroment().StationName, version));
+    }
   }
 }
