@@ -58,6 +58,14 @@ public sealed class ActsUploadPageFixture : IDisposable
   private readonly App _app = new App();
   private readonly HashSet<DialogWindow> _seen = new HashSet<DialogWindow>();
 
+  /// <summary>
+  /// Mono's WindowsFormsSynchronizationContext posts every continuation (the rest of an awaiting
+  /// click handler) to one control, made on the first thread of the process that made a control
+  /// (often a test thread that no longer runs messages); while the page runs, its thread takes it.
+  /// </summary>
+  private static readonly FieldInfo PostTarget = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+  private object _postTarget;
+
   public ActsUploadPageFixture()
   {
     Folder = Path.Combine(Path.GetTempPath(), "acts-upload-" + Guid.NewGuid().ToString("N"));
@@ -110,6 +118,8 @@ public sealed class ActsUploadPageFixture : IDisposable
       watcher.Tick += (s, e) => WatchMessages();
       watcher.Start();
       Host.Show();
+      _postTarget = PostTarget?.GetValue(null);
+      PostTarget?.SetValue(null, Host);
       AutofacBuilder.Get<IApplicationMessage>().OnExamDatesChange(StandIn.Store.Read(s => s.ExamDates.ToArray()));
       Presenter.DisplayStep();
       ready.Set();
@@ -381,6 +391,7 @@ public sealed class ActsUploadPageFixture : IDisposable
   public void Dispose()
   {
     _app.Exit();
+    PostTarget?.SetValue(null, _postTarget);
     Ui(() => Host.Close());
     AutofacBuilder.OnInit -= _registrations;
     StandIn.Dispose();
@@ -416,6 +427,8 @@ public class ActsUploadPageTests : IClassFixture<ActsUploadPageFixture>
   public ActsUploadPageTests(ActsUploadPageFixture page)
   {
     _page = page;
+    // A test that failed with a window open would leave it to the next one.
+    _page.Ui(() => ActsUploadPageFixture.Windows().Where(f => f != _page.Host).ToList().ForEach(f => f.Close()));
   }
 
   private void Check(params string[] statuses)
