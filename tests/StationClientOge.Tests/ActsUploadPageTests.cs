@@ -63,7 +63,7 @@ public sealed class ActsUploadPageFixture : IDisposable
   /// click handler) to one control, made on the first thread of the process that made a control
   /// (often a test thread that no longer runs messages); while the page runs, its thread takes it.
   /// </summary>
-  private static readonly FieldInfo PostTarget = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+  internal static readonly FieldInfo PostTarget = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
   private object _postTarget;
 
   public ActsUploadPageFixture()

@@ -55,6 +55,7 @@ public sealed class BlankUploadPageFixture : IDisposable
   private readonly Action<ContainerBuilder> _registrations;
   private readonly Thread _ui;
   private readonly App _app = new App();
+  private object _postTarget;
 
   public BlankUploadPageFixture()
   {
@@ -96,6 +97,9 @@ public sealed class BlankUploadPageFixture : IDisposable
       Presenter.ViewControl.Dock = DockStyle.Fill;
       Host.Controls.Add(Presenter.ViewControl);
       Host.Show();
+      // The page's thread takes Mono's posting control while it runs, as the acts page's tests do.
+      _postTarget = ActsUploadPageFixture.PostTarget?.GetValue(null);
+      ActsUploadPageFixture.PostTarget?.SetValue(null, Host);
       AutofacBuilder.Get<IApplicationMessage>().OnExamDatesChange(new[] { new DateTime(2025, 5, 20), new DateTime(2025, 5, 23), new DateTime(2025, 5, 27) });
       Presenter.DisplayStep();
       ready.Set();
@@ -287,6 +291,7 @@ public sealed class BlankUploadPageFixture : IDisposable
   public void Dispose()
   {
     _app.Exit();
+    ActsUploadPageFixture.PostTarget?.SetValue(null, _postTarget);
     Ui(() => Host.Close());
     AutofacBuilder.OnInit -= _registrations;
     StandIn.Dispose();
