@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 using Evvetia.DataTransfer;
 using Evvetia.Common.Infrastructure;
@@ -16,10 +15,6 @@ namespace ClientConnectors.Utils
         public static TResult ExeсuteSafetyWcf<TContract, TResult>(
             Func<TContract, TResult> command, ConnectionProxy<TContract> proxy, ILogger logger, long timeout = 120)
         {
-            // Under Mono the WCF client completes a request through the caller's synchronization
-            // context, so a call made on the UI thread would wait for itself; it runs without one.
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 return command(proxy.Connector);
@@ -27,10 +22,6 @@ namespace ClientConnectors.Utils
             catch (Exception e)
             {
                 logger.Error(e, true);
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(context);
             }
 
             return default(TResult);

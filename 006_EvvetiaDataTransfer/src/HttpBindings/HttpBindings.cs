@@ -56,7 +56,7 @@ namespace Evvetia.DataTransfer.HttpBindings
             if (useProxy)
                 WebRequest.DefaultWebProxy.Credentials = new NetworkCredential(proxyLogin, proxyPassword);
 
-            return _bindings.GetBindings<T>(adress, _timeout, _login, _password);
+            return ContextFreeChannel.Wrap(_bindings.GetBindings<T>(adress, _timeout, _login, _password));
         }
 
         /// <summary>

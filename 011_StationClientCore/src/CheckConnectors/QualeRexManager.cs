@@ -277,10 +277,6 @@ namespace StationClient.Core.CheckConnectors
         {
             ConnectionProxy<TContract> proxy = null;
             IQualeRexConnector connector = null;
-            // Under Mono the WCF client completes a request through the caller's synchronization
-            // context, so a call made on the UI thread would wait for itself; it runs without one.
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 // Unregistered contracts raise an exception. Like any failure, it is rethrown,
@@ -303,7 +299,7 @@ namespace StationClient.Core.CheckConnectors
                 baseConnector.SetCredentials(login, password);
                 proxy = baseConnector.Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                return WithoutSynchronizationContext(() => command(proxy.Connector));
+                return command(proxy.Connector);
             }
             catch (Exception e)
             {
@@ -328,7 +324,6 @@ namespace StationClient.Core.CheckConnectors
                 {
                     ((QualeRexConnector<TContract>)connector).Close(proxy);
                 }
-                SynchronizationContext.SetSynchronizationContext(context);
             }
             return default(TResult);
         }
@@ -347,9 +342,6 @@ namespace StationClient.Core.CheckConnectors
         {
             IQualeRexConnector baseConnector = null;
             ConnectionProxy<TContract> proxy = null;
-            // Without a synchronization context, as in the overload above.
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 // This overload has no uri parameter. An unregistered contract fails here with the
@@ -358,7 +350,7 @@ namespace StationClient.Core.CheckConnectors
                 ((QualeRexConnector<TContract>)baseConnector).SetCredentials(login, password);
                 proxy = ((QualeRexConnector<TContract>)baseConnector).Connector(true, settings, TimeSpan.FromSeconds(timeout));
 
-                WithoutSynchronizationContext(() => { command(proxy.Connector); return true; });
+                command(proxy.Connector);
             }
             catch (Exception e)
             {
@@ -378,29 +370,9 @@ namespace StationClient.Core.CheckConnectors
                 {
                     ((QualeRexConnector<TContract>)baseConnector).Close(proxy);
                 }
-                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
         
-        /// <summary>
-        /// Runs a blocking service call with no synchronization context: under Mono the HTTP
-        /// client's own continuations would otherwise be posted to the UI thread that waits for
-        /// them, and a call made from a page would never end.
-        /// </summary>
-        private static T WithoutSynchronizationContext<T>(Func<T> call)
-        {
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
-            try
-            {
-                return call();
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(context);
-            }
-        }
-
         /// <summary>
         /// Marks both portals as down and clears the failure counter. Then the empty main state is
         /// passed through normal main processing, so listeners see the reset unless the reserve is

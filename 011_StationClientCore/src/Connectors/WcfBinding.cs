@@ -1,15 +1,11 @@
 namespace StationClient.Core.Connectors
 {
     using ClientConnectors.Connectors;
+    using Evvetia.DataTransfer.HttpBindings;
     using global::Autofac;
     using global::Autofac.Integration.Wcf;
     using System;
     using System.Linq;
-    using System.Reflection;
-    using System.Runtime.Remoting;
-    using System.Runtime.Remoting.Messaging;
-    using System.Runtime.Remoting.Proxies;
-    using System.Threading;
     using System.ServiceModel;
     using System.ServiceModel.Description;
 
@@ -86,7 +82,7 @@ namespace StationClient.Core.Connectors
 					clientCredentials.UserName.Password = localCredentials.Password;
 
 					factory.Endpoint.Behaviors.Add(clientCredentials);
-					return (T)new ContextFreeChannel(factory.CreateChannel(address)).GetTransparentProxy();
+					return ContextFreeChannel.Wrap(factory.CreateChannel(address));
 				}
 				catch (Exception)
 				{
@@ -95,46 +91,6 @@ namespace StationClient.Core.Connectors
 					return default(T);
 				}
 			}).As<T>().UseWcfSafeRelease();
-        }
-
-        /// <summary>
-        /// The channel's calls run without the caller's synchronization context: under Mono a call
-        /// made on a window's thread would otherwise wait for its own TLS handshake, which continues
-        /// on that thread. The channel's other interfaces (ICommunicationObject) pass through.
-        /// </summary>
-        private class ContextFreeChannel : RealProxy, IRemotingTypeInfo
-        {
-            private readonly object _channel;
-
-            public ContextFreeChannel(object channel) : base(typeof(MarshalByRefObject))
-            {
-                _channel = channel;
-            }
-
-            public string TypeName { get; set; }
-
-            public bool CanCastTo(Type fromType, object o) => fromType.IsInstanceOfType(_channel);
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                var context = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(null);
-                try
-                {
-                    var args = call.Args;
-                    var result = call.MethodBase.Invoke(_channel, args);
-                    return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
-                }
-                catch (TargetInvocationException e)
-                {
-                    return new ReturnMessage(e.InnerException, call);
-                }
-                finally
-                {
-                    SynchronizationContext.SetSynchronizationContext(context);
-                }
-            }
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using ClientConnectors.Connectors;
 using CommonServiceLocator;
 using Evvetia.Common.Infrastructure;
@@ -46,9 +45,6 @@ namespace StationClient.Core.Services
             var connectionProxy = _connector.Connector();
             if (connectionProxy == null) return DateTime.Now;
             if (connectionProxy.Connector == null) return DateTime.Now;
-            // As in WcfUtility: under Mono a call made on the UI thread would wait for itself.
-            var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 return connectionProxy.Connector.GetServiceTime();
@@ -57,10 +53,6 @@ namespace StationClient.Core.Services
             {
                 _logger.Error(ex, true);
                 return DateTime.Now;
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
     }
