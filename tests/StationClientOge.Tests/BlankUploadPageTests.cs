@@ -404,8 +404,12 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
     Assert.Equal(File.ReadAllBytes(big), File.ReadAllBytes(_page.UploadPath(file.Key)));
 
     _page.WaitUntil(() => file.TransferStatus != FileTransferStatus.Sending, what: "статус «Передан»");
-    _page.SelectRows(file);
-    _page.WaitUntil(() => BlankUploadPageFixture.Find<Button>(_page.View, "bt_delete").Enabled, what: "кнопка «Удалить»");
+    // Chosen again until offered: the buttons follow the selection, not later changes of its lock.
+    _page.WaitUntil(() =>
+    {
+      _page.SelectRows(file);
+      return BlankUploadPageFixture.Find<Button>(_page.View, "bt_delete").Enabled;
+    }, what: "кнопка «Удалить»");
     _page.UiLater(() => BlankUploadPageFixture.Find<Button>(_page.View, "bt_delete").PerformClick());
     Assert.Contains("удалить выбранные бланки", _page.Answer("ОК"));
     _page.WaitUntil(() => _page.Uploaded(file.Key).SystemStatus.HasFlag(FileSystemStatus.DeleteClient), what: "удаление в РЦОИ");

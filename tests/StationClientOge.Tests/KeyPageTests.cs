@@ -166,7 +166,9 @@ public sealed class KeyPageTests : IDisposable
     _host.Controls.Add(view);
     _host.Show();
     presenter.DisplayStep();
-    Robot.WaitFor(() => Find<ComboBox>(view, "_cbContainers").Items.Count == 1 && Find<ComboBox>(view, "_cbDates").Items.Contains("27.05.2025")
+    // DisplayStep has the token list bound again; a click before that pass could read no token.
+    var forced = typeof(KeyLoaderPresenter).GetField("_forceReadContainers", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+    Robot.WaitFor(() => !(bool)forced.GetValue(presenter) && Find<ComboBox>(view, "_cbContainers").Items.Count == 1 && Find<ComboBox>(view, "_cbDates").Items.Contains("27.05.2025")
       && Find<Label>(view, "_lblConnection").Text.EndsWith("соединение установлено"), 30,
       () => $"tokens {Find<ComboBox>(view, "_cbContainers").Items.Count}, dates {Find<ComboBox>(view, "_cbDates").Items.Count}, {Find<Label>(view, "_lblConnection").Text}; {string.Join("; ", _run.Log.Errors)}");
     Find<ComboBox>(view, "_cbDates").SelectedItem = "27.05.2025";
