@@ -1,12 +1,9 @@
 namespace StationClientOge.Tests;
 
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -50,39 +47,18 @@ using Xunit;
 /// The acts upload page as the program builds it (its presenter, real view and services) on a UI
 /// thread of its own, connected to the stand-in federal portal and РЦОИ on free loopback ports.
 /// </summary>
-public sealed class ActsUploadPageFixture : IDisposable
+public sealed class ActsUploadPageFixture : PageFixture, IDisposable
 {
   public const int Region = 77, Station = 1234;
   private readonly Action<ContainerBuilder> _registrations;
-  private readonly Thread _ui;
   private readonly App _app = new App();
   private readonly HashSet<DialogWindow> _seen = new HashSet<DialogWindow>();
-
-  /// <summary>
-  /// Mono's WindowsFormsSynchronizationContext posts every continuation (the rest of an awaiting
-  /// click handler) to one control, made on the first thread of the process that made a control
-  /// (often a test thread that no longer runs messages); while the page runs, its thread takes it.
-  /// </summary>
-  internal static readonly FieldInfo PostTarget = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
-  private object _postTarget;
 
   public ActsUploadPageFixture()
   {
     Folder = Path.Combine(Path.GetTempPath(), "acts-upload-" + Guid.NewGuid().ToString("N"));
     Directory.CreateDirectory(Folder);
-    var ports = FreePorts(4);
-    StandIn = new StandIn(new StandInOptions
-    {
-      FederalMainPort = ports[0],
-      FederalReservePort = ports[1],
-      FullPackagesPort = ports[2],
-      RegionPort = ports[3],
-      DataFolder = Path.Combine(Folder, "standin"),
-      Log = TextWriter.Null
-    });
-    // Opened off xunit's synchronization context: a service host dispatches its calls through the
-    // context it was opened in, and the page's calls from its UI thread would wait for the test thread.
-    Task.Run(() => StandIn.Start()).Wait();
+    StandIn = MonitoringRun.StartStandIn(Path.Combine(Folder, "standin"));
     // The station's own act carries the version of the program that runs; the portal knows it.
     StandIn.Store.Change(s => s.SoftVersions.Add(new SoftVersionDto
     {
@@ -106,29 +82,15 @@ public sealed class ActsUploadPageFixture : IDisposable
       Thread.Sleep(100);
     Assert.Equal(ServerConnectionState.Connected, manager.State);
 
-    var ready = new ManualResetEventSlim();
-    _ui = new Thread(() =>
+    StartPage("Передача статусов, актов и журналов", new System.Drawing.Size(1100, 700), () => (Presenter = AutofacBuilder.Get<ActsUploadPresenter>()).ViewControl, () =>
     {
-      Host = new Form { Size = new System.Drawing.Size(1100, 700), Text = "Передача статусов, актов и журналов" };
-      Presenter = AutofacBuilder.Get<ActsUploadPresenter>();
-      Presenter.ViewControl.Dock = DockStyle.Fill;
-      Host.Controls.Add(Presenter.ViewControl);
       // Result messages are noted and closed, as the operator reads and closes them.
       var watcher = new System.Windows.Forms.Timer { Interval = 50 };
       watcher.Tick += (s, e) => WatchMessages();
       watcher.Start();
-      Host.Show();
-      _postTarget = PostTarget?.GetValue(null);
-      PostTarget?.SetValue(null, Host);
       AutofacBuilder.Get<IApplicationMessage>().OnExamDatesChange(StandIn.Store.Read(s => s.ExamDates.ToArray()));
       Presenter.DisplayStep();
-      ready.Set();
-      Application.Run(Host);
     });
-    _ui.SetApartmentState(ApartmentState.STA);
-    _ui.IsBackground = true;
-    _ui.Start();
-    ready.Wait();
     Settle();
   }
 
@@ -140,14 +102,9 @@ public sealed class ActsUploadPageFixture : IDisposable
 
   private string DbFile { get; }
 
-  public Form Host { get; private set; }
-
   public ActsUploadPresenter Presenter { get; private set; }
 
   public Control View => Presenter.ViewControl;
-
-  /// <summary>Messages of the page's message windows, in the order they opened.</summary>
-  public ConcurrentQueue<string> Messages { get; } = new ConcurrentQueue<string>();
 
   private void Register(ContainerBuilder builder)
   {
@@ -187,31 +144,6 @@ public sealed class ActsUploadPageFixture : IDisposable
       All(window).OfType<Button>().FirstOrDefault(b => b.Text == "Закрыть")?.PerformClick();
 
     }
-  }
-
-  /// <summary>Runs action on the UI thread and returns its result.</summary>
-  public T Ui<T>(Func<T> action) => (T)Host.Invoke(action);
-
-  public void Ui(Action action) => Host.Invoke(action);
-
-  /// <summary>Waits until found gives something other than null (checked on the UI thread).</summary>
-  public T WaitFor<T>(Func<T> found, int seconds = 60, string what = null) where T : class
-  {
-    var until = DateTime.Now.AddSeconds(seconds);
-    while (DateTime.Now < until)
-    {
-      var result = Ui(found);
-      if (result != null)
-        return result;
-      Thread.Sleep(50);
-    }
-    var open = Ui(() => string.Join("; ", Windows().Select(f => f.Text + (f is DialogWindow d ? ": " + d.Message : ""))));
-    throw new TimeoutException("Не дождались: " + (what ?? typeof(T).Name) + ". Открыты окна: " + open + ". Сообщения: " + string.Join("; ", Messages));
-  }
-
-  public void WaitUntil(Func<bool> condition, int seconds = 60, string what = null)
-  {
-    WaitFor(() => condition() ? "" : null, seconds, what);
   }
 
   /// <summary>Waits until no window but the page has been open for a second (the page's loads are done).</summary>
@@ -260,21 +192,6 @@ public sealed class ActsUploadPageFixture : IDisposable
 
   public void Click(string name) => Click(View, name);
 
-  /// <summary>The open windows of the calling thread (other tests' windows run on theirs).</summary>
-  public static List<Form> Windows() => Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f.Visible).ToList();
-
-  public static IEnumerable<Control> All(Control root)
-  {
-    foreach (Control control in root.Controls)
-    {
-      yield return control;
-      foreach (var child in All(control))
-        yield return child;
-    }
-  }
-
-  public static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
-
   public T Find<T>(string name) where T : Control => Find<T>(View, name);
 
   /// <summary>
@@ -308,18 +225,6 @@ public sealed class ActsUploadPageFixture : IDisposable
   public List<SentStatus> SentStatuses(DateTime date) => StandIn.Store.Read(s => s.SentStatuses.Where(x => x.ExamDate == date).ToList());
 
   public List<SentReport> SentReports(DateTime date) => StandIn.Store.Read(s => s.SentReports.Where(x => x.ExamDate == date).ToList());
-
-  /// <summary>Clicks the button with this caption in the message window when it opens.</summary>
-  public string Answer(string caption)
-  {
-    var window = WaitFor(() => Windows().OfType<DialogWindow>().FirstOrDefault(d => All(d).OfType<Button>().Any(b => b.Text == caption)), what: caption);
-    return Ui(() =>
-    {
-      var message = window.Message;
-      All(window).OfType<Button>().First(b => b.Text == caption).PerformClick();
-      return message;
-    });
-  }
 
   /// <summary>
   /// Writes an act as another station of the exam point saves it (.dat): the report in the
@@ -367,13 +272,7 @@ public sealed class ActsUploadPageFixture : IDisposable
     if (files.Length > 0)
     {
       Click(selector, "_btnAddFiles");
-      var dialog = WaitFor(() => Windows().FirstOrDefault(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"), what: "диалог выбора файлов");
-      Ui(() =>
-      {
-        var name = All(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-        name.Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
-        All(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-      });
+      ChooseFiles(files);
       WaitUntil(() => Find<UICommon.ItemsContainer>(selector, "_icFiles").DataSource.Count == count + files.Length, what: "проверка файлов");
     }
     return (form, selector);
@@ -391,8 +290,7 @@ public sealed class ActsUploadPageFixture : IDisposable
   public void Dispose()
   {
     _app.Exit();
-    PostTarget?.SetValue(null, _postTarget);
-    Ui(() => Host.Close());
+    StopPage();
     AutofacBuilder.OnInit -= _registrations;
     StandIn.Dispose();
     Datasource.Dispose();
@@ -406,14 +304,6 @@ public sealed class ActsUploadPageFixture : IDisposable
     }
   }
 
-  private static int[] FreePorts(int count)
-  {
-    var listeners = Enumerable.Range(0, count).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
-    listeners.ForEach(l => l.Start());
-    var ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-    listeners.ForEach(l => l.Stop());
-    return ports;
-  }
 }
 
 [Collection(nameof(AutofacBuilder))]

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Autofac;
@@ -49,30 +47,17 @@ using Xunit;
 /// The blank upload page as the program builds it (its presenter, real view and services) on a UI
 /// thread of its own, against the stand-in servers on free loopback ports.
 /// </summary>
-public sealed class BlankUploadPageFixture : IDisposable
+public sealed class BlankUploadPageFixture : PageFixture, IDisposable
 {
   private const int Region = 77, Station = 1234;
   private readonly Action<ContainerBuilder> _registrations;
-  private readonly Thread _ui;
   private readonly App _app = new App();
-  private object _postTarget;
 
   public BlankUploadPageFixture()
   {
     Folder = Path.Combine(Path.GetTempPath(), "blank-upload-" + Guid.NewGuid().ToString("N"));
     Directory.CreateDirectory(Folder);
-    var ports = FreePorts(4);
-    StandIn = new StandIn(new StandInOptions
-    {
-      FederalMainPort = ports[0],
-      FederalReservePort = ports[1],
-      FullPackagesPort = ports[2],
-      RegionPort = ports[3],
-      DataFolder = Path.Combine(Folder, "standin"),
-      Log = TextWriter.Null
-    });
-    // Opened off this thread: a host takes the opening thread's synchronization context.
-    System.Threading.Tasks.Task.Run(() => StandIn.Start()).Wait();
+    StandIn = MonitoringRun.StartStandIn(Path.Combine(Folder, "standin"));
 
     // Program.cs's mapping; AutoMapper's static mapper is set once per process.
     MonitoringRun.InitMapper();
@@ -89,26 +74,11 @@ public sealed class BlankUploadPageFixture : IDisposable
     for (var until = DateTime.Now.AddSeconds(30); checker.State != Evvetia.DataTransfer.ServerConnectionState.Ok && DateTime.Now < until;)
       Thread.Sleep(100);
 
-    var ready = new ManualResetEventSlim();
-    _ui = new Thread(() =>
+    StartPage("Передача бланков", new System.Drawing.Size(1280, 760), () => (Presenter = AutofacBuilder.Get<BlankUploadPresenter>()).ViewControl, () =>
     {
-      Host = new Form { Size = new System.Drawing.Size(1280, 760), Text = "Передача бланков" };
-      Presenter = AutofacBuilder.Get<BlankUploadPresenter>();
-      Presenter.ViewControl.Dock = DockStyle.Fill;
-      Host.Controls.Add(Presenter.ViewControl);
-      Host.Show();
-      // The page's thread takes Mono's posting control while it runs, as the acts page's tests do.
-      _postTarget = ActsUploadPageFixture.PostTarget?.GetValue(null);
-      ActsUploadPageFixture.PostTarget?.SetValue(null, Host);
       AutofacBuilder.Get<IApplicationMessage>().OnExamDatesChange(new[] { new DateTime(2025, 5, 20), new DateTime(2025, 5, 23), new DateTime(2025, 5, 27) });
       Presenter.DisplayStep();
-      ready.Set();
-      Application.Run(Host);
     });
-    _ui.SetApartmentState(ApartmentState.STA);
-    _ui.IsBackground = true;
-    _ui.Start();
-    ready.Wait();
   }
 
   public string Folder { get; }
@@ -118,8 +88,6 @@ public sealed class BlankUploadPageFixture : IDisposable
   public Enviroment Enviroment { get; }
 
   public StationDatasourceService Datasource { get; }
-
-  public Form Host { get; private set; }
 
   public BlankUploadPresenter Presenter { get; private set; }
 
@@ -167,39 +135,6 @@ public sealed class BlankUploadPageFixture : IDisposable
     builder.RegisterType<BlankUploadPresenter>().SingleInstance();
   }
 
-  /// <summary>Runs action on the UI thread and returns its result.</summary>
-  public T Ui<T>(Func<T> action) => (T)Host.Invoke(action);
-
-  public void Ui(Action action) => Host.Invoke(action);
-
-  /// <summary>Starts action on the UI thread without waiting, for a click that opens a modal window.</summary>
-  public void UiLater(Action action) => Host.BeginInvoke(action);
-
-  /// <summary>Waits until found gives something other than null (checked on the UI thread).</summary>
-  public T WaitFor<T>(Func<T> found, int seconds = 60, string what = null) where T : class
-  {
-    var until = DateTime.Now.AddSeconds(seconds);
-    while (DateTime.Now < until)
-    {
-      var result = Ui(found);
-      if (result != null)
-        return result;
-      Thread.Sleep(50);
-    }
-    var open = Ui(() => string.Join("; ", Windows().Select(f => f.Text + (f is DialogWindow d ? ": " + d.Message : "") + " [" + string.Join(",", All(f).Select(c => c.GetType().Name + ":" + c.Text)) + "]")));
-    throw new TimeoutException("Не дождались: " + (what ?? typeof(T).Name) + ". Открыты окна: " + open);
-  }
-
-  public void WaitUntil(Func<bool> condition, int seconds = 60, string what = null)
-  {
-    WaitFor(() => condition() ? "" : null, seconds, what);
-  }
-
-  /// <summary>
-  /// The page's visible windows (on the UI thread; other tests' windows belong to other threads).
-  /// </summary>
-  public List<Form> Windows() => Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f.Visible).ToList();
-
   /// <summary>The visible open window holding a control of type T, and that control.</summary>
   public (Form Form, T Control) OpenWith<T>() where T : Control
   {
@@ -210,45 +145,6 @@ public sealed class BlankUploadPageFixture : IDisposable
         return (form, control);
     }
     return (null, null);
-  }
-
-  public static IEnumerable<Control> All(Control root)
-  {
-    foreach (Control control in root.Controls)
-    {
-      yield return control;
-      foreach (var child in All(control))
-        yield return child;
-    }
-  }
-
-  public static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
-
-  /// <summary>
-  /// Chooses files in the open file dialog the selector opened, as a user types their names and
-  /// presses Open.
-  /// </summary>
-  public void ChooseFiles(params string[] files)
-  {
-    var dialog = WaitFor(() => Windows().FirstOrDefault(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"), what: "диалог выбора файлов");
-    Ui(() =>
-    {
-      var name = All(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-      name.Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
-      All(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-    });
-  }
-
-  /// <summary>Clicks the button with this caption in the message window when it opens.</summary>
-  public string Answer(string caption)
-  {
-    var window = WaitFor(() => Windows().OfType<DialogWindow>().FirstOrDefault(d => All(d).OfType<Button>().Any(b => b.Text == caption)), what: caption);
-    return Ui(() =>
-    {
-      var message = window.Message;
-      All(window).OfType<Button>().First(b => b.Text == caption).PerformClick();
-      return message;
-    });
   }
 
   /// <summary>Writes a package as a scan or KEGE station writes it.</summary>
@@ -291,8 +187,7 @@ public sealed class BlankUploadPageFixture : IDisposable
   public void Dispose()
   {
     _app.Exit();
-    ActsUploadPageFixture.PostTarget?.SetValue(null, _postTarget);
-    Ui(() => Host.Close());
+    StopPage();
     AutofacBuilder.OnInit -= _registrations;
     StandIn.Dispose();
     Datasource.Dispose();
@@ -306,14 +201,6 @@ public sealed class BlankUploadPageFixture : IDisposable
     }
   }
 
-  private static int[] FreePorts(int count)
-  {
-    var listeners = Enumerable.Range(0, count).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
-    listeners.ForEach(l => l.Start());
-    var ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-    listeners.ForEach(l => l.Stop());
-    return ports;
-  }
 
   /// <summary>The station's folders under a name of their own, so a run leaves the real ones alone.</summary>
   private class TestEnviroment : Enviroment
@@ -339,7 +226,7 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
   {
     _page = page;
     // A test that failed with a window open would leave it to the next one.
-    _page.Ui(() => _page.Windows().Where(f => f != _page.Host).ToList().ForEach(f => f.Close()));
+    _page.Ui(() => BlankUploadPageFixture.Windows().Where(f => f != _page.Host).ToList().ForEach(f => f.Close()));
   }
 
   /// <summary>
@@ -436,7 +323,7 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
     _page.WaitUntil(() => BlankUploadPageFixture.Find<Button>(_page.View, "_btnConfirm").Enabled, what: "кнопка «Подтвердить»");
 
     _page.UiLater(() => BlankUploadPageFixture.Find<Button>(_page.View, "_btnConfirm").PerformClick());
-    var check = _page.WaitFor(() => _page.Windows().OfType<ValidateAuditoriesFrom>().FirstOrDefault(), what: "проверка аудиторий");
+    var check = _page.WaitFor(() => BlankUploadPageFixture.Windows().OfType<ValidateAuditoriesFrom>().FirstOrDefault(), what: "проверка аудиторий");
     var items = _page.Ui(() => check.AuditoryCheckItems.ToList());
     Assert.Equal(new[] { (2, 1, true), (2, 2, true) }, items.Select(i => (i.SubjectCode, i.Code, i.Assigned)));
     _page.Ui(() => BlankUploadPageFixture.Find<Button>(check, "_btnOk").PerformClick());
@@ -530,7 +417,7 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
     _page.WaitUntil(() => BlankUploadPageFixture.Find<Button>(_page.View, "_btnConfirm").Enabled, what: "записи к отправке");
 
     _page.UiLater(() => BlankUploadPageFixture.Find<Button>(_page.View, "_btnBack").PerformClick());
-    var ask = _page.WaitFor(() => _page.Windows().OfType<ConfirmNotificationDlg>().FirstOrDefault(), what: "напоминание");
+    var ask = _page.WaitFor(() => BlankUploadPageFixture.Windows().OfType<ConfirmNotificationDlg>().FirstOrDefault(), what: "напоминание");
     _page.Ui(() => BlankUploadPageFixture.Find<Button>(ask, "_btnStay").PerformClick());
     _page.WaitUntil(() => !ask.Visible, what: "закрытие напоминания");
 
@@ -605,7 +492,7 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
       });
     }
     var result = _page.WaitFor(() => _page.Files(date).Where(f => added.Contains(f.File)).ToList() is var a && a.Count == added.Length ? a : null, what: "чтение пакетов");
-    _page.WaitUntil(() => !_page.Windows().Any(f => f != _page.Host), what: "закрытие окон");
+    _page.WaitUntil(() => !BlankUploadPageFixture.Windows().Any(f => f != _page.Host), what: "закрытие окон");
     return result;
   }
 }

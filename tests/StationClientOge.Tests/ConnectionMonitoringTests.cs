@@ -209,17 +209,7 @@ internal sealed class MonitoringRun : IDisposable
 
   public MonitoringRun()
   {
-    var ports = FreePorts(4);
-    StandIn = new StandIn(new StandInOptions
-    {
-      FederalMainPort = ports[0],
-      FederalReservePort = ports[1],
-      FullPackagesPort = ports[2],
-      RegionPort = ports[3],
-      DataFolder = _data,
-      Log = TextWriter.Null
-    });
-    StandIn.Start();
+    StandIn = StartStandIn(_data);
     InitMapper();
   }
 
@@ -301,6 +291,36 @@ internal sealed class MonitoringRun : IDisposable
       });
       _mapperReady = true;
     }
+  }
+
+  /// <summary>
+  /// The stand-in servers on free loopback ports, their hosts opened off the caller's
+  /// synchronization context (xunit's, or a page's own once a form was made on the thread): a host
+  /// answers through the context it was opened in, and a page's calls on that thread would wait for
+  /// themselves.
+  /// </summary>
+  internal static StandIn StartStandIn(string dataFolder)
+  {
+    var ports = FreePorts(4);
+    var standIn = new StandIn(new StandInOptions
+    {
+      FederalMainPort = ports[0],
+      FederalReservePort = ports[1],
+      FullPackagesPort = ports[2],
+      RegionPort = ports[3],
+      DataFolder = dataFolder,
+      Log = TextWriter.Null
+    });
+    try
+    {
+      System.Threading.Tasks.Task.Run(() => standIn.Start()).Wait();
+    }
+    catch
+    {
+      standIn.Dispose();
+      throw;
+    }
+    return standIn;
   }
 
   private static int[] FreePorts(int count)

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -57,17 +55,7 @@ public sealed class DownloadEmPresenterTests : IDisposable
 
   public DownloadEmPresenterTests()
   {
-    var ports = FreePorts(4);
-    _standIn = new StandIn(new StandInOptions
-    {
-      FederalMainPort = ports[0],
-      FederalReservePort = ports[1],
-      FullPackagesPort = ports[2],
-      RegionPort = ports[3],
-      DataFolder = Path.Combine(_root, "standin"),
-      Log = TextWriter.Null
-    });
-    _standIn.Start();
+    _standIn = MonitoringRun.StartStandIn(Path.Combine(_root, "standin"));
 
     var logger = new Logger.Logger.Logger();
     var enviroment = new TestEnviroment(Path.Combine(_root, "packages"));
@@ -371,14 +359,6 @@ public sealed class DownloadEmPresenterTests : IDisposable
     }
   }
 
-  private static int[] FreePorts(int count)
-  {
-    var listeners = Enumerable.Range(0, count).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
-    listeners.ForEach(l => l.Start());
-    var ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-    listeners.ForEach(l => l.Stop());
-    return ports;
-  }
 
   private class TestEnviroment : Enviroment
   {

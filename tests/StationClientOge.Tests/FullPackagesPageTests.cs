@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Threading;
@@ -76,17 +74,7 @@ public sealed class FullPackagesPageTests : IDisposable
 
   public FullPackagesPageTests()
   {
-    var ports = FreePorts(4);
-    _standIn = new StandIn(new StandInOptions
-    {
-      FederalMainPort = ports[0],
-      FederalReservePort = ports[1],
-      FullPackagesPort = ports[2],
-      RegionPort = ports[3],
-      DataFolder = Path.Combine(_root, "standin"),
-      Log = TextWriter.Null
-    });
-    _standIn.Start();
+    _standIn = MonitoringRun.StartStandIn(Path.Combine(_root, "standin"));
 
     _datasource = new TestDatasource(Path.Combine(_root, "station.db"), _logger);
     _datasource.SaveSingle(new StationInfo { RegionCode = RegionCode, StationCode = StationCode, IsAuthorized = true });
@@ -422,7 +410,7 @@ public sealed class FullPackagesPageTests : IDisposable
         {
           if (form is SelectDriveDialog)
           {
-            var list = AllControls(form).OfType<ListBox>().Single();
+            var list = PageFixture.All(form).OfType<ListBox>().Single();
             var item = list.Items.Cast<object>().FirstOrDefault(x => drive != null && x.ToString().StartsWith(drive));
             if (item != null)
             {
@@ -460,7 +448,7 @@ public sealed class FullPackagesPageTests : IDisposable
 
     private static bool Press(Form form, string caption)
     {
-      var button = AllControls(form).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == caption);
+      var button = PageFixture.All(form).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == caption);
       if (button == null)
         return false;
       button.PerformClick();
@@ -468,15 +456,6 @@ public sealed class FullPackagesPageTests : IDisposable
     }
   }
 
-  private static IEnumerable<Control> AllControls(Control root)
-  {
-    foreach (Control child in root.Controls)
-    {
-      yield return child;
-      foreach (var nested in AllControls(child))
-        yield return nested;
-    }
-  }
 
   private static void Run(string command, string arguments)
   {
@@ -492,14 +471,6 @@ public sealed class FullPackagesPageTests : IDisposable
     return string.Concat(md5.ComputeHash(data).Select(b => b.ToString("x2")));
   }
 
-  private static int[] FreePorts(int count)
-  {
-    var listeners = Enumerable.Range(0, count).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
-    listeners.ForEach(l => l.Start());
-    var ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-    listeners.ForEach(l => l.Stop());
-    return ports;
-  }
 
   /// <summary>The station's object store, in a file of the test's folder.</summary>
   private class TestDatasource : DataSource.DatasourceService

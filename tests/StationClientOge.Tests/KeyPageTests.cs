@@ -183,7 +183,7 @@ public sealed class KeyPageTests : IDisposable
 
   private static string Report(Form window, string label) => Find<Label>(window, label).Text;
 
-  private static bool IsReport(Form window) => Robot.AllControls(window).OfType<ReportView>().Any();
+  private static bool IsReport(Form window) => PageFixture.All(window).OfType<ReportView>().Any();
 
   [Fact]
   public void StationIsAuthorisedWithItsTokensPasswordOnly()
@@ -284,7 +284,7 @@ public sealed class KeyPageTests : IDisposable
     new Robot()
       .Step("report", IsReport, w =>
       {
-        Robot.ClickLink(Robot.AllControls(w).OfType<LinkLabel>().Single());
+        Robot.ClickLink(PageFixture.All(w).OfType<LinkLabel>().Single());
         Robot.Click(w, "_btnClose");
       })
       .SaveAs(file)
@@ -317,7 +317,7 @@ public sealed class KeyPageTests : IDisposable
 
     new Robot()
       .Step("region message", f => f is DialogWindow d && d.Message.Contains("данные поля «Регион» не подтверждены"),
-        f => Robot.AllControls(f).OfType<Button>().Single(b => b.Text == "ОК").PerformClick())
+        f => PageFixture.All(f).OfType<Button>().Single(b => b.Text == "ОК").PerformClick())
       .Step("report", IsReport, w =>
       {
         Assert.Equal("ППЭ 1234: авторизация на экзамены 27.05.2025 не выполнена", Report(w, "_lblExamDate"));
@@ -471,7 +471,7 @@ public sealed class KeyPageTests : IDisposable
 
     public Robot Answer(string text, string button) => Step("message " + text,
       f => MessageText(f)?.Contains(text) == true,
-      f => AllControls(f).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
+      f => PageFixture.All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
 
     /// <summary>Mono's message box draws its text itself; it keeps it in a field.</summary>
     private static string MessageText(Form form) =>
@@ -482,8 +482,8 @@ public sealed class KeyPageTests : IDisposable
     /// <summary>Mono's save dialog: the file name box, then Save.</summary>
     public Robot SaveAs(string file) => Step("save as " + file, f => f.Text == "Save As", f =>
     {
-      AllControls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-      AllControls(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+      PageFixture.All(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+      PageFixture.All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
     });
 
     public Robot Step(string what, Func<Form, bool> match, Action<Form> act)
@@ -507,7 +507,7 @@ public sealed class KeyPageTests : IDisposable
         {
           if (DateTime.Now > deadline)
           {
-            _failure ??= new TimeoutException(log?.Invoke() + " No " + step.What + "; open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Text + " " + f.Visible + " " + (MessageText(f) ?? string.Join("|", AllControls(f).OfType<Label>().Where(l => l.Visible).Select(l => l.Text))))));
+            _failure ??= new TimeoutException(log?.Invoke() + " No " + step.What + "; open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Text + " " + f.Visible + " " + (MessageText(f) ?? string.Join("|", PageFixture.All(f).OfType<Label>().Where(l => l.Visible).Select(l => l.Text))))));
             Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
           }
           return;
@@ -566,8 +566,5 @@ public sealed class KeyPageTests : IDisposable
       Assert.True(button.Enabled, name + " is disabled");
       button.PerformClick();
     }
-
-    public static IEnumerable<Control> AllControls(Control root) =>
-      root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
   }
 }

@@ -187,18 +187,9 @@ public class MvpFrameworkTests
   private static void ClickCaption(Form dialog, string caption)
   {
     dialog.Shown += (s, e) => dialog.BeginInvoke(new Action(() =>
-      AllControls(dialog).OfType<Button>().First(x => x.Text == caption).PerformClick()));
+      PageFixture.All(dialog).OfType<Button>().First(x => x.Text == caption).PerformClick()));
   }
 
-  private static System.Collections.Generic.IEnumerable<Control> AllControls(Control root)
-  {
-    foreach (Control child in root.Controls)
-    {
-      yield return child;
-      foreach (var nested in AllControls(child))
-        yield return nested;
-    }
-  }
 
   private class DatasourceProbe : IDatasourceService
   {

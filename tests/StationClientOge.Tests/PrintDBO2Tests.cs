@@ -281,7 +281,7 @@ public sealed class PrintDBO2Tests : IDisposable
     {
       foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f != _host && !f.InvokeRequired).ToArray())
       {
-        var button = AllControls(form).OfType<Button>().FirstOrDefault(b => b.Text == caption);
+        var button = PageFixture.All(form).OfType<Button>().FirstOrDefault(b => b.Text == caption);
         if (button == null) continue;
         timer.Stop();
         title = form.Text;
@@ -297,15 +297,6 @@ public sealed class PrintDBO2Tests : IDisposable
     };
   }
 
-  private static IEnumerable<Control> AllControls(Control root)
-  {
-    foreach (Control child in root.Controls)
-    {
-      yield return child;
-      foreach (var nested in AllControls(child))
-        yield return nested;
-    }
-  }
 
   /// <summary>Waits, running the page's messages (the presenter's calls come from other threads).</summary>
   private static void WaitFor(Func<bool> condition, Func<string> state = null, int seconds = 40)

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -67,22 +65,7 @@ public sealed class SettingsPageTests : IDisposable
       UiType = UiTechnology.Ogepep,
       ExamType = ExamType.Oge
     };
-    var ports = FreePorts(4);
-    _standIn = new StandIn(new StandInOptions
-    {
-      FederalMainPort = ports[0],
-      FederalReservePort = ports[1],
-      FullPackagesPort = ports[2],
-      RegionPort = ports[3],
-      DataFolder = Path.Combine(_folder, "standin"),
-      Log = TextWriter.Null
-    });
-    // Hosts opened under a synchronization context (xunit's, or the page's own after a form was
-    // made on this thread) would answer through it, and the page's calls on its thread would wait
-    // for themselves.
-    var start = new Thread(_standIn.Start);
-    start.Start();
-    start.Join();
+    _standIn = MonitoringRun.StartStandIn(Path.Combine(_folder, "standin"));
     _page = new Page(_station);
   }
 
@@ -307,19 +290,17 @@ public sealed class SettingsPageTests : IDisposable
   /// <summary>The password dialog: types the password and presses OK.</summary>
   private static Action<Form> Type(string password) => form =>
   {
-    Controls(form).OfType<TextBox>().Single().Text = password;
+    PageFixture.All(form).OfType<TextBox>().Single().Text = password;
     Accept(form);
   };
 
   /// <summary>Mono's open and save dialogs: the file name box is the editable combo box.</summary>
   private static Action<Form> ChooseFile(string path) => form =>
   {
-    Controls(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+    PageFixture.All(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
     Accept(form);
   };
 
-  private static IEnumerable<Control> Controls(Control control) =>
-    control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
 
   private static void WaitFor(Func<bool> condition)
   {
@@ -330,14 +311,6 @@ public sealed class SettingsPageTests : IDisposable
     Assert.True(condition());
   }
 
-  private static int[] FreePorts(int count)
-  {
-    var listeners = Enumerable.Range(0, count).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
-    listeners.ForEach(l => l.Start());
-    var ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-    listeners.ForEach(l => l.Stop());
-    return ports;
-  }
 
   /// <summary>
   /// Answers the modal windows as they open, in order, and keeps the texts of the message boxes.

@@ -6,8 +6,6 @@ namespace StationClientOge.Tests;
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
 using ClientConnectors.ServiceInterfaces;
@@ -31,25 +29,7 @@ public sealed class StandInServersTests : IDisposable
 
   public StandInServersTests()
   {
-    var ports = FreePorts(4);
-    _standIn = new StandIn(new StandInOptions
-    {
-      FederalMainPort = ports[0],
-      FederalReservePort = ports[1],
-      FullPackagesPort = ports[2],
-      RegionPort = ports[3],
-      DataFolder = _data,
-      Log = TextWriter.Null
-    });
-    try
-    {
-      _standIn.Start();
-    }
-    catch
-    {
-      Dispose();
-      throw;
-    }
+    _standIn = MonitoringRun.StartStandIn(_data);
   }
 
   public void Dispose()
@@ -136,12 +116,4 @@ public sealed class StandInServersTests : IDisposable
     Assert.True(condition());
   }
 
-  private static int[] FreePorts(int count)
-  {
-    var listeners = Enumerable.Range(0, count).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
-    listeners.ForEach(l => l.Start());
-    var ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-    listeners.ForEach(l => l.Stop());
-    return ports;
-  }
 }

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
@@ -53,19 +51,7 @@ public sealed class TransferFilesPageTests : IDisposable
 
   public TransferFilesPageTests()
   {
-    var ports = FreePorts(4);
-    _standIn = new StandIn(new StandInOptions
-    {
-      FederalMainPort = ports[0],
-      FederalReservePort = ports[1],
-      FullPackagesPort = ports[2],
-      RegionPort = ports[3],
-      DataFolder = Path.Combine(_root, "standin"),
-      Log = TextWriter.Null
-    });
-    // Opened off this thread: a host takes the opening thread's synchronization context, and this
-    // one's is the page's, which waits for the host's answers.
-    System.Threading.Tasks.Task.Run(() => _standIn.Start()).Wait();
+    _standIn = MonitoringRun.StartStandIn(Path.Combine(_root, "standin"));
     var folder = Directory.CreateDirectory(Path.Combine(_root, "standin", "transfer", StationCode.ToString())).FullName;
     File.WriteAllBytes(Path.Combine(folder, "Ведомость.pdf"), _big);
     File.WriteAllBytes(Path.Combine(folder, "Пакет.zip"), _small);
@@ -343,7 +329,7 @@ public sealed class TransferFilesPageTests : IDisposable
 
   private static bool Press(Form form, string caption, Action before)
   {
-    var button = AllControls(form).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == caption);
+    var button = PageFixture.All(form).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == caption);
     if (button == null)
       return false;
     before();
@@ -356,7 +342,7 @@ public sealed class TransferFilesPageTests : IDisposable
   /// </summary>
   private static bool ChooseFolder(Form form, string folder)
   {
-    var tree = AllControls(form).OfType<TreeView>().FirstOrDefault();
+    var tree = PageFixture.All(form).OfType<TreeView>().FirstOrDefault();
     if (tree == null)
       return false;
     var dialog = (FolderBrowserDialog)tree.GetType()
@@ -367,7 +353,7 @@ public sealed class TransferFilesPageTests : IDisposable
 
   private static bool ChooseDrive(Form form, string root)
   {
-    var list = AllControls(form).OfType<ListBox>().Single();
+    var list = PageFixture.All(form).OfType<ListBox>().Single();
     var item = list.Items.Cast<object>().FirstOrDefault(x => x.ToString().StartsWith(root));
     if (item == null)
       return false;
@@ -376,19 +362,10 @@ public sealed class TransferFilesPageTests : IDisposable
   }
 
   /// <summary>The texts of a window; Mono's message box draws its text, kept in a field.</summary>
-  private static string Texts(Form form) => string.Join(" ", AllControls(form).Select(x => x.Text)
+  private static string Texts(Form form) => string.Join(" ", PageFixture.All(form).Select(x => x.Text)
     .Concat(form.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
       .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(form))));
 
-  private static IEnumerable<Control> AllControls(Control root)
-  {
-    foreach (Control child in root.Controls)
-    {
-      yield return child;
-      foreach (var nested in AllControls(child))
-        yield return nested;
-    }
-  }
 
   private static void Run(string command, string arguments)
   {
@@ -411,14 +388,6 @@ public sealed class TransferFilesPageTests : IDisposable
     return string.Concat(md5.ComputeHash(data).Select(b => b.ToString("x2")));
   }
 
-  private static int[] FreePorts(int count)
-  {
-    var listeners = Enumerable.Range(0, count).Select(_ => new TcpListener(IPAddress.Loopback, 0)).ToList();
-    listeners.ForEach(l => l.Start());
-    var ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-    listeners.ForEach(l => l.Stop());
-    return ports;
-  }
 
   /// <summary>The station's object store, in a file of the test's folder.</summary>
   private class TestDatasource : DataSource.DatasourceService
