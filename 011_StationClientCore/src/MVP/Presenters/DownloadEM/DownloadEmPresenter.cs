@@ -216,6 +216,16 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
                         string path;
                         try
                         {
+                            // A progress dialog left over from an earlier save is closed before a
+                            // new one is shown.
+                            if (_customDialog != null)
+                            {
+                                _customDialog.Close();
+                            }
+                            WindowWrapper windowWrapper = new WindowWrapper(this.ViewControl.Handle);
+                            // The new dialog is in the field before the task starts, so the
+                            // ContinueWith closes this one even when copying ends first.
+                            _customDialog = new ProgressDialogWindow();
                             // Copying runs on a background task while a modal progress dialog
                             // blocks the form; the continuation closes that dialog on the UI
                             // thread.
@@ -245,18 +255,9 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
                                 })
                                 .ContinueWith(t =>
                                 {
-                                    // The field is read on the UI thread, which gets to the
-                                    // call only once the dialog is shown: copying may end first.
-                                    this.ViewControl.DoInvoke(() => _customDialog?.Close());
+                                    if (_customDialog != null)
+                                        this.ViewControl.DoInvoke(_customDialog.Close);
                                 });
-                            // A progress dialog left over from an earlier save is closed before a
-                            // new one is shown.
-                            if (_customDialog != null)
-                            {
-                                _customDialog.Close();
-                            }
-                            WindowWrapper windowWrapper = new WindowWrapper(this.ViewControl.Handle);
-                            _customDialog = new ProgressDialogWindow();
                             _customDialog.ShowDlg(windowWrapper, "Идет сохранение архива с ЭМ...");
                         }
                         catch (Exception e)
