@@ -201,7 +201,6 @@ public sealed class BlankUploadPageFixture : PageFixture, IDisposable
     }
   }
 
-
   /// <summary>The station's folders under a name of their own, so a run leaves the real ones alone.</summary>
   private class TestEnviroment : Enviroment
   {

@@ -359,7 +359,6 @@ public sealed class DownloadEmPresenterTests : IDisposable
     }
   }
 
-
   private class TestEnviroment : Enviroment
   {
     private readonly string _packages;

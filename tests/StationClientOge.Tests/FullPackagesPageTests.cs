@@ -456,7 +456,6 @@ public sealed class FullPackagesPageTests : IDisposable
     }
   }
 
-
   private static void Run(string command, string arguments)
   {
     using var process = Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false, RedirectStandardError = true });
@@ -470,7 +469,6 @@ public sealed class FullPackagesPageTests : IDisposable
     using var md5 = MD5.Create();
     return string.Concat(md5.ComputeHash(data).Select(b => b.ToString("x2")));
   }
-
 
   /// <summary>The station's object store, in a file of the test's folder.</summary>
   private class TestDatasource : DataSource.DatasourceService

@@ -190,7 +190,6 @@ public class MvpFrameworkTests
       PageFixture.All(dialog).OfType<Button>().First(x => x.Text == caption).PerformClick()));
   }
 
-
   private class DatasourceProbe : IDatasourceService
   {
     public System.Collections.Generic.IList<T> GetAll<T>() where T : DatasourceEnity => new System.Collections.Generic.List<T>();

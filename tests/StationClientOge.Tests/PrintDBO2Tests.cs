@@ -297,7 +297,6 @@ public sealed class PrintDBO2Tests : IDisposable
     };
   }
 
-
   /// <summary>Waits, running the page's messages (the presenter's calls come from other threads).</summary>
   private static void WaitFor(Func<bool> condition, Func<string> state = null, int seconds = 40)
   {

@@ -301,7 +301,6 @@ public sealed class SettingsPageTests : IDisposable
     Accept(form);
   };
 
-
   private static void WaitFor(Func<bool> condition)
   {
     for (var i = 0; i < 100 && !condition(); i++)
@@ -310,7 +309,6 @@ public sealed class SettingsPageTests : IDisposable
     }
     Assert.True(condition());
   }
-
 
   /// <summary>
   /// Answers the modal windows as they open, in order, and keeps the texts of the message boxes.

@@ -366,7 +366,6 @@ public sealed class TransferFilesPageTests : IDisposable
     .Concat(form.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
       .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(form))));
 
-
   private static void Run(string command, string arguments)
   {
     using var process = Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false, RedirectStandardError = true });
@@ -387,7 +386,6 @@ public sealed class TransferFilesPageTests : IDisposable
     using var md5 = MD5.Create();
     return string.Concat(md5.ComputeHash(data).Select(b => b.ToString("x2")));
   }
-
 
   /// <summary>The station's object store, in a file of the test's folder.</summary>
   private class TestDatasource : DataSource.DatasourceService
