@@ -220,6 +220,25 @@ namespace StandInServers
             return host;
         }
 
+        /// <summary>
+        /// The file's bytes from offset (the end at most) on, size of them at most: a chunk the
+        /// services send a station that downloads the file.
+        /// </summary>
+        internal static byte[] ReadChunk(string path, long offset, int size)
+        {
+            using (var stream = File.OpenRead(path))
+            {
+                stream.Position = Math.Min(offset, stream.Length);
+                var data = new byte[Math.Min(size, stream.Length - stream.Position)];
+                var read = 0;
+                while (read < data.Length)
+                {
+                    read += stream.Read(data, read, data.Length - read);
+                }
+                return data;
+            }
+        }
+
         private static void CloseAll(List<ServiceHost> hosts)
         {
             lock (HostsLocker)

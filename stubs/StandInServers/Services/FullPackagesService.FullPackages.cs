@@ -71,16 +71,7 @@ namespace StandInServers.Services
             var data = new byte[0];
             if (lastDownloadedChunk >= 0 && lastDownloadedChunk < package.Length)
             {
-                using (var stream = File.OpenRead(FilePath(package)))
-                {
-                    stream.Position = lastDownloadedChunk;
-                    data = new byte[Math.Min(ChunkSize, package.Length - lastDownloadedChunk)];
-                    var read = 0;
-                    while (read < data.Length)
-                    {
-                        read += stream.Read(data, read, data.Length - read);
-                    }
-                }
+                data = StandIn.ReadChunk(FilePath(package), lastDownloadedChunk, ChunkSize);
             }
             var last = lastDownloadedChunk < 0 || lastDownloadedChunk + data.Length >= package.Length;
             return new TransferChunkDto

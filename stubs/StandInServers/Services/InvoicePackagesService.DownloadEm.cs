@@ -75,22 +75,14 @@ namespace StandInServers.Services
             {
                 return null;
             }
-            using (var stream = new FileStream(file, FileMode.Open, FileAccess.Read))
+            var length = new FileInfo(file).Length;
+            var offset = Math.Max(0, Math.Min(lastDownloadedChunk, length));
+            var data = StandIn.ReadChunk(file, offset, ChunkLength);
+            return new TransferChunkDto
             {
-                var offset = Math.Max(0, Math.Min(lastDownloadedChunk, stream.Length));
-                var data = new byte[Math.Min(ChunkLength, stream.Length - offset)];
-                stream.Position = offset;
-                var read = 0;
-                while (read < data.Length)
-                {
-                    read += stream.Read(data, read, data.Length - read);
-                }
-                return new TransferChunkDto
-                {
-                    TransferData = data,
-                    State = offset + data.Length >= stream.Length ? TransferFileToPpeStatus.Send : TransferFileToPpeStatus.InProgress
-                };
-            }
+                TransferData = data,
+                State = offset + data.Length >= length ? TransferFileToPpeStatus.Send : TransferFileToPpeStatus.InProgress
+            };
         }
 
         /// <summary>

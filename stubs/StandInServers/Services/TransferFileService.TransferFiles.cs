@@ -86,17 +86,7 @@ namespace StandInServers.Services
                 return new TransferChunkDto { State = TransferFileToPpeStatus.DeletedRcoi };
             }
 
-            byte[] data;
-            using (var stream = File.OpenRead(path))
-            {
-                stream.Position = Math.Min(lastDownloadedChunk, stream.Length);
-                data = new byte[Math.Min(ChunkSize, stream.Length - stream.Position)];
-                var read = 0;
-                while (read < data.Length)
-                {
-                    read += stream.Read(data, read, data.Length - read);
-                }
-            }
+            var data = StandIn.ReadChunk(path, lastDownloadedChunk, ChunkSize);
             if (entry.Status != TransferFileToPpeStatus.InProgress)
             {
                 SetStatus(transferKey, TransferFileToPpeStatus.InProgress, DateTime.Now);
