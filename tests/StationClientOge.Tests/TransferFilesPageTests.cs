@@ -80,7 +80,14 @@ public sealed class TransferFilesPageTests : IDisposable
     _form.Dispose();
     _standIn.Dispose();
     _datasource.Dispose();
-    Directory.Delete(_root, true);
+    try
+    {
+      Directory.Delete(_root, true);
+    }
+    catch (IOException)
+    {
+      // The download queue may still be writing its last chunk after the exit.
+    }
   }
 
   [Fact]
