@@ -1,3 +1,6 @@
+// The page tests open windows on their own threads against stand-ins on loopback: one class at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace StationClientOge.Tests;
 
 using System;

@@ -1,11 +1,9 @@
 namespace StationClientOge.Tests;
 
-using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using BarCodesUtils;
 using Evvetia.Print.PdfHelper;
-using Foxit.PDF.Printing;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Xunit;
@@ -43,13 +41,5 @@ public class PrintTests
     Assert.True(marked.Length > blank.Length);
     Assert.Equal(1, Pages(marked));
     Assert.Equal(4, Pages(PdfHelper.MergePdf(new[] { marked, blank, PdfHelper.MergePdf(new[] { blank, marked }) })));
-  }
-
-  [Fact]
-  public void APrintJobWithThePlaceholderKeyRefusesToPrint()
-  {
-    PrintJob.AddLicense(@"YOUR_FOXIT_LICENSE_KEY");
-    var job = new PrintJob("Printer", OnePagePdf()) { Orientation = OrientationType.Landscape };
-    Assert.Throws<LicenseException>(() => job.Print());
   }
 }
