@@ -190,7 +190,7 @@ namespace StandInServers
         /// binding the client's connectors build for that scheme: basic HTTP, or basic HTTP over
         /// TLS (the client's Basic credentials are not asked for unless configure asks).
         /// </summary>
-        private static ServiceHost Open(string url, Type contract, object service, string name, Action<ServiceHost, BasicHttpBinding> configure = null)
+        private ServiceHost Open(string url, Type contract, object service, string name, Action<ServiceHost, BasicHttpBinding> configure = null)
         {
             var https = url.StartsWith("https:", StringComparison.Ordinal);
             // Exact: Mono then listens on localhost only; the help page, which would listen on every
@@ -216,6 +216,7 @@ namespace StandInServers
             debug.HttpHelpPageEnabled = debug.HttpsHelpPageEnabled = false;
             host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentCalls = CallsPerService, MaxConcurrentSessions = CallsPerService });
             configure?.Invoke(host, binding);
+            DroppedRequests.Apply(host, _options.Log);
             lock (HostsLocker) host.Open();
             return host;
         }

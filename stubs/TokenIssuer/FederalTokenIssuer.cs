@@ -35,12 +35,14 @@ namespace TokenIssuer
         public X509Certificate2 Ca => _ca;
 
         /// <summary>
-        /// The CA kept in the folder, made there first when the folder holds none.
+        /// The CA kept in the folder, made there first when the folder holds none, or one without its key:
+        /// under Mono a certificate does not take a new key one of whose numbers (D, DP) begins with a
+        /// zero byte, and the .pfx is then written without it; such a CA is made anew.
         /// </summary>
         public static FederalTokenIssuer Open(string caFolder)
         {
             var file = Path.Combine(caFolder, CaFile);
-            if (!File.Exists(file))
+            while (!File.Exists(file) || !Load(file).HasPrivateKey)
             {
                 Directory.CreateDirectory(caFolder);
                 using (var key = new RSACryptoServiceProvider(2048))
@@ -53,8 +55,10 @@ namespace TokenIssuer
                     File.WriteAllBytes(Path.Combine(caFolder, CaCertificateFile), ca.RawData);
                 }
             }
-            return new FederalTokenIssuer(new X509Certificate2(file, CaPassword, X509KeyStorageFlags.Exportable), caFolder);
+            return new FederalTokenIssuer(Load(file), caFolder);
         }
+
+        private static X509Certificate2 Load(string file) => new X509Certificate2(file, CaPassword, X509KeyStorageFlags.Exportable);
 
         /// <summary>
         /// The .tkn file of a station: its certificate from this CA and its new key under the password.

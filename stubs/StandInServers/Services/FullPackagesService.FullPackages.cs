@@ -21,7 +21,8 @@ namespace StandInServers.Services
     /// <summary>
     /// A package the portal has (Loaded) is sent in chunks; the station reports Download, then
     /// OnClient, then Saved. A chunk asked for a package in any other state is the station asking for
-    /// it again: it waits (WaitingLoad, no chunk) and is ready again (Loaded) by the next listing.
+    /// it again: it waits (WaitingLoad, no chunk), is listed so once, and is ready again (Loaded) by the
+    /// next listing.
     /// </summary>
     public partial class FullPackagesService
     {
@@ -40,12 +41,12 @@ namespace StandInServers.Services
             {
                 var own = Packages(state, _standIn.Store.Folder).Where(x => x.RegionCode == argument.RegionCode && x.StationCode == argument.StationCode
                                                      && (argument.ExamDate == null || x.ExamDate == argument.ExamDate.Value.Date)).ToList();
+                packages = own.Select(ToDto).ToArray();
                 foreach (var package in own.Where(x => x.Status == FullPackageStatuses.WaitingLoad))
                 {
                     package.Status = FullPackageStatuses.Loaded;
                     package.LastModifydDate = DateTime.Now;
                 }
-                packages = own.Select(ToDto).ToArray();
             });
             // One answer per exam date.
             return packages.GroupBy(x => x.ExamDate).OrderBy(x => x.Key)
