@@ -136,21 +136,9 @@ namespace StandInServers
 
             public RequestContext EndReceiveRequest(IAsyncResult result) => Wrap(_inner.EndReceiveRequest(result));
 
-            /// <summary>False for a request that could not be read: the host closes this channel then.</summary>
             public bool TryReceiveRequest(TimeSpan timeout, out RequestContext context)
             {
-                context = null;
-                try
-                {
-                    var received = _inner.TryReceiveRequest(timeout, out var request);
-                    context = Wrap(request);
-                    return received;
-                }
-                catch (Exception e)
-                {
-                    Log(_log, "запрос не прочитан", e);
-                    return false;
-                }
+                return Received((out RequestContext request) => _inner.TryReceiveRequest(timeout, out request), out context);
             }
 
             public IAsyncResult BeginTryReceiveRequest(TimeSpan timeout, AsyncCallback callback, object state)
@@ -160,18 +148,7 @@ namespace StandInServers
 
             public bool EndTryReceiveRequest(IAsyncResult result, out RequestContext context)
             {
-                context = null;
-                try
-                {
-                    var received = _inner.EndTryReceiveRequest(result, out var request);
-                    context = Wrap(request);
-                    return received;
-                }
-                catch (Exception e)
-                {
-                    Log(_log, "запрос не прочитан", e);
-                    return false;
-                }
+                return Received((out RequestContext request) => _inner.EndTryReceiveRequest(result, out request), out context);
             }
 
             public bool WaitForRequest(TimeSpan timeout) => _inner.WaitForRequest(timeout);
@@ -204,6 +181,25 @@ namespace StandInServers
             protected override void OnAbort() => _inner.Abort();
 
             private RequestContext Wrap(RequestContext context) => context == null ? null : new Context(context, _log);
+
+            /// <summary>False for a request that could not be read: the host closes this channel then.</summary>
+            private bool Received(Receive receive, out RequestContext context)
+            {
+                context = null;
+                try
+                {
+                    var received = receive(out var request);
+                    context = Wrap(request);
+                    return received;
+                }
+                catch (Exception e)
+                {
+                    Log(_log, "запрос не прочитан", e);
+                    return false;
+                }
+            }
+
+            private delegate bool Receive(out RequestContext request);
         }
 
         /// <summary>A request whose answer, or its closing, fails on a connection the client dropped.</summary>
