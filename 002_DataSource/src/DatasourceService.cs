@@ -46,16 +46,15 @@ namespace DataSource
 				_dbFile = InitializeDbFile(version);
 				else
 					_dbFile = InitializeDbFile(version, stationName);
-				// This configuration is built but never passed to either OpenFile call below.
 				var configuration = Db4objects.Db4o.Db4oEmbedded.NewConfiguration();
 				configuration.Common.Add(new TransparentActivationSupport());
 				configuration.Common.UpdateDepth = 3;
 				// Runs before the file is opened, so overrides may not touch db here.
 				PreInitialize();
 				if (File.Exists(_dbFile))
-					db = Db4objects.Db4o.Db4oEmbedded.OpenFile(_dbFile);
+					db = Db4objects.Db4o.Db4oEmbedded.OpenFile(configuration, _dbFile);
 				else
-					db = Db4objects.Db4o.Db4oEmbedded.OpenFile(Db4objects.Db4o.Db4oEmbedded.NewConfiguration(), _dbFile);
+					db = Db4objects.Db4o.Db4oEmbedded.OpenFile(configuration, _dbFile);
 				// Runs after opening, before field indexes are set.
 				Initialize();
 				var indexes = Indexes();
@@ -203,8 +202,7 @@ namespace DataSource
 		}
 
 		/// <summary>
-		/// Exceptions are logged and swallowed, so callers see no failure and the container stays
-		/// open.
+		/// Exceptions are logged and passed on, so callers see that the change was not made.
 		/// </summary>
 		private void MutexAction(Action action)
 		{
@@ -214,7 +212,8 @@ namespace DataSource
 			}
 			catch (Exception ex)
 			{
-				_logger.Error(ex, true);
+				_logger?.Error(ex, true);
+				throw;
 			}
 		}
 		/// <summary>

@@ -69,7 +69,7 @@ namespace Evvetia.Crypto.Rsa.Module
             //WinForms
             builder.RegisterType<LogInForm>()
                    .As<ILogin>();
-            builder.RegisterType<LogInFormService>();
+            builder.RegisterType<LogInFormService>().SingleInstance();
             builder.RegisterType<CspMessageWinForms>()
                    .As<ICspMessage>();
             builder.RegisterType<LogInFormController>()

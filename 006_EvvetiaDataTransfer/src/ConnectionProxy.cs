@@ -36,7 +36,7 @@ namespace Evvetia.DataTransfer
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj as ConnectionProxy<T>);
+            return obj is ConnectionProxy<T> other && Equals(other);
         }
 
         protected bool Equals(ConnectionProxy<T> other)

@@ -7,8 +7,8 @@ using Scheduler.Core.Enums;
 namespace Evvetia.DataTransfer
 {
     /// <summary>
-    /// Scheduling subject keyed by Code; SubjectType has no setter, so only the third constructor
-    /// sets it.
+    /// Scheduling subject keyed by Code; SubjectType has a private setter, so only the third
+    /// constructor and deserialization set it.
     /// </summary>
     [Serializable]
     [DataContract]
@@ -36,12 +36,8 @@ namespace Evvetia.DataTransfer
         [DataMember]
         public string Name { get; set; }
 
-        /// <summary>
-        /// Getter-only: deserialization cannot assign it, so it keeps its default on the receiving
-        /// side.
-        /// </summary>
         [DataMember]
-        public Scheduler.Core.Enums.SubjectType SubjectType { get; }
+        public Scheduler.Core.Enums.SubjectType SubjectType { get; private set; }
     }
     //класс компаратор для поиска 
     public class SubjectEqualityCompare : IEqualityComparer<Subject>

@@ -108,6 +108,8 @@ public sealed class ConnectionMonitoringTests : IDisposable
   {
     const int attemptCount = 1;
     _run.StandIn.Store.Change(s => s.ReconnectAttemptCount = attemptCount);
+    var stateChanges = new ConcurrentQueue<(ConnectionType, ServerConnectionState)>();
+    Manager.OnConnectionStateChanged += (_, e) => stateChanges.Enqueue((e.CurrentConnectionType, e.CurrentState));
     StartAsTheProgramDoes();
     MonitoringRun.WaitFor(() => LastChange() == (ConnectionType.Main, ServerConnectionState.Connected, 0), 30);
 
@@ -121,12 +123,40 @@ public sealed class ConnectionMonitoringTests : IDisposable
     lock (_changes) Assert.Contains((ConnectionType.Main, ServerConnectionState.NotAvailable, 1), _changes);
     Assert.Equal(ServerConnectionState.Connected, Manager.State);
     Assert.True(ReachesReserve());
+    // The pages listen to the state change alone: it names the reserve as connected too.
+    MonitoringRun.WaitFor(() => stateChanges.Contains((ConnectionType.Reserve, ServerConnectionState.Connected)), 5);
 
     File.Delete(_run.StandIn.MainDownPath);
     MonitoringRun.WaitFor(() => LastChange() is (ConnectionType.Main, ServerConnectionState.Connected, _), 40);
 
     Assert.Equal(ServerConnectionState.Connected, Manager.State);
     Assert.False(ReachesReserve());
+  }
+
+  [Fact]
+  public void ClosingOneProxyOfAConnectorClosesItWhileAnotherStaysOpen()
+  {
+    var connector = AutofacBuilder.Get<FederalCheckConnnectionServiceConnector>();
+    var first = connector.Connector(false);
+    var second = connector.Connector(false);
+    first.Connector.ClientCanConnect();
+    second.Connector.ClientCanConnect();
+
+    connector.Close(first);
+    Assert.Equal(System.ServiceModel.CommunicationState.Closed, ((System.ServiceModel.ICommunicationObject)first.Connector).State);
+    Assert.NotEqual(System.ServiceModel.CommunicationState.Closed, ((System.ServiceModel.ICommunicationObject)second.Connector).State);
+    connector.Close(second);
+  }
+
+  [Fact]
+  public void AnAddressUnderTestIsUsedWhileTheReserveSchemaIsOn()
+  {
+    var connector = AutofacBuilder.Get<FederalCheckConnnectionServiceConnector>();
+    connector.SwitchToReserveSchema(true);
+    var proxy = connector.Connector(_run.StandIn.FederalMainUrl);
+
+    Assert.Equal(ServerConnectionState.Connected, proxy.Connector.ClientCanConnect());
+    connector.Close(proxy);
   }
 
   [Fact]

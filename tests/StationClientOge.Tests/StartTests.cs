@@ -184,6 +184,8 @@ public class ProgramStartTests
       Assert.NotNull(AutofacBuilder.Get<DownloadFullPackagesPresenter>().ViewControl);
       Assert.NotNull(AutofacBuilder.Get<PrintDBO2Presenter>().ViewControl);
       Assert.NotNull(AutofacBuilder.Get<ReserveModeRequestPresenter>().ViewControl);
+      // Settings and the token's login share one login form service.
+      Assert.Same(AutofacBuilder.Get<Evvetia.Crypto.UI.LogInFormService>(), AutofacBuilder.Get<Evvetia.Crypto.UI.LogInFormService>());
 
       // As the window closes: Configurator's exit handler (IApp.Exit, the store disposed).
       typeof(Configurator).GetMethod("Application_ApplicationExit", Private).Invoke(null, new object[] { null, EventArgs.Empty });

@@ -77,8 +77,9 @@ namespace ClientConnectors.Connectors
       {
         _logger.Debug(e);
       }
-      catch (Exception)
+      catch (Exception e)
       {
+        _logger.Debug(e);
       }
 
       return null;
@@ -96,9 +97,8 @@ namespace ClientConnectors.Connectors
 
       ConnectionProxy<T> outProxy;
       connections.TryRemove(proxy.UserId, out outProxy);
-      // This proxy is closed only when no other connection is left open; otherwise it stays open
-      // after removal.
-      if (!connections.Any()) proxy.Close();
+      // Each proxy owns its own bindings, so closing it leaves the other open connections alone.
+      proxy.Close();
     }
 
     protected abstract string GetUrl(SettingsStation settings);

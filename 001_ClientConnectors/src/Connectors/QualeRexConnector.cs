@@ -29,14 +29,15 @@ namespace ClientConnectors.Connectors
 
     /// <summary>
     /// Connects to a given address with default-address init off and the proxy off, for example to
-    /// test an address before it is saved. The reserve flag still picks
-    /// ReserveQualeRexAddress, which is not set here.
+    /// test an address before it is saved. The given address stands for both the main and the
+    /// reserve address, so the reserve flag does not change it.
     /// </summary>
     public ConnectionProxy<T> Connector(string tempUri)
     {
       return Connector(initDefaultAddress: false, settings: new SettingsStation(initDefaultAddress: false)
       {
         FederalAdress = tempUri,
+        ReserveQualeRexAddress = tempUri,
         UseProxy = false
       });
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 
@@ -30,9 +31,8 @@ namespace RegionService.Infrastructure.Dto
         public override void WriteJson(JsonWriter writer, DateTime value, JsonSerializer serializer) => writer.WriteValue(value.ToString("yyyy-MM-dd 00:00:00.000"));
 
         /// <summary>
-        /// Casts reader.Value directly, so the token must already be parsed as a date; a plain
-        /// string token or a null would throw here.
+        /// Reads a token already parsed as a date as well as the string WriteJson writes.
         /// </summary>
-        public override DateTime ReadJson(JsonReader reader, Type objectType, DateTime existingValue, bool hasExistingValue, JsonSerializer serializer) => ((DateTime)reader.Value).Date;
+        public override DateTime ReadJson(JsonReader reader, Type objectType, DateTime existingValue, bool hasExistingValue, JsonSerializer serializer) => Convert.ToDateTime(reader.Value, CultureInfo.InvariantCulture).Date;
     }
 }

@@ -16,11 +16,10 @@ namespace RegionService.Infrastructure.Dto
         public override bool Equals(object obj) => obj is RegionSeatingDate d && Equals(d);
 
         /// <summary>
-        /// A null Subjects on this side never equals anything, not even another instance with null
-        /// Subjects, yet both would hash the same.
+        /// Two null Subjects are equal, as they hash the same.
         /// </summary>
         protected bool Equals(RegionSeatingDate other) =>
-            ExamDate.Equals(other.ExamDate) && Subjects?.IsCollectionsEquals(other?.Subjects) == true;
+            ExamDate.Equals(other.ExamDate) && (Subjects == other.Subjects || Subjects?.IsCollectionsEquals(other.Subjects) == true);
 
         /// <summary>
         /// Subjects are sorted before joining, so {3,1} and {1,3} give the same hash, matching the

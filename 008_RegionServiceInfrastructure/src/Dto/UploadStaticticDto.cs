@@ -38,11 +38,11 @@ namespace RegionService.Infrastructure.Dto
         public bool IsUploaded => Uploaded == FileSize;
 
         /// <summary>
-        /// Percentage of FileSize sent so far, e.g. Uploaded 512 of FileSize 2048 gives 25. A zero
-        /// FileSize makes the decimal division throw DivideByZeroException.
+        /// Percentage of FileSize sent so far, e.g. Uploaded 512 of FileSize 2048 gives 25. A zero-byte
+        /// file counts as uploaded, as in IsUploaded, and gives 100.
         /// </summary>
         public decimal UploadedProcent =>
-            (decimal)Uploaded * 100m / FileSize;
+            FileSize == 0 ? 100m : (decimal)Uploaded * 100m / FileSize;
 
         [DataMember]
         public int SubjectCode { get; set; }

@@ -616,18 +616,18 @@ namespace StationClient.Core.CheckConnectors
 
         private void ProcessReserveConnectionState(ServerConnectionState state)
         {
-            // The flag is true when the state is unchanged, which is the opposite of the same
-            // check in ProcessMainConnectionState. The reserve change event depends on it.
-            var stateChanged = _currentReserveState == state;
+            // As in ProcessMainConnectionState, the flag is true only on a real change.
+            var stateChanged = _currentReserveState != state;
             _currentReserveState = state;
             switch (state)
             {
                 case ServerConnectionState.FullConnected:
                     // Reaching the reserve switches every connector to the reserve schema and
-                    // suspends main checking. The early return below then skips the change event
-                    // whenever the reserve is already active.
+                    // suspends main checking. The early return below skips the log and the change
+                    // event when the reserve was already active before this switch.
+                    var wasReserve = CurrentConnection == ConnectionType.Reserve;
                     SwitchToReserveSchema(true);
-                    if (CurrentConnection == ConnectionType.Reserve)
+                    if (wasReserve)
                     {
                         return;
                     }

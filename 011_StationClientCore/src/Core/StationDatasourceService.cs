@@ -43,11 +43,11 @@ namespace StationClient.Core.Core
                 PreInitialize();
                 if (File.Exists(_dbFile))
                 {
-                    db = Db4oEmbedded.OpenFile(_dbFile);
+                    db = Db4oEmbedded.OpenFile(configuration, _dbFile);
                 }
                 else
                 {
-                    db = Db4oEmbedded.OpenFile(Db4oEmbedded.NewConfiguration(), _dbFile);
+                    db = Db4oEmbedded.OpenFile(configuration, _dbFile);
                 }
 
                 var indexes = Indexes();

@@ -25,12 +25,12 @@ namespace StationClient.Core.DatabaseEntities
         /// <summary>
         /// Пройдена ли авторизация
         /// </summary>
-        [DataMember, Indexed, CanBeNull] public bool IsAuthorizated { get; }
+        [DataMember, Indexed, CanBeNull] public bool IsAuthorizated { get; private set; }
 
         /// <summary>
         /// Тип запроса
         /// </summary>
-        [DataMember, Indexed, CanBeNull] public AutorizationType Type { get; }
+        [DataMember, Indexed, CanBeNull] public AutorizationType Type { get; private set; }
     }
 
     /// <summary>

@@ -6,12 +6,11 @@ namespace QualeRex.Stuff
 {
     /// <summary>
     /// Parameter inspector that writes one Info line per completed operation, in the form
-    /// "OperationName - milliseconds".
+    /// "OperationName - milliseconds", timed from BeforeCall to AfterCall of that call.
     /// </summary>
     public class ParameterValidator : IParameterInspector
     {
         private readonly ILogger _logger;
-        Stopwatch sw = new Stopwatch();
         public ParameterValidator(ILogger logger)
         {
             _logger = logger;
@@ -19,14 +18,14 @@ namespace QualeRex.Stuff
 
         public void AfterCall(string operationName, object[] outputs, object returnValue, object correlationState)
         {
+            var sw = (Stopwatch)correlationState;
             sw.Stop();
             _logger.Info($"{operationName} - {sw.ElapsedMilliseconds}");
-            sw.Restart();
         }
 
         /// <summary>
-        /// Returns null, so AfterCall never receives correlation state.
+        /// Each call gets its own stopwatch, handed to AfterCall as correlation state.
         /// </summary>
-        public object BeforeCall(string operationName, object[] inputs) => null;
+        public object BeforeCall(string operationName, object[] inputs) => Stopwatch.StartNew();
     }
 }
