@@ -15,6 +15,9 @@ using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Entitis;
 using Evvetia.Common.Helper;
 using Evvetia.Common.Infrastructure.Enums.Common;
+using Evvetia.Common.MVP.Interfaces;
+using Evvetia.Common.MVP.Presenters;
+using Evvetia.Common.MVP.Views;
 using Evvetia.Common.Services;
 using Evvetia.Common.WMI;
 using Foxit.PDF.Printing;
@@ -77,6 +80,8 @@ public sealed class PrintDBO2Tests : IDisposable
     builder.RegisterType<AuthorizationHelper>().As<IAuthorizationHelper>().SingleInstance();
     builder.RegisterType<EvvetiaWindowView>().As<IEvvetiaWindowView>();
     builder.RegisterType<EvvetiaWindowPresenter>();
+    builder.RegisterType<ErrorWindowView>().As<IErrorWindowView>();
+    builder.RegisterType<ErrorWindowPresenter>();
     builder.RegisterType<PrintDBO2View>().As<IPrintDBO2View>().SingleInstance();
     builder.RegisterType<PrintDBO2Presenter>().SingleInstance();
   }
@@ -200,6 +205,25 @@ public sealed class PrintDBO2Tests : IDisposable
       Issues.Select(i => (i.BlankType, i.PrintStatus)));
     Assert.Equal(new[] { "Напечатаны", "Забракованы" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[4].Value));
     Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.IsNotType<DataGridViewLinkCell>(r.Cells[4]));
+  }
+
+  [Fact]
+  public void AVerdictWhoseStatisticsCallFailsShowsTheErrorAndKeepsTheGrid()
+  {
+    OpenPage();
+    Assert.Throws<LicenseException>(() => Find<Button>("_btnReceiveStandard").PerformClick());
+    Redisplay();
+    // The portal no longer knows the station: the verdict is kept, the statistics call fails.
+    _run.StandIn.Store.Change(s => s.Station.StationCode = 4321);
+
+    var answered = AnswerNextDialog("Yes");
+    var error = AnswerNextDialog("Закрыть");
+    ClickStatus(Find<DataGridView>("_dgvStatistics"), 0);
+
+    Assert.Equal("Результат печати ДБО№2", answered());
+    Assert.Equal("Ошибка", error());
+    Assert.Equal(DboStatisticsStatus.Printed, Issues.Single().PrintStatus);
+    Assert.Single(Find<DataGridView>("_dgvStatistics").Rows.Cast<DataGridViewRow>());
   }
 
   [Fact]

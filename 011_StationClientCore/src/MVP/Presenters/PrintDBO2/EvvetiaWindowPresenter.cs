@@ -22,13 +22,18 @@ namespace StationClient.Core.MVP.Presenters.PrintDBO2
         {
             var app = AutofacBuilder.Get<IApp>();
             // Exit sets the stop flag before signalling, so the released ticker sees it and never
-            // touches a closing view.
-            app.OnExit += () =>
+            // touches a closing view. The handler is removed once the ticker has ended.
+            Action onExit = () =>
             {
                 _stopTimer = true;
                 _waitHandler.Set();
             };
-            TaskPool.WorkItem(RunTicker);
+            app.OnExit += onExit;
+            TaskPool.WorkItem(() =>
+            {
+                RunTicker();
+                app.OnExit -= onExit;
+            });
         }
 
         public void RunTicker()

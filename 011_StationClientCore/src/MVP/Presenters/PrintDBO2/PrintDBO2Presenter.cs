@@ -344,9 +344,10 @@ namespace StationClient.Core.MVP.Presenters.PrintDBO2
             {
                 var result = _qualeRexManager.Execute<IKeyService, IEnumerable<DboBlankStatisticItem>>(ViewControl,
                     c => c.GetDboStatistics(_authorizationHelper.RegionCode, _authorizationHelper.StationCode), true);
-                // The result is projected without a null check, so an empty return from the call
-                // stops here.
-                View.UpdateDboStatistics(result.Select(x => new DboBlankStatisticCover(x)));
+                // A failed call returns null (its error shown and logged); the grid then keeps the
+                // statistics it shows.
+                if (result != null)
+                    View.UpdateDboStatistics(result.Select(x => new DboBlankStatisticCover(x)));
             }
         }
     }

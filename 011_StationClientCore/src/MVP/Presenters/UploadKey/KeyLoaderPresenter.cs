@@ -201,8 +201,9 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
                 if(stationInfo!=null)
                     regionCode = stationInfo.RegionCode;
                 bool internetTransfer = RegionSourceManager.GetSourceByRegion(regionCode).InternetTransfer;
-                Icon icon = Icon.ExtractAssociatedIcon(Assembly.GetEntryAssembly().Location);
-                FormViewer.ShowModal(ViewControl, printPasswordPresenter.ViewControl, "Формирование ключа по паролю", icon.ToBitmap(), size: new Size(920, internetTransfer ? 650 : 500));
+                using (Icon icon = Icon.ExtractAssociatedIcon(Assembly.GetEntryAssembly().Location))
+                using (Bitmap image = icon.ToBitmap())
+                    FormViewer.ShowModal(ViewControl, printPasswordPresenter.ViewControl, "Формирование ключа по паролю", image, size: new Size(920, internetTransfer ? 650 : 500));
             } catch (System.IO.InvalidDataException exc) {
                 MessageBox.Show(ViewControl, exc.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 _logger.Error(exc, true);
@@ -224,15 +225,24 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
             // touches the view only through DoInvoke.
             while (true)
             {
-                ICspProvider[] containers = _cryptoService.GetContainerNames().ToArray();
-                // The list is rebound when DisplayStep forces it, even if the token set is
-                // unchanged, and otherwise only when the set of containers differs from the last
-                // bound one.
-                if (_forceReadContainers || !containers.IsCollectionsEquals(_containers))
+                try
                 {
-                    _containers = containers;
-                    ViewControl.DoInvoke(() => View.BindContainers(containers));
-                    _forceReadContainers = false;
+                    ICspProvider[] containers = _cryptoService.GetContainerNames().ToArray();
+                    // The list is rebound when DisplayStep forces it, even if the token set is
+                    // unchanged, and otherwise only when the set of containers differs from the
+                    // last bound one.
+                    if (_forceReadContainers || !containers.IsCollectionsEquals(_containers))
+                    {
+                        _containers = containers;
+                        ViewControl.DoInvoke(() => View.BindContainers(containers));
+                        _forceReadContainers = false;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // A scan that fails (a token pulled out while it is read) is logged, and the
+                    // next wake scans again.
+                    _logger.Error(ex, true);
                 }
                 // The loop wakes either when _handleLock is set (USB change, form load, step
                 // display) or after 5 seconds, so a token inserted without a WMI event still
