@@ -425,6 +425,40 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
   }
 
   /// <summary>
+  /// A date the page chooses itself (today's or the next exam, as the presenter does) is shown in
+  /// the date list and becomes the page's exam, as when the user picks it.
+  /// </summary>
+  [Fact]
+  public void ADateChosenByThePageIsShownAndSelected()
+  {
+    _page.SelectDate(new DateTime(2025, 5, 20));
+    var date = new DateTime(2025, 5, 23);
+
+    _page.Ui(() => ((IBlankUploadView)_page.View).SelectedDate = date);
+
+    Assert.Equal("23.05.2025", _page.Ui(() => BlankUploadPageFixture.Find<ComboBox>(_page.View, "cb_Dates").SelectedItem));
+    Assert.Equal(date, AutofacBuilder.Get<ISelectedExamHelper>().SelectedExam);
+  }
+
+  /// <summary>
+  /// РЦОИ refusing the list of files it wants sent gives an empty list, not null.
+  /// </summary>
+  [Fact]
+  public void ItemsToSendAreEmptyWhenRcoiRefuses()
+  {
+    var connector = AutofacBuilder.Get<BaseConnector<IRegionService>>();
+    var proxy = connector.Connector(false);
+    try
+    {
+      Assert.Empty(AutofacBuilder.Get<IRegionFileTransfer>().GetItemsToSend(proxy.Connector));
+    }
+    finally
+    {
+      connector.Close(proxy);
+    }
+  }
+
+  /// <summary>
   /// The completeness check (a region that validates packages): an auditorium the seating assigns
   /// and no package holds needs a note, and the responsible person must be named.
   /// </summary>

@@ -108,7 +108,7 @@ namespace StationClient.Core.Core
                     }
                 }
                 return Enumerable.Empty<FileTransferInfo>();
-            });
+            }) ?? Enumerable.Empty<FileTransferInfo>();
         }
 
         private TransferStatus ServiceExecute(Func<TransferStatus> action)
@@ -125,8 +125,7 @@ namespace StationClient.Core.Core
         }
 
         /// <summary>
-        /// On failure returns default(T), so GetItemsToSend yields null rather than an empty
-        /// sequence when the call throws.
+        /// On failure returns default(T); GetItemsToSend turns that null into an empty sequence.
         /// </summary>
         private T SafeExecute<T>(Func<T> action)
         {

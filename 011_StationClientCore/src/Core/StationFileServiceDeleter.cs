@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -22,7 +23,7 @@ namespace StationClient.Core.Core
         private AutoResetEvent _event = new AutoResetEvent(false);
         private bool _exit;
 
-        private Queue<string> Files = new Queue<string>();
+        private ConcurrentQueue<string> Files = new ConcurrentQueue<string>();
 
         /// <summary>
         /// Создаёт экземпляр <see cref="StationFileServiceDeleter"/>
@@ -52,9 +53,8 @@ namespace StationClient.Core.Core
 
                 // Entries that are null, already gone or that fail to delete are dropped, never
                 // retried.
-                while (Files.Any())
+                while (Files.TryDequeue(out var file))
                 {
-                    var file = Files.Dequeue();
                     if (file != null && File.Exists(file))
                     {
                         try

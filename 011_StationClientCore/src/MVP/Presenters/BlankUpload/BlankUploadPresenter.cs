@@ -223,7 +223,7 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
                     Station.RegionCode, 
                     Station.StationCode, 
                     selectedDate);
-                var dlg = new ValidateAuditoriesFrom(files, auditoriumExams, _scheduleLoaderService, selectedDate, Station.RegionCode);
+                using var dlg = new ValidateAuditoriesFrom(files, auditoriumExams, _scheduleLoaderService, selectedDate, Station.RegionCode);
                 if (dlg.ShowDialog(ViewControl) == DialogResult.OK)
                 {
                     var auditoryCheckItems = dlg.AuditoryCheckItems;
@@ -593,23 +593,25 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
                                 "Проверка комплектности пакетов.\nОтветственный {0}\nДата экзамена {1:dd.MM.yyyy}\n{2}",
                                 responsible, examDate, msg);
                         }
+                        dlg.Dispose();
                     });
                 }
                 if (!validatePackage || dialogResult == DialogResult.OK)
                 {
                     // Older records with the same hash are deleted only after the user has
-                    // accepted the check (or no check was needed). Cancelling the dialog leaves
-                    // the existing records untouched.
-                    foreach (var existingPackage in existingPackages)
-                    {
-                        Datasource.Delete(existingPackage);
-                    }
+                    // accepted the check (or no check was needed), each once its replacement is
+                    // saved. Cancelling the dialog, or a file that fails to read, leaves the
+                    // existing records untouched.
                     foreach (var info in result)
                     {
                         using (var input = new FileStream(info.File, FileMode.Open, FileAccess.Read))
                         {
                             info.LoadFile(input.ReadFully());
                             Datasource.Save(info);
+                        }
+                        foreach (var existingPackage in existingPackages.Where(x => x.Hash == info.Hash))
+                        {
+                            Datasource.Delete(existingPackage);
                         }
                     }
                 }

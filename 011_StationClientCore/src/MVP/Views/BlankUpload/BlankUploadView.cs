@@ -86,7 +86,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             {
                 if (value != null)
                 {
-                    cb_Dates.SelectedItem = value.Value;
+                    cb_Dates.SelectedItem = value.Value.ToString("dd.MM.yyyy");
                     _selectedDate = value.Value;
                 }
                 else
