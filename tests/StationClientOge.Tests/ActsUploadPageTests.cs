@@ -440,6 +440,39 @@ public class ActsUploadPageTests : IClassFixture<ActsUploadPageFixture>
   }
 
   /// <summary>
+  /// The station's own act that the portal refuses (the portal no longer holds the date when it
+  /// arrives) is reported as not saved, and the date of the last sent act is left as it was.
+  /// </summary>
+  [Fact]
+  public void AStationsActThePortalRefusesIsNotTakenAsSent()
+  {
+    var date = new DateTime(2025, 5, 27);
+    _page.SelectDate(date);
+    var before = _page.Datasource.Get<SettingsStation>().SendChannelTypeDate;
+    var queue = (IActsUploadQueue)typeof(ActsUploadPresenter).GetField("_uploadQueue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_page.Presenter);
+    var refused = new ManualResetEventSlim();
+    Action onError = refused.Set;
+    queue.Error += onError;
+    var opened = _page.OpenSelector(true);
+    var index = _page.StandIn.Store.Read(s => s.ExamDates.IndexOf(date));
+    _page.StandIn.Store.Change(s => s.ExamDates.RemoveAt(index));
+    try
+    {
+      _page.CloseSelector(opened, true);
+      Assert.True(refused.Wait(TimeSpan.FromSeconds(60)), "отказ портала");
+    }
+    finally
+    {
+      _page.StandIn.Store.Change(s => s.ExamDates.Insert(index, date));
+      queue.Error -= onError;
+    }
+
+    _page.Settle();
+    Assert.Empty(_page.SentReports(date));
+    Assert.Equal(before, _page.Datasource.Get<SettingsStation>().SendChannelTypeDate);
+  }
+
+  /// <summary>
   /// An act not yet taken into monitoring is deleted from the history after a confirmation; the
   /// same file is then refused as sent before.
   /// </summary>

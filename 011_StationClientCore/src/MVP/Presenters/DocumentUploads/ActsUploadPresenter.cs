@@ -238,7 +238,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 					_logger.Error(fex);
 					if (_customDialog != null)
 						ViewControl.DoInvoke(() => {
-							_customDialog.Close();
+							_customDialog?.Close();
 							_customDialog = null;
 							View.PageClose();
 						});
@@ -248,7 +248,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 					_logger.Error(ansex);
 					if (_customDialog != null)							
 						ViewControl.DoInvoke(() => {
-							_customDialog.Close();
+							_customDialog?.Close();
 							_customDialog = null;
 							View.PageClose();
 						});
@@ -258,7 +258,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 					_logger.Error(ex);
 					if (_customDialog != null)
 						ViewControl.DoInvoke(() => {
-							_customDialog.Close();
+							_customDialog?.Close();
 							_customDialog = null;
 							View.UploadError();
 						});
@@ -270,7 +270,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 					// before replacing it.
 					if (_customDialog != null)
 						ViewControl.DoInvoke(() => {
-							_customDialog.Close();
+							_customDialog?.Close();
 						});
 				}
 			}
@@ -507,7 +507,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 						_logger.Error(fex);
 						if (_customDialog != null)
 							ViewControl.DoInvoke(() => {
-								_customDialog.Close();
+								_customDialog?.Close();
 								_customDialog = null;
 								View.PageClose();
 							});
@@ -517,7 +517,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 						_logger.Error(ansex);
 						if (_customDialog != null)
 							ViewControl.DoInvoke(() => {
-								_customDialog.Close();
+								_customDialog?.Close();
 								_customDialog = null;
 								View.PageClose();
 							});
@@ -533,7 +533,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 					{
 						if (_customDialog != null)
 							ViewControl.DoInvoke(() => {
-								_customDialog.Close();
+								_customDialog?.Close();
 								_customDialog = null;
 							});
 					}
@@ -593,7 +593,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 					_logger.Error(fex);
 					if (_customDialog != null)
 						ViewControl.DoInvoke(() => {
-							_customDialog.Close();
+							_customDialog?.Close();
 							_customDialog = null;
 							View.PageClose();
 						});
@@ -603,7 +603,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 					_logger.Error(ansex);
 					if (_customDialog != null)
 						ViewControl.DoInvoke(() => {
-							_customDialog.Close();
+							_customDialog?.Close();
 							_customDialog = null;
 							View.PageClose();
 						});
@@ -613,7 +613,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 					_logger.Error(ex);
 					if (_customDialog != null)
 						ViewControl.DoInvoke(() => {
-							_customDialog.Close();
+							_customDialog?.Close();
 							_customDialog = null;
 							View.UploadError();
 						});
@@ -622,7 +622,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 				{
 					if (_customDialog != null)
 						ViewControl.DoInvoke(() => {
-							_customDialog.Close();
+							_customDialog?.Close();
 						});
 				}
 			});

@@ -70,10 +70,15 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
         {
             try
             {
-                // When the federal connection is not in the Tested state, the dequeued item is
-                // dropped: it is not re-queued, and no log entry or Error event is raised.
+                // When the federal connection is not in the Tested state, the dequeued item is not
+                // sent: the failure is logged and reported through Error, as a failed send is.
                 if (_qualeRexManager.State != ServerConnectionState.Tested)
                 {
+                    _logger.Info("Нет подключения к порталу, файл не передан: {0}, {1}", item.Report.ExamDate, item.Filename);
+                    if (Error != null)
+                    {
+                        Error();
+                    }
                     return;
                 }
 
@@ -86,12 +91,13 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
                 if (!_qualeRexManager.Execute<IKeyService, bool>(c => c.SendAct(item.Report, item.Filename, md5, item.Data), false))
                 {
                     _logger.Info("Ошибка при передаче файла: {0}, {1}", item.Report.ExamDate, item.Filename);
-                    // A failed send does not return here, so the station report date below is
-                    // still saved and the "sent" message is still logged.
+                    // A failed send returns here, so the station report date below is not saved
+                    // and the "sent" message is not logged.
                     if (Error != null)
                     {
                         Error();
                     }
+                    return;
                 }
 
                 // Only station client reports update the last-send date; other report types leave

@@ -690,10 +690,10 @@ namespace StationClient.Core.MVP.Views.ActsUpload
                 return CtpCompleteUploadIsBlocked(file);
             }
 
-            // Once any record shows a key created, main authorization and KEGE acts are blocked.
+            // Once any record shows a key created, main print and KEGE acts are blocked.
             // Reserve ones are not.
             if (uploadHistory.Any(x =>
-                new[] { ReportTypes.ActAuthorizeStation, ReportTypes.ActKege }.Any(y => y == file.Value.Item2.ReportTypes) && !file.Value.Item2.IsReserve && x.KeyCreated))
+                new[] { ReportTypes.ActPrintStation, ReportTypes.ActKege }.Any(y => y == file.Value.Item2.ReportTypes) && !file.Value.Item2.IsReserve && x.KeyCreated))
             {
                 return KeyExistUploadIsBlocked(file);
             }
@@ -980,8 +980,8 @@ namespace StationClient.Core.MVP.Views.ActsUpload
 
         private static UICommon.Item KeyExistUploadIsBlocked(KeyValuePair<string, Tuple<byte[], BaseReport>> file)
         {
-            // Only ActKege is named KEGE. Every other type blocked here is described as a print
-            // station.
+            // Only ActKege is named KEGE. The other type blocked here, ActPrintStation, is
+            // described as a print station.
             var type = file.Value.Item2.ReportTypes == ReportTypes.ActKege ? "КЕГЭ" : "печати ЭМ";
 
             return new UICommon.Item(file.Key)
@@ -1331,7 +1331,9 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             var connect = Datasource.Get<SettingsStation>();
             var info =  Datasource.Get<StationInfo>();
 
-            if (info != null)
+            // Without a selected exam the click is ignored, as the chosen files are, because the
+            // act needs the exam date.
+            if (info != null && _selectedExamHelper.SelectedExam.HasValue)
             {
 
                 var broker = AutofacBuilder.Get<IWmiService>();
