@@ -214,6 +214,51 @@ public sealed class DownloadEmPresenterTests : IDisposable
   }
 
   [Fact]
+  public void APackageTheServerDoesNotGiveLeavesTheOthersDownloadedAndTheRequestPart()
+  {
+    var number = Create(PackageType.Package5, 1, 1);
+    var packages = ServerInvoice(number).Packages;
+    File.Delete(Path.Combine(_root, "standin", "invoices", number.ToString(), packages[0].Id.ToString()));
+
+    Select(number);
+    Button("_btnDownload").PerformClick();
+
+    // No chunk for the first package; the second is downloaded and checked all the same.
+    WaitFor(() => Rows.Single().Status == "Загружена частично" && Rows.Single().UploadedProcent == 50);
+    Assert.False(File.Exists(Path.Combine(PackagesFolder, number.ToString(), packages[0].Id.ToString())));
+    using (var file = File.OpenRead(Path.Combine(PackagesFolder, number.ToString(), packages[1].Id.ToString())))
+    {
+      Assert.Equal(packages[1].Hash, file.GetMd5Hash());
+    }
+    Assert.Equal(InvoiceInfoStatuses.Part, ServerInvoice(number).Status);
+  }
+
+  [Fact]
+  public void AReservePackTheDriveDoesNotTakeIsNotHandedToTheCommission()
+  {
+    var number = Create(PackageType.StateCommissionePrint, 0, 0);
+    Download(number);
+    // A file on the drive stands where the packages' folder goes.
+    Directory.CreateDirectory(Path.Combine(_root, "drive"));
+    File.WriteAllText(Path.Combine(_root, "drive", "OGE_ReservePackPrint"), "");
+    var captions = new List<string>();
+    void Answer(Form box)
+    {
+      captions.Add(box.Text);
+      box.Close();
+      WhenShown<Form>(IsMessageBox, Answer);
+    }
+    WhenShown<SelectDriveDialog>(ChooseDrive);
+    WhenShown<Form>(IsMessageBox, Answer);
+
+    Button("_btnSave").PerformClick();
+
+    Assert.Equal("Операция выполнена с ошибками", captions.Last());
+    Assert.Equal(InvoiceInfoStatuses.Approve, ServerInvoice(number).Status);
+    Assert.Equal("Загружена", Rows.Single().Status);
+  }
+
+  [Fact]
   public void ACanceledRequestsLocalFilesAreDeletedOnRefresh()
   {
     var number = Create(PackageType.StateCommissioneKege, 0, 0);
@@ -246,6 +291,20 @@ public sealed class DownloadEmPresenterTests : IDisposable
     Button("_btnRefresh").PerformClick();
 
     Assert.Equal(new[] { "Ошибка" }, captions);
+    Assert.Empty(Rows);
+  }
+
+  [Fact]
+  public void WithoutTheExamsFromThePortalNoRequestIsOffered()
+  {
+    // The portal goes away before the page has heard of it: the button is still on.
+    File.WriteAllText(_standIn.MainDownPath, "");
+    while (!_standIn.MainIsDown)
+      Thread.Sleep(20);
+
+    Button("_btnCreate").PerformClick();
+
+    Assert.Empty(Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.Cast<Control>()).OfType<InvoiceCreator>());
     Assert.Empty(Rows);
   }
 

@@ -130,7 +130,8 @@ namespace StationClient.Core.Core.Download
                     if (!Directory.Exists(filePath))
                     { Directory.CreateDirectory(filePath); }
 
-                    // Repeats chunk requests until this package's file reaches its FileLength.
+                    // Repeats chunk requests until this package's file reaches its FileLength or
+                    // the server has no more bytes for it.
                     while (!UploadChunkItem(task, headerTransferFileDto, sum))
                     {
                     }
@@ -178,7 +179,7 @@ namespace StationClient.Core.Core.Download
             }
 
             // Approve is sent only when every package's bytes passed the hash check.
-            if (sum == task.Packages.Sum(x => x.FileLength))
+            if (sum == task.Packages.Sum(x => (long)x.FileLength))
             {
                 _qualeRexManager.Execute<IInvoicePackages>(c =>
               {
@@ -213,11 +214,11 @@ namespace StationClient.Core.Core.Download
                 if (fileChunc == null)
                 {
                     _logger.Error($"Сервер вернул null для файла {headerTransferFileDto.PackagePath}", true);
-                    // A null chunk clears all queued invoices, and execution then continues to the
-                    // TransferData check below with fileChunc still null.
+                    // A null chunk clears all queued invoices and ends the requests for this
+                    // package; the invoice's other packages are still asked for.
                     while (!_tasks.IsEmpty)
                         _tasks.TryDequeue(out var t);
-
+                    return true;
                 }
 
                 else
@@ -253,6 +254,9 @@ namespace StationClient.Core.Core.Download
                
                 // Progress is the bytes of earlier packages plus this package's current length.
                 OnFileInfoChange(task, sum + lastUploadedChunk);
+                // A chunk without bytes would come again for the same offset: the requests end.
+                if (fileChunc.TransferData == null || fileChunc.TransferData.Length == 0)
+                    return true;
             }
             return lastUploadedChunk >= headerTransferFileDto.FileLength;
         }

@@ -110,7 +110,11 @@ namespace StationClient.Core.Core.Upload
                         _handleLock.WaitEvent();
                     }
 
-                    UpdateUploadedFiles();
+                    // A reconnect or exit also ends the wait above: only a started monitor asks.
+                    if (_isStart && !_exit)
+                    {
+                        UpdateUploadedFiles();
+                    }
                 }
                 catch (Exception e)
                 {

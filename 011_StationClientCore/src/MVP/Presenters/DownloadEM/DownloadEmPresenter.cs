@@ -145,6 +145,9 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
 
 
                 var exams = this._qualeRexManager.Execute<IKeyService, ExamDto[]>(this.ViewControl, u => u.GetExams());
+                // A failed call gives no exams: nothing is offered, as without a date.
+                if (exams == null)
+                    return;
                 var subjects = _scheduleLoaderService.GetSubjects();
                 // Only exams on the selected date are offered; subject names are filled from the
                 // schedule where the codes match, and otherwise stay as the service returned them.
@@ -196,8 +199,8 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
 
 
         /// <summary>
-        /// Copies each package of the request to the chosen drive, then marks the request as handed
-        /// to the commission.
+        /// Copies each package of the request to the chosen drive, then, when all were copied, marks
+        /// the request as handed to the commission.
         /// </summary>
         private void ViewOnOnSavedEm(EmFileItem emFileItem)
         {
@@ -208,11 +211,11 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
             {
                 if (!string.IsNullOrEmpty(dlg.SelectedDrive))
                 {
-                    // The status change below runs even when this check fails and nothing is
-                    // copied, as long as a drive was chosen.
+                    // The status change below runs only when every package was copied.
+                    bool hasError = true;
                     if (emFileItem != null && emFileItem.Invoice != null && emFileItem.Invoice.Packages != null)
                     {
-                        bool hasError = false;
+                        hasError = false;
                         string path;
                         try
                         {
@@ -246,10 +249,11 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
                                         }
                                         catch (Exception e)
                                         {
-                                            // One failed file does not stop the others; it only
-                                            // switches the final message to the error version.
+                                            // One failed file does not stop the others; it
+                                            // switches the final message to the error version
+                                            // and leaves the status as it is.
                                             hasError = true;
-                                            MessageBox.Show(ViewControl, e.Message);
+                                            this.ViewControl.DoInvoke(() => MessageBox.Show(ViewControl, e.Message));
                                         }
                                     }
                                 })
@@ -279,6 +283,8 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
                             $"Сохранили пакеты по заявке по заявке {emFileItem.Invoice.Packages.Length} файлов");
                     }
                     
+                    if (hasError)
+                        return;
                     // The status change is logged either way; the list is reloaded only when the
                     // server answers Ok.
                     var result = this._qualeRexManager.Execute<IInvoicePackages, FullPackageResult>(this.ViewControl, x =>

@@ -45,7 +45,7 @@ namespace StationClient.Core.MVP.Views.DownloadEm
                 if (_invoice.Packages != null && _invoice.Packages.Any())
                 {
                     lastUploadChunk = _invoice.Packages.Select(x => Path.Combine(enviroment.PackagesFolder, invoice.Number.ToString(), x.InvoicePackageId.ToString()))
-                        .Sum(x => File.Exists(x) ? (int) new FileInfo(x).Length : 0);
+                        .Sum(x => File.Exists(x) ? new FileInfo(x).Length : 0);
                 }
             }
 
@@ -79,9 +79,9 @@ namespace StationClient.Core.MVP.Views.DownloadEm
                 if (_invoice.Status == InvoiceInfoStatuses.Error || _invoice.Status == InvoiceInfoStatuses.Exemption)
                     return null;
 
-                // Progress is measured against the total length of all packages. A zero total
-                // becomes 1 to avoid dividing by zero.
-                var length = _invoice.Packages.Sum(x => x.FileLength);
+                // Progress is measured against the total length of all packages. A zero total, or
+                // no package list, becomes 1 to avoid dividing by zero.
+                var length = _invoice.Packages?.Sum(x => (long)x.FileLength) ?? 0;
                 if (length == 0)
                     length = 1;
 
