@@ -185,6 +185,18 @@ public sealed class TransferFilesPageTests : IDisposable
       Assert.Equal(Md5(_small), Md5(File.ReadAllBytes(Path.Combine(stick, "InternetPackages", "Пакет.zip"))));
       Assert.Equal(TransferFileToPpeStatus.SavedToStation, ServerStatus("Пакет.zip"));
       Assert.Equal(TransferFileToPpeStatus.Send, ServerStatus("Ведомость.pdf"));
+
+      // РЦОИ is lost while the drive is chosen: the package is copied, and not counted as saved.
+      string message = null;
+      driveDialog = AnswerNext(form => form is Evvetia.Common.Dialog.SelectDriveDialog && Unreachable() && ChooseDrive(form, media));
+      var messageBox = AnswerNext(form => Texts(form).Contains("Количество сохраненных") && Press(form, "OK", () => message = Texts(form)));
+
+      Select("Ведомость.pdf");
+      Click("_btnSaveInternetPackage");
+
+      Assert.True(driveDialog.Given && messageBox.Given);
+      Assert.True(File.Exists(Path.Combine(stick, "InternetPackages", "Ведомость.pdf")));
+      Assert.Contains("Количество сохраненных файлов: 0 из 1", message);
     }
     finally
     {
@@ -257,10 +269,123 @@ public sealed class TransferFilesPageTests : IDisposable
     WaitFor(() => Row("Пакет.zip").UploadedProcent == 0);
   }
 
+  [Fact]
+  public void AFileGoneFromTheRegionEndsItsDownloadAndTheNextIsFetched()
+  {
+    // The queue takes the files in the order РЦОИ lists them; the first is gone from its folder.
+    var first = _standIn.Store.Read(state => state.TransferFiles.OrderBy(x => x.TransferKey).First().FileName);
+    var next = first == "Пакет.zip" ? "Ведомость.pdf" : "Пакет.zip";
+    File.Delete(Path.Combine(_root, "standin", "transfer", StationCode.ToString(), first));
+
+    StartDownloads();
+    WaitFor(() => ServerStatus(next) == TransferFileToPpeStatus.Send);
+    Assert.Equal("Удален в РЦОИ", Row(first).Status);
+  }
+
+  [Fact]
+  public void TheButtonsFollowTheConnectionToTheRegion()
+  {
+    Select("Пакет.zip");
+    var pause = (Button)_view.Controls.Find("_btnPause", true).Single();
+    Assert.True(pause.Enabled);
+
+    Unreachable();
+    Check(_pageChecker);
+    Assert.False(pause.Enabled);
+
+    _datasource.SaveSingle(new SettingsStation(false) { RegionAdress = _standIn.RegionUrl });
+    Check(_pageChecker);
+    Assert.True(pause.Enabled);
+  }
+
+  [Fact]
+  public void SavedFilesTheRegionDoesNotConfirmAreReportedAsNotSaved()
+  {
+    DownloadAll();
+    var target = Directory.CreateDirectory(Path.Combine(_root, "saved")).FullName;
+    // РЦОИ is lost while the folder is chosen: the files are copied, their status is not sent.
+    string message = null;
+    var folderDialog = AnswerNext(form => Unreachable() && ChooseFolder(form, target));
+    var messageBox = AnswerNext(form => Texts(form).Contains("Количество сохраненных") && Press(form, "OK", () => message = Texts(form)));
+
+    SelectAll();
+    Click("_btnSave");
+
+    Assert.True(folderDialog.Given && messageBox.Given);
+    Assert.True(File.Exists(Path.Combine(target, "Пакет.zip")));
+    Assert.Contains("Количество сохраненных файлов: 0 из 2", message);
+    Assert.Equal("Передан в ППЭ", Row("Пакет.zip").Status);
+  }
+
+  [Fact]
+  public void WithoutTheRegionNoInternetPackageIsSavedAndTheOperatorIsTold()
+  {
+    DownloadAll();
+    Unreachable();
+    string message = null;
+    var messageBox = AnswerNext(form => Press(form, "OK", () => message = Texts(form)));
+
+    Select("Пакет.zip");
+    Click("_btnSaveInternetPackage");
+
+    Assert.True(messageBox.Given);
+    Assert.Contains("Количество сохраненных файлов: 0 из 1", message);
+  }
+
+  [Fact]
+  public void APauseTheRegionDoesNotTakeLeavesTheFileAsItWas()
+  {
+    Unreachable();
+    Select("Ведомость.pdf");
+    Click("_btnPause");
+
+    Assert.Equal("Подготовлен в РЦОИ", Row("Ведомость.pdf").Status);
+    Assert.Equal(TransferFileToPpeStatus.ReadyToDownload, ServerStatus("Ведомость.pdf"));
+  }
+
+  [Fact]
+  public void ACopyThatCannotBeDeletedIsKeptAndTheOthersAreDeleted()
+  {
+    DownloadAll();
+    // An undeletable copy, as one another program holds open.
+    Run("chattr", "+i " + LocalCopy("Ведомость.pdf"));
+    try
+    {
+      var confirm = AnswerNext(form => Press(form, "Yes", () => { }));
+
+      SelectAll();
+      Click("_btnDelete");
+
+      Assert.True(confirm.Given);
+      Assert.True(File.Exists(LocalCopy("Ведомость.pdf")));
+      Assert.False(File.Exists(LocalCopy("Пакет.zip")));
+      Assert.Equal(TransferFileToPpeStatus.FileDelete, ServerStatus("Пакет.zip"));
+      Assert.Equal(TransferFileToPpeStatus.Send, ServerStatus("Ведомость.pdf"));
+    }
+    finally
+    {
+      Run("chattr", "-i " + LocalCopy("Ведомость.pdf"));
+    }
+  }
+
   private void StartDownloads() => Check(_queueChecker);
 
-  /// <summary>Checks РЦОИ off this thread, as the checker's own loop does.</summary>
-  private static void Check(RegionCheckConnector checker) => System.Threading.Tasks.Task.Run(() => checker.Check(null)).Wait();
+  /// <summary>
+  /// Checks РЦОИ off this thread, as the checker's own loop does, and pumps this one meanwhile: the
+  /// page hears of a change on it.
+  /// </summary>
+  private static void Check(RegionCheckConnector checker)
+  {
+    var check = System.Threading.Tasks.Task.Run(() => checker.Check(null));
+    WaitFor(() => check.IsCompleted);
+  }
+
+  /// <summary>Points the station at a РЦОИ address where nothing answers; true, for use in an answer.</summary>
+  private bool Unreachable()
+  {
+    _datasource.SaveSingle(new SettingsStation(false) { RegionAdress = "http://localhost:1" });
+    return true;
+  }
 
   private void DownloadAll()
   {

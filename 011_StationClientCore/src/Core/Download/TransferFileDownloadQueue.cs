@@ -42,7 +42,7 @@ namespace StationClient.Core.Core.Download
         /// <summary>
         /// Список остановленных заданий
         /// </summary>
-        private readonly HashSet<int> _stopTask = new HashSet<int>();
+        private readonly ConcurrentDictionary<int, bool> _stopTask = new ConcurrentDictionary<int, bool>();
 
         /// <summary>
         /// Очередь неуспешных заданий
@@ -92,7 +92,7 @@ namespace StationClient.Core.Core.Download
             // TransferFile picks it up between chunks.
             if (uploadtask.TransferStatus == TransferFileToPpeStatus.BreakUserLoop)
             {
-                _stopTask.Add(uploadtask.TransferKey);
+                _stopTask[uploadtask.TransferKey] = true;
                 return;
             }
 
@@ -114,7 +114,7 @@ namespace StationClient.Core.Core.Download
         {
             // Resuming removes the stop mark and enqueues without the duplicate check used by
             // Upload.
-            _stopTask.Remove(task.TransferKey);
+            _stopTask.TryRemove(task.TransferKey, out _);
             _tasks.Enqueue(task);
             handleLock.Set();
         }
@@ -126,7 +126,7 @@ namespace StationClient.Core.Core.Download
         public void StopTask(HeaderTransferFileDto task)
         {
             // Only records the key; the worker checks the set between chunks and on dequeue.
-            _stopTask.Add(task.TransferKey);
+            _stopTask[task.TransferKey] = true;
         }
 
         /// <summary>
@@ -147,11 +147,12 @@ namespace StationClient.Core.Core.Download
                         handleLock.WaitEvent(TimeSpan.FromSeconds(3));
                         continue;
                     }
+                    _regionFileTransfer.Close(connector);
                     if (_tasks.TryDequeue(out var task))
                     {
                         // Every status in this list makes the task skipped, so only other statuses
                         // reach TransferFile.
-                        if (_stopTask.Contains(task.TransferKey)) continue;
+                        if (_stopTask.ContainsKey(task.TransferKey)) continue;
                         if (task.TransferStatus == TransferFileToPpeStatus.Supports) continue;
                         if (task.TransferStatus == TransferFileToPpeStatus.Broken) continue;
                         if (task.TransferStatus == TransferFileToPpeStatus.Force) continue;
@@ -170,7 +171,6 @@ namespace StationClient.Core.Core.Download
 
                         TransferFile(task);
                     }
-                    _regionFileTransfer.Close(connector);
                     // When the queue drains, failed tasks are re-added after a delay before the
                     // worker goes idle.
                     if (_tasks.Count == 0)
@@ -235,13 +235,13 @@ namespace StationClient.Core.Core.Download
                 while (!UploadChunkItem(task))
                 {
 
-                    if (_stopTask.Contains(task.TransferKey))
+                    if (_stopTask.ContainsKey(task.TransferKey))
                     {
                         // The server must confirm the key in its returned array before the local
                         // status becomes BreakUserLoop; either way this task stops.
                         var result = WcfUtility.ExeсuteSafetyWcf<ITransferFileService, int[]>(x => x.SetState(new System.Collections.Generic.Dictionary<int, TransferFileToPpeStatus> { { task.TransferKey, TransferFileToPpeStatus.BreakUserLoop } }),
                             _regionFileTransfer, _logger);
-                        if (result.Any(x => x == task.TransferKey))
+                        if (result?.Any(x => x == task.TransferKey) == true)
                         {
                             task.TransferStatus = TransferFileToPpeStatus.BreakUserLoop;
                             OnFileInfoChange(task, File.Exists(filePath) ? (int)new FileInfo(filePath).Length : 0);
@@ -297,9 +297,11 @@ namespace StationClient.Core.Core.Download
             }
             catch (Exception e)
             {
-                // Any exception during the transfer is reported as RenameError with zero progress.
+                // Any exception during the transfer is reported as RenameError with zero progress,
+                // and the task is retried once the queue drains.
                 task.TransferStatus = TransferFileToPpeStatus.RenameError;
                 OnFileInfoChange(task, 0);
+                _failtasks.Enqueue(task);
                 _logger.Error(e, true);
             }
         }
@@ -338,9 +340,11 @@ namespace StationClient.Core.Core.Download
                 }
                 else
                 {
-                    // With no data the server's state replaces the task's, which lets the server
-                    // end or redirect the download.
+                    // With no data the server's state replaces the task's and the download ends
+                    // there, which lets the server end or redirect it.
                     headerTransferFileDto.TransferStatus = fileChunc.State;
+                    OnFileInfoChange(headerTransferFileDto, lastUploadedChunck);
+                    return true;
                 }
             }
 

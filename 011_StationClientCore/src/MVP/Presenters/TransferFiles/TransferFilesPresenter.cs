@@ -100,6 +100,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
         private void _connectorChecker_OnConnectionChange(ServerConnectionState obj)
         {
             _connectionStatus = obj;
+            RefreshAuthorizedState();
         }
 
         private void ApplicationMessage_IsReserveChange(bool isReserve)
@@ -191,7 +192,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                             // savedCount counts only copies the server confirmed. For example, if
                             // 5 files are selected, 4 are copied and 3 are confirmed, the message
                             // reads 3 of 5.
-                            var toUpdateView = savedFiles.Where(x => success.Any(y => y == x.TransferKey)).ToArray();
+                            var toUpdateView = savedFiles.Where(x => success?.Any(y => y == x.TransferKey) == true).ToArray();
                             savedCount = toUpdateView.Length;
 
                             // Костыль хранения статусов пользователя.
@@ -231,10 +232,10 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                         headerTransferFileDtos.ToDictionary(k => k.TransferKey, v => TransferFileToPpeStatus.SavedToStation), false), _regionFileTransfer, _logger,
                     ViewControl, 120);
 
-                // There is no null check on canSaveId here, unlike in ViewOnSave. The later steps
+                // As in ViewOnSave, a null reply from the call leaves the list empty. The later steps
                 // match the folder save, except that the target is a fixed InternetPackages folder
                 // on the chosen drive.
-                var notSaved = headerTransferFileDtos.Where(x => canSaveId.Any(y => y == x.TransferKey)).ToList();
+                var notSaved = headerTransferFileDtos.Where(x => canSaveId?.Any(y => y == x.TransferKey) == true).ToList();
 
                 if (!notSaved.Any())
                 {
@@ -295,7 +296,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                                     savedFiles.ToDictionary(k => k.TransferKey, v => TransferFileToPpeStatus.SavedToStation)), _regionFileTransfer, _logger,
                                 ViewControl, 120);
 
-                            var toUpdateView = savedFiles.Where(x => success.Any(y => y == x.TransferKey)).ToArray();
+                            var toUpdateView = savedFiles.Where(x => success?.Any(y => y == x.TransferKey) == true).ToArray();
                             savedCount = toUpdateView.Length;
 
                             // Костыль хранения статусов пользователя.
@@ -354,10 +355,9 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                     }
                     catch (Exception e)
                     {
-                        // A failed delete is rethrown, which ends the loop. No status is sent for
-                        // files that were deleted before the failure.
-                        Console.WriteLine(e);
-                        throw;
+                        // A failed delete is logged and the file left out of deletedFiles; the
+                        // loop goes on, so the files deleted still get their status.
+                        _logger.Error(e, true);
                     }
                 }
                 
@@ -400,7 +400,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
 
             // Костыль хранения статусов пользователя.
             headerTransferFileDtos
-                .Where(x => success.Any(y => y == x.TransferKey))
+                .Where(x => success?.Any(y => y == x.TransferKey) == true)
                 .Do(x => { x.TransferStatus = TransferFileToPpeStatus.Paused; });
 
             headerTransferFileDtos.Do(x => View.UpdateTransferFile(x, _enviroment));
