@@ -1,6 +1,7 @@
 namespace StationClientOge.Tests;
 
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -66,6 +67,7 @@ public sealed class FullPackagesPageTests : IDisposable
   private readonly TestAuthorization _authorization = new TestAuthorization();
   private readonly ApplicationMessage _applicationMessage = new ApplicationMessage();
   private readonly FederalPortal _portal = new FederalPortal();
+  private readonly FullPackagesDownloadClient _client;
   private readonly FileDownloadQueue _queue;
   private readonly Form _form = new Form { Width = 1000, Height = 520 };
   private readonly DownloadFullPackagesView _view = new DownloadFullPackagesView(new OgeUIManager()) { Dock = DockStyle.Fill };
@@ -97,15 +99,15 @@ public sealed class FullPackagesPageTests : IDisposable
     AutofacBuilder.OnInit += _registrations;
     AutofacBuilder.Init();
 
-    var client = new FullPackagesDownloadClient(_logger, _app);
-    var monitor = new FullPackageRequestMonitor(_logger, client, _datasource, _app, _authorization);
-    _queue = new FileDownloadQueue(_logger, _authorization, _enviroment, client);
+    _client = new FullPackagesDownloadClient(_logger, _app);
+    var monitor = new FullPackageRequestMonitor(_logger, _client, _datasource, _app, _authorization);
+    _queue = new FileDownloadQueue(_logger, _authorization, _enviroment, _client);
     _dates = _standIn.Store.Read(state => state.ExamDates.ToArray());
     _applicationMessage.OnExamDatesChange(_dates);
 
     _form.Controls.Add(_view);
     _form.Show();
-    _presenter = new DownloadFullPackagesPresenter(_view, _datasource, _portal, _queue, _logger, client, _applicationMessage,
+    _presenter = new DownloadFullPackagesPresenter(_view, _datasource, _portal, _queue, _logger, _client, _applicationMessage,
       monitor, _authorization, _enviroment, new OgeConstants());
   }
 
@@ -173,6 +175,59 @@ public sealed class FullPackagesPageTests : IDisposable
     var package = Server().Single(x => x.Number == cancelled);
     WaitFor(() => Downloaded(package));
     Assert.Equal(package.Hash, Md5(File.ReadAllBytes(LocalCopy(package))));
+  }
+
+  [Fact]
+  public void APackageListedAsWaitingDoesNotHoldUpTheOthers()
+  {
+    var waiting = Server().First(x => x.ExamDate == _dates.Max() && x.Type == FullPackageType.Ipem);
+    _standIn.Store.Change(state => state.FullPackages.Single(x => x.Number == waiting.Number).Status = FullPackageStatuses.WaitingLoad);
+    // The station has run a while: the client's first check of the service, whose change of state
+    // wakes the monitor to list again, is done.
+    WaitFor(() => _client.EmConnection == ServerConnectionState.Connected);
+    Open();
+
+    // Listed as waiting, it is ready by the time the queue, which takes it first, asks for it.
+    var watch = Stopwatch.StartNew();
+    WaitFor(() => Server().Where(x => x.Number != waiting.Number).All(Downloaded));
+    Assert.True(watch.Elapsed < TimeSpan.FromSeconds(30), $"the others came after {watch.Elapsed}");
+  }
+
+  [Fact]
+  public void ChannelsResolvedOnSeveralThreadsAtOnceAllWork()
+  {
+    // The page, the download client, the request monitor and the portal's manager each resolve it.
+    var failures = new ConcurrentQueue<string>();
+    var threads = Enumerable.Range(0, 4).Select(_ => new Thread(() =>
+    {
+      for (var i = 0; i < 100; i++)
+      {
+        try
+        {
+          if (AutofacBuilder.Get<IFullPackages>() is NullProxy)
+            failures.Enqueue("stub");
+        }
+        catch (Exception e)
+        {
+          failures.Enqueue(e.GetType().Name);
+        }
+      }
+    })).ToList();
+    threads.ForEach(x => x.Start());
+    threads.ForEach(x => x.Join());
+
+    Assert.Empty(failures);
+    Assert.Equal(ServerConnectionState.Connected, AutofacBuilder.Get<IFullPackages>().ClientCanConnect());
+  }
+
+  [Fact]
+  public void AnAddressTheChannelCannotTakeGivesTheStub()
+  {
+    var settings = _datasource.Get<SettingsStation>();
+    settings.FullPackageUrl = _standIn.FullPackagesUrl.Replace("https:", "http:");
+    _datasource.Save(settings);
+
+    Assert.IsType<NullProxy>(AutofacBuilder.Get<IFullPackages>());
   }
 
   [Fact]

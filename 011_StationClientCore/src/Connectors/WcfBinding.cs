@@ -1,6 +1,7 @@
 namespace StationClient.Core.Connectors
 {
     using ClientConnectors.Connectors;
+    using Evvetia.Common.Infrastructure;
     using Evvetia.DataTransfer.HttpBindings;
     using global::Autofac;
     using global::Autofac.Integration.Wcf;
@@ -12,8 +13,8 @@ namespace StationClient.Core.Connectors
     public class WcfBinding
     {
 		/// <summary>
-		/// Registers a shared channel factory for T and a per-resolve channel with user
-		/// credentials, falling back to the stub.
+		/// Registers a channel factory for T, made anew for each resolve, and a per-resolve channel
+		/// with the current user credentials, falling back to the stub.
 		/// </summary>
 		public static void BuildWcf<T>(ContainerBuilder builder, string serviceName, T nullProxy)
         {
@@ -38,7 +39,7 @@ namespace StationClient.Core.Connectors
                     httpBinding.ReaderQuotas.MaxArrayLength = httpBinding.ReaderQuotas.MaxBytesPerRead = httpBinding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
 
                 return new ChannelFactory<T>(httpBinding);
-            }).SingleInstance();
+            });
 
 			builder.Register((c, p) =>
 			{
@@ -53,12 +54,12 @@ namespace StationClient.Core.Connectors
 					else
 					{
 						// пытаемся попробовать считать из настроек адресата
+						if (!c.IsRegisteredWithKey(serviceName, typeof(EndpointAddressArgument)))
+							return nullProxy;
 						endpointAddress = c.ResolveNamed(serviceName, typeof(EndpointAddressArgument)) as EndpointAddressArgument;
 					}
 
 					endpointAddress.ServiceName = serviceName;
-					if (!c.IsRegisteredWithKey(serviceName, typeof(EndpointAddressArgument)))
-						return default(T);
 
 					EndpointAddress address = c.Resolve<EndpointAddressMiddle>()
 							.Get(endpointAddress);
@@ -84,11 +85,12 @@ namespace StationClient.Core.Connectors
 					factory.Endpoint.Behaviors.Add(clientCredentials);
 					return ContextFreeChannel.Wrap(factory.CreateChannel(address));
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
-					// Any failure, including a missing address, resolves to null rather than
-					// throwing to the caller.
-					return default(T);
+					// Any other failure, such as a parameter without an address or an address the
+					// binding cannot take, is logged and resolves to the stub rather than throwing.
+					c.Resolve<ILogger>().Error(ex, true);
+					return nullProxy;
 				}
 			}).As<T>().UseWcfSafeRelease();
         }

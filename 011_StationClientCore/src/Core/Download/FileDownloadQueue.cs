@@ -236,7 +236,7 @@ namespace StationClient.Core.Core.Download
                             _logger.Info($"Изменили статус на {FullPackageStatuses.Download.ToString()} у пакета  {Path.GetFileName(task.PackagePath)}");
                     }
 
-                if (task.CanDownload && fileChunc.TransferData != null)
+                if (task.CanDownload && fileChunc.TransferData?.Length > 0)
                 {
                     task.SetStatusToDownloading();
                     using (var fileStream = new FileStream(filePath,
@@ -250,10 +250,17 @@ namespace StationClient.Core.Core.Download
                     }
                     lastUploadedChunk += fileChunc.TransferData.Length;
                 }
+                else
+                {
+                    // Nothing to write, or a package that is not to be downloaded: the same offset
+                    // would bring the same answer, so the caller's loop ends and the next listing
+                    // queues the package again.
+                    return true;
+                }
                 OnFileInfoChange(task, lastUploadedChunk);
             }
-            // True ends the caller's loop; false with no data written means the same offset is
-            // asked for again.
+            // True ends the caller's loop; false means data was written and the next offset is
+            // asked for.
             return lastUploadedChunk >= task.FileLength;
         }
 

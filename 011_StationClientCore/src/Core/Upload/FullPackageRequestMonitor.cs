@@ -119,11 +119,13 @@ namespace StationClient.Core.Core.Upload
 
                     if (!_isStart)
                     {
-                        // A stopped monitor blocks here until Start or exit signals it.
+                        // A stopped monitor blocks here until Start or exit signals it. Woken by a
+                        // reconnect or exit while still stopped, it does not poll.
                         _handleLock.WaitEvent();
                     }
 
-                    UpdateUploadedFiles();
+                    if (_isStart)
+                        UpdateUploadedFiles();
                 }
                 catch (Exception e)
                 {
