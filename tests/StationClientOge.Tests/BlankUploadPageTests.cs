@@ -343,7 +343,8 @@ public class BlankUploadPageTests : IClassFixture<BlankUploadPageFixture>
 
     _page.Ui(() => BlankUploadPageFixture.Find<Button>(_page.View, "_btnCancel").PerformClick());
     Assert.False(_page.StandIn.Store.Read(s => s.StationCompletes.Any(c => c.StationId == stationId && c.ExamDate == date)));
-    Assert.Equal("", _page.Ui(() => BlankUploadPageFixture.Find<Label>(_page.View, "_lblConfirmDate").Text));
+    // A state read by the file monitor before the withdrawal may still show for a moment.
+    _page.WaitUntil(() => BlankUploadPageFixture.Find<Label>(_page.View, "_lblConfirmDate").Text == "", what: "дата подтверждения снята");
   }
 
   /// <summary>

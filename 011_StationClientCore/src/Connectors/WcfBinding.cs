@@ -13,8 +13,8 @@ namespace StationClient.Core.Connectors
     public class WcfBinding
     {
 		/// <summary>
-		/// Registers a channel factory for T, made anew for each resolve, and a per-resolve channel
-		/// with the current user credentials, falling back to the stub.
+		/// Registers a shared channel factory for T and a per-resolve channel with user
+		/// credentials, falling back to the stub.
 		/// </summary>
 		public static void BuildWcf<T>(ContainerBuilder builder, string serviceName, T nullProxy)
         {
@@ -39,7 +39,7 @@ namespace StationClient.Core.Connectors
                     httpBinding.ReaderQuotas.MaxArrayLength = httpBinding.ReaderQuotas.MaxBytesPerRead = httpBinding.ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
 
                 return new ChannelFactory<T>(httpBinding);
-            });
+            }).SingleInstance();
 
 			builder.Register((c, p) =>
 			{
@@ -71,19 +71,24 @@ namespace StationClient.Core.Connectors
 
 					LocalCredentials localCredentials = c.Resolve<LocalCredentials>();
 					ChannelFactory<T> factory = c.Resolve<ChannelFactory<T>>();
-					// сбрасываем фабрику
-					ClientCredentials browserClientCredentials = factory.Endpoint.Behaviors.Find<ClientCredentials>();
-					if (browserClientCredentials != null)
+					// The shared factory's behaviors are reset and the channel made by one resolve at
+					// a time.
+					lock (factory)
 					{
-						factory.Endpoint.Behaviors.Remove(browserClientCredentials);
+						// сбрасываем фабрику
+						ClientCredentials browserClientCredentials = factory.Endpoint.Behaviors.Find<ClientCredentials>();
+						if (browserClientCredentials != null)
+						{
+							factory.Endpoint.Behaviors.Remove(browserClientCredentials);
+						}
+
+						ClientCredentials clientCredentials = new ClientCredentials();
+						clientCredentials.UserName.UserName = localCredentials.UserName;
+						clientCredentials.UserName.Password = localCredentials.Password;
+
+						factory.Endpoint.Behaviors.Add(clientCredentials);
+						return ContextFreeChannel.Wrap(factory.CreateChannel(address));
 					}
-
-					ClientCredentials clientCredentials = new ClientCredentials();
-					clientCredentials.UserName.UserName = localCredentials.UserName;
-					clientCredentials.UserName.Password = localCredentials.Password;
-
-					factory.Endpoint.Behaviors.Add(clientCredentials);
-					return ContextFreeChannel.Wrap(factory.CreateChannel(address));
 				}
 				catch (Exception ex)
 				{

@@ -280,6 +280,9 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
                 120
             );
             View.PackageComplete(date);
+            // A monitor pass that read the state before this change may still show it: the
+            // monitor reads it again.
+            _fileUploaderMonitor.ForceUpdate();
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
             {
                 // Distinct types are compared as a set, so two passwords of the same type still
                 // leave the subject incomplete.
-                if (!validatedType.IsCollectionsEquals(g.Select(x => x.Type).Distinct()))
+                if (!validatedType.IsCollectionsEquals(g.Select(x => x.Type.ToUpper()).Distinct()))
                 {
                     // The one-character subject is decompressed into the numeric subject code used
                     // by the schedule.
