@@ -65,6 +65,9 @@ public sealed class SettingsPageTests : IDisposable
       UiType = UiTechnology.Ogepep,
       ExamType = ExamType.Oge
     };
+    // Mono's file dialog opens in the last folder it used, or the desktop once that folder is gone
+    // (an earlier test's); without a desktop folder its Open button refuses every path.
+    Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
     _standIn = MonitoringRun.StartStandIn(Path.Combine(_folder, "standin"));
     _page = new Page(_station);
   }
