@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Linq;
 using System.Net;
 using System.ServiceModel;
 using Evvetia.Common.Infrastructure;
