@@ -1,5 +1,3 @@
-using ClientConnectors.Credentials;
-
 namespace StationClient.Core.CheckConnectors
 {
     public interface IFederalExamDate

@@ -2,7 +2,6 @@ using ClientConnectors.Connectors;
 using ClientConnectors.DataContracts.Federal;
 using ClientConnectors.ServiceInterfaces;
 using InvoicesArg = ClientConnectors.ServiceInterfaces.InvoicesArg;
-using ClientConnectors.ServiceInterfaces.MainStation;
 using Files.Core;
 using Evvetia.Common;
 using Evvetia.Common.Dialog;
@@ -43,7 +42,6 @@ using Evvetia.Common.Infrastructure.Enums.Result;
 using Scheduler.Core.Connectors;
 using Scheduler.Core.Core.Connectors;
 using Evvetia.Crypto.Interfaces;
-using ClientConnectors.Dto;
 using Evvetia.ProtocolEntities;
 
 namespace StationClient.Core.MVP.Presenters.DownloadEM

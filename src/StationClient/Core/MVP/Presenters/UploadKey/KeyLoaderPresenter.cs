@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using ClientConnectors.Connectors;
 using ClientConnectors.DataContracts.Federal;
 using ClientConnectors.Entities;
-using ClientConnectors.HashProvider;
 using ClientConnectors.ServiceInterfaces;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Configurations;
