@@ -14,7 +14,6 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 	using Core.Cache;
 	using DatabaseEntities;
 	using Evvetia.Common.AutofacImpl;
-	using DataSource.Interfaces;
 	using Evvetia.Common;
 	using Evvetia.Common.Entitis;
 	using Evvetia.Common.Extensions;

@@ -1,5 +1,0 @@
-// ActsUploadPresenter imports this namespace but uses nothing from it; the declaration lets that using
-// directive resolve.
-namespace DataSource.Interfaces
-{
-}
