@@ -24,8 +24,7 @@ namespace DataSource
 			var title = assembly.GetCustomAttribute<AssemblyTitleAttribute>().Title;
 			// The label needs at least three dot-separated parts; "1.2.3" under title "App" gives
 			// "App_1.23", with no dot between the second and third.
-			var result = title + "_" + version[0] + "." + version[1] + version[2];
-			return result;
+			return title + "_" + version[0] + "." + version[1] + version[2];
 		}
 
 		public static string ApplicationVersion(this Assembly assembly)
