@@ -1,6 +1,5 @@
 using System;
 using Evvetia.DataTransfer;
-using Evvetia.DataTransfer.Files;
 using RegionService.Infrastructure.Enums;
 
 namespace RegionService.Interfaces

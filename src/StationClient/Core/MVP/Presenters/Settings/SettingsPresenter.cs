@@ -25,7 +25,6 @@ using Evvetia.Crypto.Rsa.Entities;
 using Evvetia.Crypto.UI;
 using Evvetia.DataTransfer;
 using Evvetia.DataTransfer.HttpBindings;
-using Evvetia.DataTransfer.ServiceInterfaces;
 using Evvetia.Extension;
 using Evvetia.Serializer.Serializer;
 using Scheduler.Core.Enums;

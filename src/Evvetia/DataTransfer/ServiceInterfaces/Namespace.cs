@@ -1,5 +1,0 @@
-// SettingsPresenter imports this namespace but uses nothing from it; the declaration lets that using
-// directive resolve.
-namespace Evvetia.DataTransfer.ServiceInterfaces
-{
-}
