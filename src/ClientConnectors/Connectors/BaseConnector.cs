@@ -68,8 +68,8 @@ namespace ClientConnectors.Connectors
         _logger.Debug($"check url [{$"{address}/{ServiceName}"}]", false);
         var connector = bindings.CreateChannel<T>($"{address}/{ServiceName}", useProxy, login, password);
         // Each proxy gets a fresh Guid so Close can remove exactly this entry.
-        var proxy = new ConnectionProxy<T>(bindings) { Connector = connector, UserId = Guid.NewGuid() };
-        connections.TryAdd(proxy.UserId, proxy);
+        var proxy = new ConnectionProxy<T>(bindings) { Connector = connector, Id = Guid.NewGuid() };
+        connections.TryAdd(proxy.Id, proxy);
         return proxy;
       }
       catch (UriFormatException e)
@@ -95,7 +95,7 @@ namespace ClientConnectors.Connectors
       }
 
       ConnectionProxy<T> outProxy;
-      connections.TryRemove(proxy.UserId, out outProxy);
+      connections.TryRemove(proxy.Id, out outProxy);
       // Each proxy owns its own bindings, so closing it leaves the other open connections alone.
       proxy.Close();
     }

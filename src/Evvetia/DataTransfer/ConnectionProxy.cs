@@ -4,7 +4,7 @@ using Evvetia.DataTransfer.HttpBindings;
 namespace Evvetia.DataTransfer
 {
     /// <summary>
-    /// Pairs an open channel with the user it was opened for; owns the bindings and closes them in
+    /// Pairs an open channel with an id of its own; owns the bindings and closes them in
     /// Close.
     /// </summary>
     public class ConnectionProxy<T>
@@ -18,7 +18,7 @@ namespace Evvetia.DataTransfer
 
         public T Connector { get; set; }
 
-        public Guid UserId { get; set; }
+        public Guid Id { get; set; }
 
         public void Close()
         {
@@ -41,7 +41,7 @@ namespace Evvetia.DataTransfer
 
         protected bool Equals(ConnectionProxy<T> other)
         {
-            return Equals(_bindings, other._bindings) && UserId.Equals(other.UserId);
+            return Equals(_bindings, other._bindings) && Id.Equals(other.Id);
         }
 
         public override int GetHashCode()
@@ -50,7 +50,7 @@ namespace Evvetia.DataTransfer
             {
                 // Combines both fields the same way Equals compares them, so equal proxies hash
                 // alike.
-                return ((_bindings != null ? _bindings.GetHashCode() : 0) * 397) ^ UserId.GetHashCode();
+                return ((_bindings != null ? _bindings.GetHashCode() : 0) * 397) ^ Id.GetHashCode();
             }
         }
     }
