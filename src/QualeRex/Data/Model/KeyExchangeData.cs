@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using QualeRex.Data.BaseModels;
 using Evvetia.Common.Infrastructure.Enums;
 
 namespace QualeRex.Data.Model

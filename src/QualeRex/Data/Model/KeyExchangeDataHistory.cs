@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using QualeRex.Data.BaseModels;
 using Evvetia.Common.Infrastructure.Enums;
 
 namespace QualeRex.Data.Model

@@ -1,4 +1,3 @@
-using QualeRex.Data.BaseModels;
 using Evvetia.Common.Infrastructure.Enums;
 using System;
 using System.ComponentModel.DataAnnotations;

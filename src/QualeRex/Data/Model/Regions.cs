@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using QualeRex.Data.BaseModels;
 using Volo.Abp.Domain.Entities;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
