@@ -42,7 +42,7 @@ namespace RegionService.Infrastructure.Dto
         /// file counts as uploaded, as in IsUploaded, and gives 100.
         /// </summary>
         public decimal UploadedProcent =>
-            FileSize == 0 ? 100m : (decimal)Uploaded * 100m / FileSize;
+            FileSize == 0 ? 100m : Uploaded * 100m / FileSize;
 
         [DataMember]
         public int SubjectCode { get; set; }
