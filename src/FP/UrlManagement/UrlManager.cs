@@ -38,10 +38,9 @@ namespace FP.UrlManagement
                         // the last line's address.
                         if (Enum.IsDefined(typeof(Waves), fileWave))
                         {
-                            var waveEnum = (Waves)fileWave;
                             // Trim removes the "\r" left by splitting Windows line endings on '\n'
                             // only.
-                            retVal[waveEnum] = regexRes.Groups["url"].Value.Trim();
+                            retVal[(Waves)fileWave] = regexRes.Groups["url"].Value.Trim();
                         }
                     }
                 }
