@@ -81,11 +81,10 @@ public class RegionCheckConnector : IRegionCheckConnector
   /// <param name="setting">Настройки подключения</param>
   public void Check(SettingsStation setting)
   {
-    var    description = CheckState(setting);
+    var description = CheckState(setting);
     // Raised on every call, whether or not the state changed, with the state description or the
     // exception message.
-    Action action      = () => { OnConnectionChangeWithError?.Invoke(State, description); };
-    action();
+    OnConnectionChangeWithError?.Invoke(State, description);
   }
 
   /// <summary>
@@ -114,8 +113,7 @@ public class RegionCheckConnector : IRegionCheckConnector
         if (state != State)
         {
           State = state;
-          Action action = () => { OnConnectionChange?.Invoke(State); };
-          action();
+          OnConnectionChange?.Invoke(State);
           return State.GetDescription();
         }
       }
@@ -124,37 +122,32 @@ public class RegionCheckConnector : IRegionCheckConnector
         // Failure paths raise OnConnectionChange every time, even when the state was already
         // NotConnected.
         State = ServerConnectionState.NotConnected;
-        Action action = () => { OnConnectionChange?.Invoke(ServerConnectionState.NotConnected); };
-        action();
+        OnConnectionChange?.Invoke(ServerConnectionState.NotConnected);
         return "Невозможно подключиться. Возможно не указан адрес.";
       }
     }
     catch (EndpointNotFoundException e)
     {
       State = ServerConnectionState.NotConnected;
-      Action action = () => { OnConnectionChange?.Invoke(ServerConnectionState.NotConnected); };
-      action();
+      OnConnectionChange?.Invoke(ServerConnectionState.NotConnected);
       return e.Message;
     }
     catch (ProtocolException e)
     {
       State = ServerConnectionState.NotConnected;
-      Action action = () => { OnConnectionChange?.Invoke(ServerConnectionState.NotConnected); };
-      action();
+      OnConnectionChange?.Invoke(ServerConnectionState.NotConnected);
       return e.Message;
     }
     catch (TimeoutException e)
     {
       State = ServerConnectionState.NotConnected;
-      Action action = () => { OnConnectionChange?.Invoke(ServerConnectionState.NotConnected); };
-      action();
+      OnConnectionChange?.Invoke(ServerConnectionState.NotConnected);
       return e.Message;
     }
     catch(Exception e)
     {
       State = ServerConnectionState.NotConnected;
-      Action action = () => { OnConnectionChange?.Invoke(ServerConnectionState.NotConnected); };
-      action();
+      OnConnectionChange?.Invoke(ServerConnectionState.NotConnected);
       return e.Message;
     }
     finally
