@@ -170,11 +170,11 @@ public class RegionCheckConnector : IRegionCheckConnector
 
     // The interval is in seconds. A missing or non-integer setting gives 15; a value of "30" means
     // a check every 30 seconds.
-    if (!int.TryParse(ConfigurationManager.AppSettings["RegionCheckConnectionInterval"], out var intFromConfig))
+    if (!int.TryParse(ConfigurationManager.AppSettings["RegionCheckConnectionInterval"], out var intervalSeconds))
     {
-      intFromConfig = 15;
+      intervalSeconds = 15;
     }
-    TimeSpan? timeout = TimeSpan.FromSeconds(intFromConfig);
+    TimeSpan? timeout = TimeSpan.FromSeconds(intervalSeconds);
     while (!_exit)
     {
       try
