@@ -65,14 +65,14 @@ namespace StationClient.Infrastructure
 
         private static void StartLog(ComputerInfo computerInfo)
         {
-            Build();
+            LogBuildVersion();
             AutofacBuilder.Get<ILogger>().Info(computerInfo.ToString());
         }
 
-        private static void Build()
+        private static void LogBuildVersion()
         {
-            var assemblyNew = System.Reflection.Assembly.GetEntryAssembly();
-            AutofacBuilder.Get<ILogger>().Info($"{"Last Build"} - {assemblyNew.GetName().Version.Major}.{assemblyNew.GetName().Version.Minor}.{assemblyNew.GetName().Version.Build}.{assemblyNew.GetName().Version.Revision}");
+            var entryAssembly = System.Reflection.Assembly.GetEntryAssembly();
+            AutofacBuilder.Get<ILogger>().Info($"{"Last Build"} - {entryAssembly.GetName().Version.Major}.{entryAssembly.GetName().Version.Minor}.{entryAssembly.GetName().Version.Build}.{entryAssembly.GetName().Version.Revision}");
         }
     }
 }
