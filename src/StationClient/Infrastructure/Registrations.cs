@@ -141,14 +141,14 @@ namespace StationClient.Infrastructure
                 builder.RegisterType<KeyboardView>().As<IKeyboardView>().SingleInstance();
                 // Each pair found in the MainForm assembly registers a control type as the service
                 // type it is paired with, one shared instance each.
-                foreach (var presentert in McvPresenters.Controls(typeof(MainForm).Assembly))
+                foreach (var controlView in McvPresenters.Controls(typeof(MainForm).Assembly))
                 {
-                    builder.RegisterType(presentert.Key).As(presentert.Value).SingleInstance();
+                    builder.RegisterType(controlView.Key).As(controlView.Value).SingleInstance();
                 }
 
-                foreach (var presentert in McvPresenters.Presenters(typeof(MainForm).Assembly))
+                foreach (var presenter in McvPresenters.Presenters(typeof(MainForm).Assembly))
                 {
-                    builder.RegisterType(presentert).SingleInstance();
+                    builder.RegisterType(presenter).SingleInstance();
                 }
 
                 // ApplicationCore is created as soon as the container is built, without being
