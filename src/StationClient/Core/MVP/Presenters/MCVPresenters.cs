@@ -41,14 +41,14 @@ namespace StationClient.Core.MVP.Presenters
             {
                 // Each interface the class implements that itself extends IView is paired with its
                 // own count of inherited interfaces.
-                var parents = control.GetInterfaces().Where(x => x.GetInterfaces().Contains(typeof(IView))).Select(x => new aa<Type, int>(x, x.GetInterfaces().Length));
+                var parents = control.GetInterfaces().Where(x => x.GetInterfaces().Contains(typeof(IView))).Select(x => new CountedValue<Type, int>(x, x.GetInterfaces().Length));
                 if (parents.Any())
                 {
                     // The interface with the most inherited interfaces wins. For example, IMyView
                     // : IBaseView with IBaseView : IView gives 2 against 1. On a tie, the first
                     // one in GetInterfaces order is chosen.
-                    int maxParents = parents.Max(x => x.Cnt);
-                    dict.Add(control, parents.First(x => x.Cnt == maxParents).T);
+                    int maxParents = parents.Max(x => x.Count);
+                    dict.Add(control, parents.First(x => x.Count == maxParents).Value);
                 }
             }
             return dict;

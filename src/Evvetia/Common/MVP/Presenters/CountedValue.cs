@@ -4,16 +4,16 @@ namespace Evvetia.Common.MVP.Presenters
     /// A pair of a value and a count (McvPresenters pairs a view interface with the number of
     /// interfaces it inherits).
     /// </summary>
-    public class aa<T1, T2>
+    public class CountedValue<TValue, TCount>
     {
-        public aa(T1 t, T2 cnt)
+        public CountedValue(TValue value, TCount count)
         {
-            T = t;
-            Cnt = cnt;
+            Value = value;
+            Count = count;
         }
 
-        public T1 T { get; }
+        public TValue Value { get; }
 
-        public T2 Cnt { get; }
+        public TCount Count { get; }
     }
 }
