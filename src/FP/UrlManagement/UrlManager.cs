@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using Evvetia.Common.Infrastructure.Entities;
 using Evvetia.Serializer;
 using Evvetia.Extension;
 

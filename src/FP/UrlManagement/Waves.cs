@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Evvetia.Common.Infrastructure.Entities;
 using Evvetia.Common.Helpers;
 
 namespace FP.UrlManagement

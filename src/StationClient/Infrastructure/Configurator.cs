@@ -6,13 +6,11 @@ using Evvetia.Common;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Entitis;
 using Evvetia.Common.Helper;
-using Evvetia.Common.MVP.Wizard;
 using Evvetia.Common.Services;
 using StationClient.Core.CheckConnectors;
 using StationClient.Core.Exceptions;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Infrastructure;
-using Evvetia.Common.Infrastructure.Entities;
 using Evvetia.Common.WMI;
 using RegionService.Interfaces;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using Evvetia.Common.DataList;
 using Scheduler.Core.Enums;
 
 namespace ClientConnectors.DataContracts.Federal

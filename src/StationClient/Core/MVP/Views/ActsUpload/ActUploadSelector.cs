@@ -13,7 +13,6 @@ using Evvetia.Common;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Configurations;
 using Evvetia.Common.Helper;
-using Evvetia.Common.Infrastructure.Entities;
 using Evvetia.Common.Infrastructure.Enums;
 using Evvetia.Common.MVP.Views;
 using Evvetia.Common.Services;

@@ -1,6 +1,5 @@
 using Clients.Common.Interfaces;
 using Evvetia.Common.AutofacImpl;
-using Evvetia.Common.Exceptions;
 using Evvetia.Common.Extensions;
 using Evvetia.Common.Infrastructure.Enums;
 using Evvetia.DataTransfer;

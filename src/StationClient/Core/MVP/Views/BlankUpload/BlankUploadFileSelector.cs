@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Autofac;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Infrastructure.Enums;
-using Evvetia.Common.MVP.Events;
 using Evvetia.Common.MVP.Interfaces;
 using Evvetia.Common.MVP.Views;
 using Evvetia.Common.Services;

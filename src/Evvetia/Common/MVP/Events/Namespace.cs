@@ -1,5 +1,0 @@
-// BlankUploadFileSelector imports this namespace but uses nothing from it; the declaration lets
-// that using directive resolve.
-namespace Evvetia.Common.MVP.Events
-{
-}
