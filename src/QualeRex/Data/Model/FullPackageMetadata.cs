@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using Evvetia.EntityData;
-using Evvetia.EntityData.Common;
-using Evvetia.EntityData.Migrations;
 
 namespace QualeRex.Data.Model
 {

@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Evvetia.Common.Infrastructure.Enums;
 using Evvetia.Common.Infrastructure.Enums.FederalCommon;
-using Evvetia.Entities.Writing;
 using QualeRex.Data.BaseModels;
 
 namespace QualeRex.Data.Model

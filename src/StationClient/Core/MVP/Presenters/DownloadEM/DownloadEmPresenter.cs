@@ -15,8 +15,6 @@ using Evvetia.Common.Services;
 using Evvetia.Common.WMI;
 using Evvetia.DataTransfer;
 using Evvetia.Entities.Packages;
-using Evvetia.Entities.Packages.Interfaces;
-using Evvetia.Entities.Stations.Interfaces;
 using Evvetia.Extension;
 using Scheduler.Core.MVP.Views.Schedules;
 using StationClient.Core.CheckConnectors;

@@ -1,5 +1,0 @@
-// FullPackageStatusLog imports this namespace but uses nothing from it; the declaration
-// lets that using directive resolve.
-namespace Evvetia.Entities.Writing
-{
-}
