@@ -11,7 +11,6 @@ using Evvetia.Common.MVP;
 using Evvetia.Common.MVP.Presenters;
 using Evvetia.Common.Services;
 using Evvetia.Compress;
-using Evvetia.Compress.Items;
 using Evvetia.Compress.Sources;
 using Evvetia.DataTransfer;
 using Evvetia.Extension;

@@ -1,4 +1,3 @@
-using Clients.Common.Interfaces;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Extensions;
 using Evvetia.Common.Infrastructure.Enums;

@@ -1,5 +1,0 @@
-// BlankUploadButtons imports this namespace but uses nothing from it; the declaration lets
-// that using directive resolve.
-namespace Clients.Common.Interfaces
-{
-}
