@@ -405,7 +405,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
 
         private UICommon.Item CheckHeader(KeyValuePair<string, Tuple<byte[], BaseReport>> file, IAuthorizationHelper authorizationHelper)
         {
-            bool check = ConfigurationService.ConfigurationItem.EncryptionType == EncryptionType.Enabled;
+            bool encryptionEnabled = ConfigurationService.ConfigurationItem.EncryptionType == EncryptionType.Enabled;
 
             bool result = IsSuccessMetadata(
                  Datasource,
@@ -421,7 +421,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             // configuration, and only for acts that carry CertificateInfo. It runs after the
             // metadata check, so only files matching the region, centre and date reach the key
             // service.
-            if (result && !check)
+            if (result && !encryptionEnabled)
             {
                 if (file.Value.Item2 is ActReport actReport && !this.IsSuccessCertificateInfo(actReport, out string[] appointedCertificates))
                 {
@@ -616,21 +616,21 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             // DuplicatePositionNumber conflict. A pair equal on both keys is left to the later
             // auditorium checks. The IsAct(file) term makes this list empty whenever the checked
             // file is a journal or protocol.
-            List<ConflictedAct> injected = currentActs.Where(x => (x.ComputerUniqueHash == file.Value.Item2.ComputerUniqueHash) && (x.PositionNumber != file.Value.Item2.PositionNumber))
+            List<ConflictedAct> listedConflicts = currentActs.Where(x => (x.ComputerUniqueHash == file.Value.Item2.ComputerUniqueHash) && (x.PositionNumber != file.Value.Item2.PositionNumber))
                 .Select(x => new ConflictedAct(x, ConflictReasonType.DuplicateComputerUniqueHash)).ToList();
 
-            injected.AddRange(currentActs.Where(x => (x.ComputerUniqueHash != file.Value.Item2.ComputerUniqueHash) && (x.PositionNumber == file.Value.Item2.PositionNumber))
+            listedConflicts.AddRange(currentActs.Where(x => (x.ComputerUniqueHash != file.Value.Item2.ComputerUniqueHash) && (x.PositionNumber == file.Value.Item2.PositionNumber))
                 .Select(x => new ConflictedAct(x, ConflictReasonType.DuplicatePositionNumber)));
 
-            if(injected.Any())
+            if(listedConflicts.Any())
             {
-                return UplodingDuplicateComputerUniqueHash(file, injected);
+                return UplodingDuplicateComputerUniqueHash(file, listedConflicts);
             }
 
             // Two main acts, one from the authorization station and one from the scanning station,
             // may not share a computer hash. Reserve acts and pairs of the same station type are
             // exempt.
-            BaseReport injectOfAuditoria1 = allReports.Where(x => IsAct(x) && IsAct(file.Value.Item2))
+            BaseReport multiStationReport = allReports.Where(x => IsAct(x) && IsAct(file.Value.Item2))
               .Where(x => !x.IsReserve && !file.Value.Item2.IsReserve)// только основные
               .Where(x => !(GetStationType(x.ReportTypes) == checkStationType))
               .Where(x => (GetStationType(x.ReportTypes) == StationType.StationAuthorize || GetStationType(x.ReportTypes) == StationType.StationScan) &&
@@ -638,13 +638,13 @@ namespace StationClient.Core.MVP.Views.ActsUpload
               .Where(x => x.ComputerUniqueHash == file.Value.Item2.ComputerUniqueHash)
               .FirstOrDefault();
 
-            if (injectOfAuditoria1 is not null)
+            if (multiStationReport is not null)
             {
                 return UplodMultiStation(file);
             }
 
             // Шаг 1: проверка файлов на наличие повторов в выборке
-            BaseReport injectOfAuditoria11 = allReports.Where(x => x.ReportTypes == file.Value.Item2.ReportTypes && IsAct(file.Value.Item2) && x.SubjectCode == file.Value.Item2.SubjectCode)
+            BaseReport listedDuplicate = allReports.Where(x => x.ReportTypes == file.Value.Item2.ReportTypes && IsAct(file.Value.Item2) && x.SubjectCode == file.Value.Item2.SubjectCode)
                 .FirstOrDefault(x => (x.ComputerUniqueHash == file.Value.Item2.ComputerUniqueHash && x.PositionNumber == file.Value.Item2.PositionNumber)
                     || (x.ComputerUniqueHash == file.Value.Item2.ComputerUniqueHash && !x.IsReserve && !file.Value.Item2.IsReserve)
                     || (x.ComputerUniqueHash != file.Value.Item2.ComputerUniqueHash && x.AuditoryCode == file.Value.Item2.AuditoryCode && !x.IsReserve && !file.Value.Item2.IsReserve
@@ -652,7 +652,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
                     || (x.ComputerUniqueHash != file.Value.Item2.ComputerUniqueHash && x.AuditoryCode == file.Value.Item2.AuditoryCode && !x.IsReserve && !file.Value.Item2.IsReserve
                         && (checkStationType == StationType.StationCompletionProcedure || checkStationType == StationType.StationScanProcedure) && EqualPalace(x, file.Value.Item2)));
 
-            if (injectOfAuditoria11 is not null)
+            if (listedDuplicate is not null)
             {
                 return UplodingDuplicateAuditorium(file);
             }
@@ -672,15 +672,15 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             // Шаг 2: проверка файлов на повторы с уже переданными в мониторинг актами и журналами
             IEnumerable<UploadHistory> subjectReports = uploadHistory.Where(x => IsAct(file.Value.Item2) && x.ActUploded != null);
 
-            List<ConflictedAct> injected2 = subjectReports.Where(x => x.ComputerUniqueHash == file.Value.Item2.ComputerUniqueHash && x.PositionNumber != file.Value.Item2.PositionNumber)
+            List<ConflictedAct> uploadedConflicts = subjectReports.Where(x => x.ComputerUniqueHash == file.Value.Item2.ComputerUniqueHash && x.PositionNumber != file.Value.Item2.PositionNumber)
                     .Select(x => new ConflictedAct(x, ConflictReasonType.DuplicateComputerUniqueHash)).ToList();
 
-            injected2.AddRange(subjectReports.Where(x => x.ComputerUniqueHash != file.Value.Item2.ComputerUniqueHash && x.PositionNumber == file.Value.Item2.PositionNumber)
+            uploadedConflicts.AddRange(subjectReports.Where(x => x.ComputerUniqueHash != file.Value.Item2.ComputerUniqueHash && x.PositionNumber == file.Value.Item2.PositionNumber)
                      .Select(x => new ConflictedAct(x, ConflictReasonType.DuplicatePositionNumber)));
 
-            if (injected2.Any())
+            if (uploadedConflicts.Any())
             {
-                return UplodedDuplicateComputerUniqueHash(file, injected2);
+                return UplodedDuplicateComputerUniqueHash(file, uploadedConflicts);
             }
 
             // Any earlier record marked as having completed technical readiness control blocks
@@ -717,7 +717,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             // subject with either the same computer in another auditorium, or another computer in
             // the same auditorium when both are main. For procedure stations the second case also
             // requires the same non-empty Place.
-            UploadHistory injectOfAuditorium22 = uploadHistory.Where(x => x.StationType == checkStationType && x.SubjectCode == file.Value.Item2.SubjectCode && IsAct(file.Value.Item2) && x.ActUploded != null)
+            UploadHistory replacedUpload = uploadHistory.Where(x => x.StationType == checkStationType && x.SubjectCode == file.Value.Item2.SubjectCode && IsAct(file.Value.Item2) && x.ActUploded != null)
                  .FirstOrDefault(x => (x.ComputerUniqueHash == file.Value.Item2.ComputerUniqueHash && x.AuditoriumCode != file.Value.Item2.AuditoryCode && !x.IsReserve && !file.Value.Item2.IsReserve)
                      || (x.ComputerUniqueHash == file.Value.Item2.ComputerUniqueHash && x.AuditoriumCode != file.Value.Item2.AuditoryCode)
                      || (x.ComputerUniqueHash != file.Value.Item2.ComputerUniqueHash && x.AuditoriumCode == file.Value.Item2.AuditoryCode && !x.IsReserve && !file.Value.Item2.IsReserve
@@ -726,9 +726,9 @@ namespace StationClient.Core.MVP.Views.ActsUpload
                          && (checkStationType == StationType.StationCompletionProcedure || checkStationType == StationType.StationScanProcedure)
                          && GetPalce(file.Value.Item2) == x.Place && !string.IsNullOrEmpty(GetPalce(file.Value.Item2))));
 
-            if (injectOfAuditorium22 is not null)
+            if (replacedUpload is not null)
             {
-                return UplodedDuplicateAuditorium(file, injectOfAuditorium22);
+                return UplodedDuplicateAuditorium(file, replacedUpload);
             }
 
             // Null means no seating or auditorium rule applies, and the caller keeps the version
@@ -1298,13 +1298,13 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             }
             else if (report.ReportTypes == ReportTypes.ProtocolKegeStation)
             {
-                var voiceReport = report as ProtocolKegeReport;
+                var kegeReport = report as ProtocolKegeReport;
 
                 audNumber = report.AuditoryCode.ToString("0000");
 
-                if (voiceReport != null)
+                if (kegeReport != null)
                 {
-                    stationnum = voiceReport.Place;
+                    stationnum = kegeReport.Place;
                 }
             }
             else if (report.ReportTypes == ReportTypes.ActScanStation || report.ReportTypes == ReportTypes.ActKege)
