@@ -184,7 +184,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             RefreshVisible();
         }
 
-        private void btnAddFiles_Сlick(object sender, EventArgs e)
+        private void btnAddFiles_Click(object sender, EventArgs e)
         {
             using (var openFileDialog = new OpenFileDialog
             {
@@ -1538,7 +1538,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
             this._btnAddFiles.TabIndex = 7;
             this._btnAddFiles.Text = "Добавить";
             this._btnAddFiles.UseVisualStyleBackColor = false;
-            this._btnAddFiles.Click += new System.EventHandler(this.btnAddFiles_Сlick);
+            this._btnAddFiles.Click += new System.EventHandler(this.btnAddFiles_Click);
             // 
             // ActUploadSelector
             // 
