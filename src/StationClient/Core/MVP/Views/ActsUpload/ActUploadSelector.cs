@@ -543,7 +543,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
                         Title =
                             "Интернет-пакет отсутствует на федеральном портале",
                         RedText =
-                            $"{((ReportTypes) report.ReportTypes).GetDescription()} не может быть передан в мониторинг.\n{Path.GetFileName(fileName)}",
+                            $"{report.ReportTypes.GetDescription()} не может быть передан в мониторинг.\n{Path.GetFileName(fileName)}",
                         Header =
                             "Интернет-пакет, загруженный на станцию," +
                             $" отсутствует на федеральном портале.",
@@ -554,7 +554,7 @@ namespace StationClient.Core.MVP.Views.ActsUpload
                             $"2. Завершите техническую подготовку на станции и сохраните новый электронный акт " +
                             $"технической готовности. \r\n" +
                             $"3. Передайте новый электронный акт в мониторинг готовности ППЭ.\r\n\r\nВыбранный файл: \r\n" +
-                            $"    {((ReportTypes) report.ReportTypes).GetDescription(", ")} ({(report.IsReserve ? "резервная" : "основная")}) \r\n" +
+                            $"    {report.ReportTypes.GetDescription(", ")} ({(report.IsReserve ? "резервная" : "основная")}) \r\n" +
                             $"    Предмет: {(string.IsNullOrEmpty(report.SubjectName) ? "-" : report.SubjectName)}\r\n" +
                             $"    Аудитория: {report.AuditoryCode:0000} \r\n" +
                             $"    Номер компьютера: {report.PositionNumber:000} \r\n" +
