@@ -522,7 +522,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             public string CommentPPE => _ti.CommentPPE;
             public bool IsBold { get => _ti.IsBold; set => _ti.IsBold = value; }
             public string CommentRCOI => _ti.CommentRCOI;
-            public Bitmap Image => GetImagestateIndex(_ti);
+            public Bitmap Image => GetStateImage(_ti);
             /// <summary>
             /// All bits of Locked must be set to show the empty icon.
             /// </summary>
@@ -534,12 +534,12 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             /// DeleteOnService wins over any transfer status. Statuses not listed fall back to the
             /// Success icon.
             /// </summary>
-            private Bitmap GetImagestateIndex(ITransferInfo status)
+            private Bitmap GetStateImage(ITransferInfo transferInfo)
             {
-                if ((status.SystemStatus & FileSystemStatus.DeleteOnService) == FileSystemStatus.DeleteOnService)
+                if ((transferInfo.SystemStatus & FileSystemStatus.DeleteOnService) == FileSystemStatus.DeleteOnService)
                     return Resources.DeleteOnService_16;
 
-                switch (status.TransferStatus)
+                switch (transferInfo.TransferStatus)
                 {
                     case FileTransferStatus.Success: return Resources.OK216;
                     case FileTransferStatus.Transfering: return Resources.Arrow16;
