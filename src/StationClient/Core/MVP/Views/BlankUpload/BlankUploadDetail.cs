@@ -188,13 +188,13 @@ namespace StationClient.Core.MVP.Views.BlankUpload
                 var row = _dgvDetails.Rows[e.RowIndex];
                 if (row.DataBoundItem is FileTransferInfoItem item && row.Cells[CommentRCOI.Name].Style.Font?.Bold != item.IsBold)
                 {
-                    // The grid font is used, not the bold default style of this column. A style of
-                    // 0 is Regular, so rows without the flag lose the designer's bold. A font is
+                    // The grid font is used, not the bold default style of this column. Rows without
+                    // the flag get Regular, so they lose the designer's bold. A font is
                     // made only when the cell's weight changes, not on every repaint.
                     var style = new DataGridViewCellStyle
                     {
                         Font = new Font(_dgvDetails.Font.FontFamily, _dgvDetails.Font.Size,
-                            item.IsBold ? FontStyle.Bold : 0)
+                            item.IsBold ? FontStyle.Bold : FontStyle.Regular)
                     };
 
                     row.Cells[CommentRCOI.Name].Style.ApplyStyle(style);
