@@ -240,7 +240,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             {
                 if (authorizationHelper.IsReserve)
                 {
-                    return IsReserve(file.Key);
+                    return ReserveStation(file.Key);
                 }
                 else
                 {
@@ -435,7 +435,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             };
         }
 
-        private static Item IsReserve(string fileName)
+        private static Item ReserveStation(string fileName)
         {
             return new Item(fileName)
             {
