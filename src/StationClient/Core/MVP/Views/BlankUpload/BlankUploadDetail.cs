@@ -188,13 +188,13 @@ namespace StationClient.Core.MVP.Views.BlankUpload
                 var row = _dgvDetails.Rows[e.RowIndex];
                 if (row.DataBoundItem is FileTransferInfoItem item && row.Cells[CommentRCOI.Name].Style.Font?.Bold != item.IsBold)
                 {
-                    // The grid font is used, not the bold default style of this column. A style of
-                    // 0 is Regular, so rows without the flag lose the designer's bold. A font is
+                    // The grid font is used, not the bold default style of this column. Rows without
+                    // the flag get Regular, so they lose the designer's bold. A font is
                     // made only when the cell's weight changes, not on every repaint.
                     var style = new DataGridViewCellStyle
                     {
                         Font = new Font(_dgvDetails.Font.FontFamily, _dgvDetails.Font.Size,
-                            item.IsBold ? FontStyle.Bold : 0)
+                            item.IsBold ? FontStyle.Bold : FontStyle.Regular)
                     };
 
                     row.Cells[CommentRCOI.Name].Style.ApplyStyle(style);
@@ -522,7 +522,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             public string CommentPPE => _ti.CommentPPE;
             public bool IsBold { get => _ti.IsBold; set => _ti.IsBold = value; }
             public string CommentRCOI => _ti.CommentRCOI;
-            public Bitmap Image => GetImagestateIndex(_ti);
+            public Bitmap Image => GetStateImage(_ti);
             /// <summary>
             /// All bits of Locked must be set to show the empty icon.
             /// </summary>
@@ -534,12 +534,12 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             /// DeleteOnService wins over any transfer status. Statuses not listed fall back to the
             /// Success icon.
             /// </summary>
-            private Bitmap GetImagestateIndex(ITransferInfo status)
+            private Bitmap GetStateImage(ITransferInfo transferInfo)
             {
-                if ((status.SystemStatus & FileSystemStatus.DeleteOnService) == FileSystemStatus.DeleteOnService)
+                if ((transferInfo.SystemStatus & FileSystemStatus.DeleteOnService) == FileSystemStatus.DeleteOnService)
                     return Resources.DeleteOnService_16;
 
-                switch (status.TransferStatus)
+                switch (transferInfo.TransferStatus)
                 {
                     case FileTransferStatus.Success: return Resources.OK216;
                     case FileTransferStatus.Transfering: return Resources.Arrow16;

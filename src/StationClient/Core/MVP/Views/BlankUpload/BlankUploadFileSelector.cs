@@ -102,7 +102,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
         #endregion
 
         #region Events
-        private void bt_Auth_Click(object sender, EventArgs e)
+        private void _btnAddFiles_Click(object sender, EventArgs e)
         {
             string DefaultExt = "";
             string Filter = "";
@@ -239,7 +239,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             {
                 if (authorizationHelper.IsReserve)
                 {
-                    return IsReserve(file.Key);
+                    return ReserveStation(file.Key);
                 }
                 else
                 {
@@ -268,7 +268,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
         private Item CheckHeader(KeyValuePair<string, DataPackage> file, IAuthorizationHelper authorizationHelper)
         {
 
-            // SelectedExam.Value is safe here only because bt_Auth_Click builds items only when an
+            // SelectedExam.Value is safe here only because _btnAddFiles_Click builds items only when an
             // exam is selected.
             if (IsSuccessMetadata(_datasource, file.Value, _selectedExamHelper.SelectedExam.Value,
                                        authorizationHelper, _ignoreStation, out string invalidParamsMessage, out string recomendationMessage, out string informationMessage))
@@ -434,7 +434,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             };
         }
 
-        private static Item IsReserve(string fileName)
+        private static Item ReserveStation(string fileName)
         {
             return new Item(fileName)
             {
