@@ -29,8 +29,6 @@ using StationClient.Core.Interfaces;
 using StationClient.Core.MVP.Interfaces;
 using StationClient.Core.MVP.Interfaces.UploadKey;
 using StationClient.Core.MVP.Views.DownloadEm;
-using StationClient.Core.MVP.Views.LoadingDiskContent;
-using StationClient.Core.MVP.Views.Results;
 using StationClient.Core.Utils;
 using System;
 using System.Collections.Generic;
