@@ -45,10 +45,9 @@ namespace StationClient.Core.MVP.Views.PrintDBO2
                 PrinterSettings.DefaultPageSettings.Landscape = landscape;
                 PrinterSettings.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
 
-                // RawKind 9 is the System.Drawing PaperKind value for A4; Width and Height are in
-                // hundredths of an inch, so 827 x 1169 is 8.27 x 11.69 inches (210 x 297 mm).
-                var paperFormat = new PaperSize { RawKind = 9, Width = 827, Height = 1169 };
-                PrinterSettings.DefaultPageSettings.PaperSize = paperFormat;
+                // Width and Height are in hundredths of an inch, so 827 x 1169 is 8.27 x 11.69
+                // inches (210 x 297 mm).
+                PrinterSettings.DefaultPageSettings.PaperSize = new PaperSize { RawKind = (int)PaperKind.A4, Width = 827, Height = 1169 };
 
                 Document = new PrintDocument
                 {
