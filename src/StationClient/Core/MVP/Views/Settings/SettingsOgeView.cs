@@ -227,13 +227,13 @@ namespace StationClient.Core.MVP.Views.Settings
             this.DoInvoke(() => lblFederalError.Text = message ?? "");
         }
 
-        public void BindRegions(IEnumerable<Region> orderBy)
+        public void BindRegions(IEnumerable<Region> regions)
         {
             var selected = SelectedRegion;
             cbRegion.Items.Clear();
             // The nameless region shows as "Выберите регион..." and stands for no choice.
             cbRegion.Items.Add(new Region());
-            cbRegion.Items.AddRange(orderBy.Cast<object>().ToArray());
+            cbRegion.Items.AddRange(regions.Cast<object>().ToArray());
             SelectedRegion = selected;
         }
 
