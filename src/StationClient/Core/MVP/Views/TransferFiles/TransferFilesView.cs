@@ -143,7 +143,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
         {
             this.DoInvoke(() =>
             {
-                cb_Dates.SelectedIndexChanged -= SelectedIndex;
+                cb_Dates.SelectedIndexChanged -= cb_Dates_SelectedIndexChanged;
                 cb_Dates.Items.Clear();
                 if (result == null || !result.Any())
                 {
@@ -166,7 +166,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
                     : result.Where(x => x.Date >= nowDate).Select(x => x.Date).OrderBy(x => x).Cast<DateTime?>().FirstOrDefault()
                       ?? result.Max().Date;
                 cb_Dates.SelectedItem = _selectedDate.Value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture);
-                cb_Dates.SelectedIndexChanged += SelectedIndex;
+                cb_Dates.SelectedIndexChanged += cb_Dates_SelectedIndexChanged;
             });
         }
 
@@ -222,7 +222,7 @@ namespace StationClient.Core.MVP.Views.TransferFiles
             _btnRefresh.Enabled = _isAuthorized;
         }
 
-        private void SelectedIndex(object sender, EventArgs e)
+        private void cb_Dates_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The placeholder is no date: the table is cleared through the presenter.
             _selectedDate = DateTime.TryParseExact(cb_Dates.SelectedItem as string, "dd.MM.yyyy",
