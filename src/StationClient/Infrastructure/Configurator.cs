@@ -9,7 +9,6 @@ using Evvetia.Common.Helper;
 using Evvetia.Common.MVP.Wizard;
 using Evvetia.Common.Services;
 using StationClient.Core.CheckConnectors;
-using StationClient.Core.Exceptions;
 using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Infrastructure;
 using Evvetia.Common.Infrastructure.Entities;

@@ -32,7 +32,6 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 	using Evvetia.DataTransfer;
 	using System.Linq;
 	using System.Collections.Generic;
-	using View.Dialogs;
 	/// <summary>  Выгрузка документов на портал
 	/// </summary>
 	public class ActsUploadPresenter : BasePresenter<IActsUploadView>

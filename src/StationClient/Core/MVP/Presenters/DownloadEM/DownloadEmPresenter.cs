@@ -25,7 +25,6 @@ using StationClient.Core.Core;
 using StationClient.Core.Core.Download;
 using StationClient.Core.Core.Upload;
 using StationClient.Core.DataInit;
-using StationClient.Core.Interfaces;
 using StationClient.Core.MVP.Interfaces;
 using StationClient.Core.MVP.Interfaces.UploadKey;
 using StationClient.Core.MVP.Views.DownloadEm;

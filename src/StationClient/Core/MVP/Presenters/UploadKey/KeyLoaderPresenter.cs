@@ -24,7 +24,6 @@ using Evvetia.Crypto.Interfaces.Entities;
 using Evvetia.Crypto.Interfaces.Exceptions;
 using Evvetia.DataTransfer;
 using StationClient.Core.CheckConnectors;
-using StationClient.Core.Commands;
 using StationClient.Core.Core;
 using StationClient.Core.DatabaseEntities;
 using StationClient.Core.MVP.Interfaces.UploadKey;

@@ -1,5 +1,0 @@
-// Configurator imports this namespace but uses nothing from it; the declaration lets that using
-// directive resolve.
-namespace StationClient.Core.Exceptions
-{
-}
