@@ -167,9 +167,9 @@ namespace StationClient.Core
         /// Labels get the header colour. Any other control is searched recursively, so labels
         /// nested in panels are reached, but children of labels are not.
         /// </summary>
-        void SetForeColor(Control cc)
+        void SetForeColor(Control container)
         {
-            foreach (Control c in cc.Controls)
+            foreach (Control c in container.Controls)
             {
                 if (c is Label lbl)
                 {
@@ -231,16 +231,16 @@ namespace StationClient.Core
             }
         }
 
-        void FederalConnectionStringChange(string obj)
+        void FederalConnectionStringChange(string federalAddress)
         {
-            tssFederalPortal.Text = _uiManager.FederalPortalText + " " + (_showVersion ? $"({obj})" : string.Empty);
+            tssFederalPortal.Text = _uiManager.FederalPortalText + " " + (_showVersion ? $"({federalAddress})" : string.Empty);
         }
 
-        void MainForm_ReserveChannelChange(string obj)
+        void MainForm_ReserveChannelChange(string reserveChannelType)
         {
-            // The label is visible only when obj equals, exactly, the descriptions of both GOST
-            // 2012 channel flags joined by ", ". A null or any other value hides it.
-            ttsReserveChanelHavent.Visible = ((ChannelTypes.CspGost2012_256 | ChannelTypes.CspGost2012_512).GetDescription(", ") == obj);
+            // The label is visible only when reserveChannelType equals, exactly, the descriptions
+            // of both GOST 2012 channel flags joined by ", ". A null or any other value hides it.
+            ttsReserveChanelHavent.Visible = ((ChannelTypes.CspGost2012_256 | ChannelTypes.CspGost2012_512).GetDescription(", ") == reserveChannelType);
         }
 
         void RefreshReserveChannelChange()
@@ -309,8 +309,8 @@ namespace StationClient.Core
 
             mainControl.BlankUploadPage += () =>
             {
-                var dovUploadPresenter = AutofacBuilder.Get<BlankUploadPresenter>();
-                ExpandPage<IBlankUploadView>(mainControl.Control, pn_container, dovUploadPresenter);
+                var blankUploadPresenter = AutofacBuilder.Get<BlankUploadPresenter>();
+                ExpandPage<IBlankUploadView>(mainControl.Control, pn_container, blankUploadPresenter);
             };
             mainControl.KeyDownloadPage += () =>
             {
@@ -361,10 +361,10 @@ namespace StationClient.Core
             mainControl.Control.Dock = DockStyle.Fill;
             pn_container.Controls.Add(mainControl.Control);
 
-            var settings = _datasource.Get<StationInfo>();
+            var station = _datasource.Get<StationInfo>();
             // A missing station, or a region or station code of 0, opens settings. The return
             // skips the federal checks below.
-            if ((settings == null) || (settings.RegionCode == 0) || (settings.StationCode == 0))
+            if ((station == null) || (station.RegionCode == 0) || (station.StationCode == 0))
             {
                 ExpandPage(mainControl.Control, pn_container, _settingsPresenter);
                 return;
