@@ -80,9 +80,9 @@ namespace StationClient.Core.Core
             }
         }
 
-        public void OnReserveChannelChange(string ct)
+        public void OnReserveChannelChange(string reserveChannelType)
         {
-            ReserveChannelChange?.Invoke(ct);
+            ReserveChannelChange?.Invoke(reserveChannelType);
         }
 
         public bool NeedUpdateExamDates { get; set; }

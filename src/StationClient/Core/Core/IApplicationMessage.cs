@@ -44,7 +44,7 @@ namespace StationClient.Core.Core
 
         void OnFederalConnectionStringChange(string connectionString);
 
-        void OnReserveChannelChange(string ct);
+        void OnReserveChannelChange(string reserveChannelType);
 
         void OnAuthorizationChange(bool? isAuthorizated);
 
