@@ -19,14 +19,14 @@ namespace StationClient.Core.Core
         /// The connector is passed into every call, so the caller chooses which region service
         /// instance each step uses.
         /// </summary>
-        TransferStatus SendHeader(HeaderDto header, out HeaderRequestDto request, IRegionService _connector);
+        TransferStatus SendHeader(HeaderDto header, out HeaderRequestDto request, IRegionService connector);
 
-        void SendLastChunk(Guid dataId, IRegionService _connector);
+        void SendLastChunk(Guid dataId, IRegionService connector);
 
-        TransferStatus SendChunkData(TransferPakageDto dto, IRegionService _connector);
+        TransferStatus SendChunkData(TransferPakageDto dto, IRegionService connector);
 
-        void DeleteFile(Guid dataId, IRegionService _connector);
+        void DeleteFile(Guid dataId, IRegionService connector);
 
-        IEnumerable<FileTransferInfo> GetItemsToSend(IRegionService _connector);
+        IEnumerable<FileTransferInfo> GetItemsToSend(IRegionService connector);
     }
 }

@@ -34,14 +34,14 @@ namespace StationClient.Core.Core
 
         public event Action<DataTransferCommand, string> OnError;
 
-        public TransferStatus SendHeader(HeaderDto header, out HeaderRequestDto request, IRegionService _connector)
+        public TransferStatus SendHeader(HeaderDto header, out HeaderRequestDto request, IRegionService connector)
         {
             request = null;
             try
             {
                 // OnCallBack fires only after the server call returns; on an exception the caller
                 // gets Error and no callback.
-                request = _connector.ClientSendHeader(header);
+                request = connector.ClientSendHeader(header);
                 if (OnCallBack != null)
                 {
                     OnCallBack(DataTransferCommand.ClientSendHeader);
@@ -59,11 +59,11 @@ namespace StationClient.Core.Core
         /// Failures are logged and swallowed, so the caller cannot tell whether the last chunk was
         /// accepted.
         /// </summary>
-        public void SendLastChunk(Guid dataId, IRegionService _connector)
+        public void SendLastChunk(Guid dataId, IRegionService connector)
         {
             SafeExecute(() =>
                             {
-                                _connector.ClientSendLastChunk(dataId);
+                                connector.ClientSendLastChunk(dataId);
                                 if (OnCallBack != null)
                                 {
                                     OnCallBack(DataTransferCommand.ClientSendLastChunk);
@@ -71,11 +71,11 @@ namespace StationClient.Core.Core
                             });
         }
 
-        public TransferStatus SendChunkData(TransferPakageDto dto, IRegionService _connector)
+        public TransferStatus SendChunkData(TransferPakageDto dto, IRegionService connector)
         {
             return ServiceExecute(() =>
                                       {
-                                          var result = _connector.ClientSendChunkData(dto);
+                                          var result = connector.ClientSendChunkData(dto);
                                           if (OnCallBack != null)
                                           {
                                               OnCallBack(DataTransferCommand.ClientSendChunk);
@@ -84,22 +84,22 @@ namespace StationClient.Core.Core
                                       });
         }
 
-        public void DeleteFile(Guid dataId, IRegionService _connector)
+        public void DeleteFile(Guid dataId, IRegionService connector)
         {
             // The returned status is discarded; a failed delete only shows up in the log.
-            ServiceExecute(() => _connector.DeleteFile(dataId));
+            ServiceExecute(() => connector.DeleteFile(dataId));
         }
 
-        public IEnumerable<FileTransferInfo> GetItemsToSend(IRegionService _connector)
+        public IEnumerable<FileTransferInfo> GetItemsToSend(IRegionService connector)
         {
             return SafeExecute(() =>
             {
                 // Without a stored StationInfo the server is not queried and an empty sequence is
                 // returned.
-                var regionInfo = _dataSource.Get<StationInfo>();
-                if (regionInfo != null)
+                var stationInfo = _dataSource.Get<StationInfo>();
+                if (stationInfo != null)
                 {
-                    var res = _connector.GetItemsToSend(regionInfo.StationId);
+                    var res = connector.GetItemsToSend(stationInfo.StationId);
                     if (res != null && res.Any())
                     {
                         // Only files whose Key the server listed and that also exist in the local
