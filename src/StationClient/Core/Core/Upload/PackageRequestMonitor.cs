@@ -39,9 +39,9 @@ namespace StationClient.Core.Core.Upload
             _qualeRexManager = qualeRexManager;
             checkChanges = new Task(CheckChanges);
             checkChanges.Start();
-            _qualeRexManager.OnConnectionStateChanged += (connectionType, state) =>
+            _qualeRexManager.OnConnectionStateChanged += (sender, e) =>
                                                                    {
-                                                                       if (state.CurrentState ==
+                                                                       if (e.CurrentState ==
                                                                            ServerConnectionState.Connected)
                                                                        {
                                                                            _handleLock.Set();
