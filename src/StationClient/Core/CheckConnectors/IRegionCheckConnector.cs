@@ -22,7 +22,7 @@ namespace StationClient.Core.CheckConnectors
         /// <summary>
         /// Check takes the settings to test against.
         /// </summary>
-        void Check(SettingsStation res);
+        void Check(SettingsStation setting);
 
         BaseConnector<IRegionService> Connector { get; }
     }
