@@ -110,8 +110,7 @@ namespace StationClient.Core.CheckConnectors
         {
             get
             {
-                var res = LoadSettings();
-                return res;
+                return LoadSettings();
             }
         }
         
