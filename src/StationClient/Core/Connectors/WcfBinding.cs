@@ -76,10 +76,10 @@ namespace StationClient.Core.Connectors
 					lock (factory)
 					{
 						// сбрасываем фабрику
-						ClientCredentials browserClientCredentials = factory.Endpoint.Behaviors.Find<ClientCredentials>();
-						if (browserClientCredentials != null)
+						ClientCredentials previousClientCredentials = factory.Endpoint.Behaviors.Find<ClientCredentials>();
+						if (previousClientCredentials != null)
 						{
-							factory.Endpoint.Behaviors.Remove(browserClientCredentials);
+							factory.Endpoint.Behaviors.Remove(previousClientCredentials);
 						}
 
 						ClientCredentials clientCredentials = new ClientCredentials();
