@@ -444,7 +444,7 @@ namespace StationClient.Core.CheckConnectors
         /// </summary>
         private void SetFullPackageService(ConnectionProxy<IFederalCheckConnectionSerivce> proxy)
         {
-            var fp = proxy.Connector.GetFullPackageUrl();
+            var fullPackageUrl = proxy.Connector.GetFullPackageUrl();
             var settings = _datasourceService.Get<SettingsStation>();
             // With no stored settings, a record is created with the URL already set, so the
             // comparison below does not save it a second time.
@@ -453,24 +453,24 @@ namespace StationClient.Core.CheckConnectors
                 settings = new SettingsStation(false)
                 {
                     UseProxy = false,
-                    FullPackageUrl = fp
+                    FullPackageUrl = fullPackageUrl
                 };
                 _datasourceService.Save(settings);
             }
-            if (settings.FullPackageUrl != fp)
+            if (settings.FullPackageUrl != fullPackageUrl)
             {
-                settings.FullPackageUrl = fp;
+                settings.FullPackageUrl = fullPackageUrl;
                 _datasourceService.Save(settings);
             }
 
             try
             {
                 var state = ServiceLocator.Current.GetInstance<IFullPackages>().ClientCanConnect();
-                OnFullPackageAdressChange?.Invoke(fp, state);
+                OnFullPackageAdressChange?.Invoke(fullPackageUrl, state);
             }
             catch (Exception)
             {
-                OnFullPackageAdressChange?.Invoke(fp, ServerConnectionState.NoConnection);
+                OnFullPackageAdressChange?.Invoke(fullPackageUrl, ServerConnectionState.NoConnection);
             }
         }
 
