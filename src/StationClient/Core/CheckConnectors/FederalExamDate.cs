@@ -121,9 +121,9 @@ namespace StationClient.Core.CheckConnectors
 							// stays set and the next pass retries.
 							this._applicationMessage.NeedUpdateExamDates = false;
 						}
-						catch (Exception exx)
+						catch (Exception ex)
 						{
-							this._logger.Debug(exx);
+							this._logger.Debug(ex);
 						}
 					}
 				}
