@@ -120,7 +120,7 @@ namespace StationClient.Core.Core.Download
             long sum = 0;
             try
             {
-                foreach (var headerTransferFileDto in task.Packages)
+                foreach (var invoicePackage in task.Packages)
                 {
 
 
@@ -132,14 +132,14 @@ namespace StationClient.Core.Core.Download
 
                     // Repeats chunk requests until this package's file reaches its FileLength or
                     // the server has no more bytes for it.
-                    while (!UploadChunkItem(task, headerTransferFileDto, sum))
+                    while (!UploadChunkItem(task, invoicePackage, sum))
                     {
                     }
 
                     // sum is the byte offset of the next package, so progress events report a
                     // running total across the whole invoice, e.g. packages of 100 and 50 bytes
                     // give 100 + bytes of the second.
-                    sum += headerTransferFileDto.FileLength;
+                    sum += invoicePackage.FileLength;
                 }
             }
             catch (Exception e)
@@ -196,24 +196,24 @@ namespace StationClient.Core.Core.Download
         /// Получение с сервера куска файла
         /// </summary>
         /// <param name="task">Задание</param>
-        /// <param name="headerTransferFileDto">метаданные файла</param>
+        /// <param name="invoicePackage">метаданные файла</param>
         /// <param name="sum">отправленная часть</param>
-        private bool UploadChunkItem(ClientConnectors.DataContracts.Federal.InvoiceDto task, ClientConnectors.DataContracts.Federal.InvoicePackagesDto headerTransferFileDto, long sum)
+        private bool UploadChunkItem(ClientConnectors.DataContracts.Federal.InvoiceDto task, ClientConnectors.DataContracts.Federal.InvoicePackagesDto invoicePackage, long sum)
         {
-            var filePath = Path.Combine(_enviroment.PackagesFolder, task.Number.ToString(), headerTransferFileDto.InvoicePackageId.ToString());
+            var filePath = Path.Combine(_enviroment.PackagesFolder, task.Number.ToString(), invoicePackage.InvoicePackageId.ToString());
             // The int offset limits resuming to files below 2 GB.
             int lastUploadedChunk = File.Exists(filePath) ? (int)new FileInfo(filePath).Length : 0;
-            if (lastUploadedChunk < headerTransferFileDto.FileLength)
+            if (lastUploadedChunk < invoicePackage.FileLength)
             {
 
                 var fileChunc = _qualeRexManager.Execute<IInvoicePackages, RegionService.Infrastructure.Dto.TransferChunkDto>(
                   c =>
               {
-                  return c.GetFileChunk(task.Number, headerTransferFileDto.InvoicePackageId, lastUploadedChunk);
+                  return c.GetFileChunk(task.Number, invoicePackage.InvoicePackageId, lastUploadedChunk);
               });
                 if (fileChunc == null)
                 {
-                    _logger.Error($"Сервер вернул null для файла {headerTransferFileDto.PackagePath}", true);
+                    _logger.Error($"Сервер вернул null для файла {invoicePackage.PackagePath}", true);
                     // A null chunk clears all queued invoices and ends the requests for this
                     // package; the invoice's other packages are still asked for.
                     while (!_tasks.IsEmpty)
@@ -258,7 +258,7 @@ namespace StationClient.Core.Core.Download
                 if (fileChunc.TransferData == null || fileChunc.TransferData.Length == 0)
                     return true;
             }
-            return lastUploadedChunk >= headerTransferFileDto.FileLength;
+            return lastUploadedChunk >= invoicePackage.FileLength;
         }
 
         #endregion
