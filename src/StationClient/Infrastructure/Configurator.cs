@@ -8,7 +8,6 @@ using Evvetia.Common.Entitis;
 using Evvetia.Common.Helper;
 using Evvetia.Common.Services;
 using StationClient.Core.CheckConnectors;
-using Evvetia.Common.AutofacImpl;
 using Evvetia.Common.Infrastructure;
 using Evvetia.Common.WMI;
 using RegionService.Interfaces;
