@@ -39,7 +39,6 @@ using StationClient.Core.DatabaseEntities;
 using StationClient.Core.DataInit;
 using StationClient.Core.Dialogs;
 using StationClient.Core.MVP.Interfaces.BlankUpload;
-using StationClient.Core.MVP.Presenters.ErrorDialog;
 using StationClient.Core.Utils;
 
 namespace StationClient.Core.MVP.Presenters.BlankUpload

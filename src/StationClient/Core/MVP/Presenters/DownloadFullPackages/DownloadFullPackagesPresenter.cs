@@ -29,7 +29,6 @@ using StationClient.Core.Core.Upload;
 using StationClient.Core.Connectors;
 using StationClient.Core.CheckConnectors;
 using StationClient.Core.MVP.Interfaces.UploadKey;
-using StationClient.Core.MVP.Presenters.Upload;
 using StationClient.Core.MVP.Views.DownloadFullPackages;
 using StationClient.Core.Utils;
 

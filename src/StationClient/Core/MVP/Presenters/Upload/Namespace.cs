@@ -1,5 +1,0 @@
-// DownloadFullPackagesPresenter imports this namespace but uses nothing from it; the declaration lets
-// that using directive resolve.
-namespace StationClient.Core.MVP.Presenters.Upload
-{
-}
