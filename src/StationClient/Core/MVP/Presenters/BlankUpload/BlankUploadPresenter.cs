@@ -294,26 +294,25 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
             RefreshAuthorizedState();
             View.DisablePackageComplete();
             
-            var date = GetExamDate();
-            _selectedExamHelper.SelectedExam = date;
+            _selectedExamHelper.SelectedExam = GetExamDate();
             _fileUploaderMonitor.Start();
         }
 
         private void View_OnUploadFiles(string[] files, string commentFiles)
         {
-            var dlg = new WindowWrapper(ViewControl.Handle);
+            var wrapper = new WindowWrapper(ViewControl.Handle);
             _customDialog = new DialogWindow();
 
             if (files == null || !files.Any())
             {
-                 _customDialog.ShowDlg(dlg, "Необходимо выбрать файлы для передачи", CustomDialogResult.Ok, TimeSpan.FromSeconds(5));
+                 _customDialog.ShowDlg(wrapper, "Необходимо выбрать файлы для передачи", CustomDialogResult.Ok, TimeSpan.FromSeconds(5));
                 return;
             }
 
             // The reading task starts before the modal dialog is shown, so the task has to update
             // and close _customDialog through the UI thread while ShowDlg is blocking here.
             TaskPool.RunTask(() => UploadFilesTask(files, commentFiles));
-            _customDialog.ShowDlg(dlg, "Подготовка, идет чтение файлов", CustomDialogResult.Ok);
+            _customDialog.ShowDlg(wrapper, "Подготовка, идет чтение файлов", CustomDialogResult.Ok);
         }
 
 	    private void View_OnUploadVoiceFiles(IEnumerable<FileTransferInfo> dataVoice, string comment)
@@ -430,17 +429,17 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
 
         private void FillForm()
         {
-            DateTime? selectedDateStr = null;
+            DateTime? selectedDate = null;
             ViewControl.DoInvoke(() =>
             {
                 if (View.SelectedDate != null)
                 {
-                    selectedDateStr = View.SelectedDate;
+                    selectedDate = View.SelectedDate;
                 }
             });
             // The selected date is read once on the UI thread and captured in the closure. With no
             // date selected, the query returns nothing and no upload starts.
-            var data = Datasource.GetAll<FileTransferInfo>().Where(x => selectedDateStr != null && x.ExamDate == selectedDateStr.Value);
+            var data = Datasource.GetAll<FileTransferInfo>().Where(x => selectedDate != null && x.ExamDate == selectedDate.Value);
             
             // Every form refresh also queues the files for this date that exist on disk. Start,
             // stop, delete and exam selection all resend pending packages for that reason.
@@ -481,28 +480,28 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
             );
         }
 
-        private void _regionConnector_OnError(ServerConnectionState command, string message)
+        private void _regionConnector_OnError(ServerConnectionState state, string message)
         {
             ViewControl.DoInvoke(() =>
             {
-                View.ConnectionStatus = command;
+                View.ConnectionStatus = state;
             });
-            string _message = "Не удалось установить соединение с РЦОИ. Обратитесь к техническому специалисту.\nВозможные причины:\n – отсутствие на рабочей станции интернет соединения,\n – не настроен прокси-сервер,\n – доступ закрыт на уровне провайдера по политике безопасности,\n – РЦОИ не готов принимать данные,\n – используется интернетфильтр.";
+            string connectionErrorText = "Не удалось установить соединение с РЦОИ. Обратитесь к техническому специалисту.\nВозможные причины:\n – отсутствие на рабочей станции интернет соединения,\n – не настроен прокси-сервер,\n – доступ закрыт на уровне провайдера по политике безопасности,\n – РЦОИ не готов принимать данные,\n – используется интернетфильтр.";
 
             Action showError = () =>
             {
                 var presenter = AutofacBuilder.Get<ErrorWindowPresenter>();
-                presenter.SetMessage(_message, ErrorState.Warning);
+                presenter.SetMessage(connectionErrorText, ErrorState.Warning);
                 presenter.SetError(message);
                 FormViewer.ShowModal(ViewControl, presenter.ViewControl, "Ошибка");
             };
             ViewControl.DoInvoke(showError);
         }
-        private void _regionConnector_OnCallBack(ServerConnectionState data)
+        private void _regionConnector_OnCallBack(ServerConnectionState state)
         {
             ViewControl.DoInvoke(() =>
             {
-                View.ConnectionStatus = data;
+                View.ConnectionStatus = state;
             });
         }
 
@@ -618,43 +617,43 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
                     }
                 }
             }
-            catch (OutOfMemoryException io)
+            catch (OutOfMemoryException ex)
             {
                 ViewControl.DoInvoke(() => _customDialog.Close());
-                _logger.Error(io, true);
+                _logger.Error(ex, true);
                 Action showError = () =>
                 {
                     var presenter = AutofacBuilder.Get<ErrorWindowPresenter>();
-                    presenter.SetError(io.Message);
+                    presenter.SetError(ex.Message);
                     presenter.SetMessage("Ошибка чтения файла.\n\rУбедитесь, что вы загружаете файл правильного формата", ErrorState.Error);
                     FormViewer.ShowModal(ViewControl, presenter.ViewControl, "Ошибка");
                 };
                 ViewControl.DoInvoke(showError);
             }
-            catch (SerializationException io)
+            catch (SerializationException ex)
             {
                 ViewControl.DoInvoke(() => _customDialog.Close());
-                _logger.Error(io, true);
+                _logger.Error(ex, true);
                 Action showError = () =>
                 {
                     var presenter = AutofacBuilder.Get<ErrorWindowPresenter>();
-                    presenter.SetError(io.Message);
+                    presenter.SetError(ex.Message);
                     presenter.SetMessage("Ошибка чтения файла.\n\rУбедитесь, что вы загружаете файл правильного формата", ErrorState.Error);
                     FormViewer.ShowModal(ViewControl, presenter.ViewControl, "Ошибка");
                 };
                 ViewControl.DoInvoke(showError);
             }
-            catch (Exception io)
+            catch (Exception ex)
             {
                 ViewControl.DoInvoke(() => _customDialog.Close());
-                _logger.Error(io, true);
+                _logger.Error(ex, true);
                 Action showError = () =>
                 {
                     var presenter = AutofacBuilder.Get<ErrorWindowPresenter>();
                     presenter.SetMessage("В процессе передачи возникла ошибка общего вида\n\rПодробности см лог", ErrorState.Warning);
                     // The inner exception is shown when there is one, because WCF and serializer
                     // wrappers often keep the useful text there.
-                    presenter.SetError(io.InnerException == null ? io.Message : io.InnerException.Message);
+                    presenter.SetError(ex.InnerException == null ? ex.Message : ex.InnerException.Message);
                     FormViewer.ShowModal(ViewControl, presenter.ViewControl, "Ошибка");
                 };
                 ViewControl.DoInvoke(showError);                
