@@ -124,8 +124,7 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
 
         private void ViewOnOnExamSelected()
         {
-            DateTime? examDate = GetExamDate();
-            _selectedExamHelper.SelectedExam = examDate;
+            _selectedExamHelper.SelectedExam = GetExamDate();
         }
 
         public override void DisplayStep() {
@@ -194,8 +193,8 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
                     throw new CryptoServiceException("Пароль к токену указан неверно");
                 }
 
-                IPasswordPresenter printPasswordPresenter = AutofacBuilder.Get<IPasswordPresenter>();
-                printPasswordPresenter.ViewControl.Dock = DockStyle.Fill;
+                IPasswordPresenter passwordPresenter = AutofacBuilder.Get<IPasswordPresenter>();
+                passwordPresenter.ViewControl.Dock = DockStyle.Fill;
                 StationInfo stationInfo = _datasource.Get<StationInfo>();
                 int regionCode = 0;
                 if(stationInfo!=null)
@@ -203,7 +202,7 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
                 bool internetTransfer = RegionSourceManager.GetSourceByRegion(regionCode).InternetTransfer;
                 using (Icon icon = Icon.ExtractAssociatedIcon(Assembly.GetEntryAssembly().Location))
                 using (Bitmap image = icon.ToBitmap())
-                    FormViewer.ShowModal(ViewControl, printPasswordPresenter.ViewControl, "Формирование ключа по паролю", image, size: new Size(920, internetTransfer ? 650 : 500));
+                    FormViewer.ShowModal(ViewControl, passwordPresenter.ViewControl, "Формирование ключа по паролю", image, size: new Size(920, internetTransfer ? 650 : 500));
             } catch (System.IO.InvalidDataException exc) {
                 MessageBox.Show(ViewControl, exc.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 _logger.Error(exc, true);
@@ -279,13 +278,11 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
                 DateTime? examDate = _selectedExamHelper.SelectedExam;
                 // examDate.Value throws when no exam date is selected; that lands in the generic
                 // catch and is shown as a token error.
-                PositionExamDto[] list = _qualeRexManager.Execute<IKeyService, PositionExamDto[]>(c => c.GetPositionExams(_authorizationHelper.RegionCode, _authorizationHelper.StationCode, examDate.Value));
-                _uploadReserveKey.PositionExams = list;
+                _uploadReserveKey.PositionExams = _qualeRexManager.Execute<IKeyService, PositionExamDto[]>(c => c.GetPositionExams(_authorizationHelper.RegionCode, _authorizationHelper.StationCode, examDate.Value));
                 _uploadReserveKey.InternetTransfer = RegionSourceManager.GetSourceByRegion(_authorizationHelper.RegionCode).InternetTransfer;
                 // Both server calls run on the worker thread; only the modal display below is
                 // marshalled to the UI thread.
-                Dictionary<int, int> packs = _qualeRexManager.Execute<IKeyService, Dictionary<int, int>>(c => c.GetAvailablePacksCount(_authorizationHelper.RegionCode, _authorizationHelper.StationCode, examDate.Value));
-                _uploadReserveKey.AvailablePacksCount = packs;
+                _uploadReserveKey.AvailablePacksCount = _qualeRexManager.Execute<IKeyService, Dictionary<int, int>>(c => c.GetAvailablePacksCount(_authorizationHelper.RegionCode, _authorizationHelper.StationCode, examDate.Value));
                 ViewControl.DoInvoke(() => {
                     if (_customDialog != null)
                     {
@@ -330,10 +327,10 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
                 // The default selection is the earliest date from today on; if all dates are past,
                 // the previous selection is left unchanged. For dates 10, 15 and 20 of a month
                 // with today the 12th, the 15th is chosen.
-                DateTime[] barr = dates.Where(x => x >= now).ToArray();
-                if (barr.Length > 0)
+                DateTime[] upcomingDates = dates.Where(x => x >= now).ToArray();
+                if (upcomingDates.Length > 0)
                 {
-                    DateTime minDate = barr.OrderBy(x => x).First();
+                    DateTime minDate = upcomingDates.OrderBy(x => x).First();
                     View.SelectedDate = minDate;
                 }
             });
@@ -454,11 +451,11 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
                         // The certificate serial number and thumbprint are passed with the call;
                         // the server answer decides IsAuthorized, which is stored below so the
                         // next mismatch shows the "not confirmed" text instead of "cancelled".
-                        AuthorizationData arg =
+                        AuthorizationData authorizationData =
                             _qualeRexManager.Execute<IKeyService, AuthorizationData>(
                                 c => c.ResponseAuthorizationData(selectedDate.Value, regionCode, stationCode, getKey, oid),
                                 false, 2000, null, true, keyCert.SerialNumber, keyCert.Thumbprint);
-                        if (!arg.IsAuthorized)
+                        if (!authorizationData.IsAuthorized)
                             ViewControl.DoInvoke(()=>DialogWindow.Show(ViewControl, _authorizationHelper.IsAuthorized?InvalidRegionCode:InvalidRegionCodeAgain,
                                 size: 
                                     new Size
@@ -466,27 +463,27 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
                                         Height = 250,
                                         Width = 700
                                     }, contentAlignment: ContentAlignment.MiddleLeft));
-                        _logger.Info($"{authType.GetDescription()} Регион станции {regionCode} Регион токена {arg.RegionCode} {(arg.IsAuthorized ? "Настройки подтверждены" : "Настройки не подтверждены")}");
-                        _authorizationHelper.IsAuthorized = arg.IsAuthorized;
+                        _logger.Info($"{authType.GetDescription()} Регион станции {regionCode} Регион токена {authorizationData.RegionCode} {(authorizationData.IsAuthorized ? "Настройки подтверждены" : "Настройки не подтверждены")}");
+                        _authorizationHelper.IsAuthorized = authorizationData.IsAuthorized;
                         // ExamMessage is used as a format string with the member's name as {0};
                         // braces in the server text other than placeholders would make
                         // string.Format throw.
-                        arg.ExamMessage = string.Format(arg.ExamMessage, nameGek);
-                        reportPresenter.ResponseData = arg;
+                        authorizationData.ExamMessage = string.Format(authorizationData.ExamMessage, nameGek);
+                        reportPresenter.ResponseData = authorizationData;
 
-                        if (arg.TokenKey == null && arg.IsAppointedExam==false)
+                        if (authorizationData.TokenKey == null && authorizationData.IsAppointedExam==false)
                             {
-                               this._logger.Error(arg.AppoindedExamMessage,false);
+                               this._logger.Error(authorizationData.AppoindedExamMessage,false);
                             }
                         
                                 // A main key is saved only when the server returned one and
                                 // confirmed the exam; a reserve request instead opens the reserve
                                 // form; every other outcome shows the report window.
-                                if (arg.TokenKey != null && authType == AutorizationType.AuthForMainKey && arg.ExamSuccess == true)
+                                if (authorizationData.TokenKey != null && authType == AutorizationType.AuthForMainKey && authorizationData.ExamSuccess == true)
 	                                {
-	                                    SaveKey(arg.TokenKey, arg.KeyName);
+	                                    SaveKey(authorizationData.TokenKey, authorizationData.KeyName);
 	                                }
-                        else if (authType == AutorizationType.AuthForReserveKey && arg.ExamSuccess == true)
+                        else if (authType == AutorizationType.AuthForReserveKey && authorizationData.ExamSuccess == true)
                         {
                             OpenReserveKeyView();
                         }
@@ -591,10 +588,10 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
             }
         }
 
-        private void OnSaveCrt(X509Certificate2 certificate2,string _nameGek)
+        private void OnSaveCrt(X509Certificate2 certificate2,string nameGek)
         {
             SaveFileDialog sfd = new SaveFileDialog() {
-                FileName = $"{certificate2.SerialNumber}_{_nameGek}",
+                FileName = $"{certificate2.SerialNumber}_{nameGek}",
                 DefaultExt =".cer",
                 Filter = "Certificate file (.cer)|*.cer"
             };
