@@ -127,8 +127,7 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
             View.ShowDuplicatePasswordError(keyExisted != null);
             var filterDate = _selectedExamHelper.SelectedExam ?? DateTime.MinValue;
             // Reloads from storage so the grid reflects the saved row.
-            var pass = Datasource.GetAll<KeyPassword>(x => x.ExamDate == filterDate).ToList();
-            View.Passwords = new BindingListView<KeyPassword>(pass);
+            View.Passwords = new BindingListView<KeyPassword>(Datasource.GetAll<KeyPassword>(x => x.ExamDate == filterDate).ToList());
             
             
         }
@@ -149,12 +148,10 @@ namespace StationClient.Core.MVP.Presenters.UploadKey
             View.RegionCode = regioncode;
             View.StationCode = stationcode;
             var filterDate = _selectedExamHelper.SelectedExam ?? DateTime.MinValue;
-            var pass = Datasource.GetAll<KeyPassword>(x => x.ExamDate == filterDate).ToList();
-            View.Passwords = new BindingListView<KeyPassword>(pass);
+            View.Passwords = new BindingListView<KeyPassword>(Datasource.GetAll<KeyPassword>(x => x.ExamDate == filterDate).ToList());
             // Region padded to two digits and station to four, e.g. region 7, station 123 gives
             // "070123" before encoding.
-            var encodedCode = string.Format("{0:00}{1:0000}", regioncode, stationcode).Encode("АБВГДЕ");
-            View.Code = encodedCode;
+            View.Code = string.Format("{0:00}{1:0000}", regioncode, stationcode).Encode("АБВГДЕ");
 
             // InitForm is marshalled to the control's thread.
             ViewControl.DoInvoke(() =>
