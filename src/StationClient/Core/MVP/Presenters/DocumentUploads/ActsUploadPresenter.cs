@@ -116,14 +116,14 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 			}
 		}
 
-		private void View_OnDeleteFile(int obj)
+		private void View_OnDeleteFile(int uploadDataId)
 		{
 			string uniqueHash;
 			var computerUniqueHash = WmiUtility.GetUniqueHash(out uniqueHash);
-			_logger.Info("Удален акт {0} пользователем", obj);
+			_logger.Info("Удален акт {0} пользователем", uploadDataId);
 			// The delete is sent with this computer's WMI-derived hash; the out value uniqueHash
 			// is not used.
-			_qualeRexManager.Execute<IKeyService>(ViewControl, c => c.DeleteUploadData(obj, computerUniqueHash));
+			_qualeRexManager.Execute<IKeyService>(ViewControl, c => c.DeleteUploadData(uploadDataId, computerUniqueHash));
 			// Wakes the polling loop so the deleted file disappears from the upload data without
 			// waiting up to a minute.
 			handleLock.Set();
@@ -279,9 +279,8 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 		private DateTime? GetConfirmDate(DateTime examDate)
 		{
 			StationInfo si = Station;
-			var date = WcfUtility.ExeсuteSafetyWcf(
+			return WcfUtility.ExeсuteSafetyWcf(
 				(IRegionService x) => x.GetClientCompleteState(si.StationId, examDate), _regionConnector, _logger, ViewControl);
-			return date;
 		}
 
 		private void View_OnPreSend(BaseReport report, string filename, byte[] data)
@@ -405,7 +404,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 
 		void ShowWaitWindow(Action a, string message, CustomDialogResult cdr = CustomDialogResult.More, TimeSpan? hideAfter = null)
 		{
-			WindowWrapper iw = new WindowWrapper(ViewControl.Handle);
+			WindowWrapper wrapper = new WindowWrapper(ViewControl.Handle);
 			if (_customDialog != null)
 			{
 				_customDialog.Close();
@@ -413,7 +412,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 			}
 			_customDialog = new DialogWindow();
 			_customDialog.DoAction(a);
-			_customDialog.ShowDlg(iw, message, cdr, hideAfter);
+			_customDialog.ShowDlg(wrapper, message, cdr, hideAfter);
 		}
 
 		private void RefreshAuthorizedState()
@@ -429,8 +428,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 
 		private void RefreshAuthorizedState(bool? isAuthorized)
 		{
-			var isRes = _authorizationHelper == null || _authorizationHelper.IsReserve;
-			RefreshAuthorizedState(isAuthorized, isRes);
+			RefreshAuthorizedState(isAuthorized, _authorizationHelper == null || _authorizationHelper.IsReserve);
 		}
 
 		void _applicationMessage_IsReserveChange(bool isReserve)
@@ -440,8 +438,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 
 		void _applicationMessage_AuthorizationChange(bool? isAuthorized)
 		{
-			var isRes = _authorizationHelper == null || _authorizationHelper.IsReserve;
-			RefreshAuthorizedState(isAuthorized, isRes);
+			RefreshAuthorizedState(isAuthorized, _authorizationHelper == null || _authorizationHelper.IsReserve);
 		}
 
 		/// <summary>  Показать этап
@@ -538,7 +535,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 							});
 					}
 				}
-			}).ContinueWith(a1 => ViewControl.DoInvoke(FillForm));
+			}).ContinueWith(t => ViewControl.DoInvoke(FillForm));
 			// The loading action is handed to the wait dialog, which runs it through DoAction, so
 			// the dialog exists before the background work can try to close it.
 			ShowWaitWindow(a, "Загрузка данных ...", CustomDialogResult.More);
