@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.ServiceModel;
 using ClientConnectors.Connectors;
-using ClientConnectors.demo;
 using ClientConnectors.InvokeSettings;
 using ClientConnectors.ServiceInterfaces;
 using Evvetia.Common.Entitis;

@@ -1,5 +1,0 @@
-// ActsUploadQueue imports this namespace but uses nothing from it; the declaration lets that using
-// directive resolve.
-namespace ClientConnectors.demo
-{
-}
