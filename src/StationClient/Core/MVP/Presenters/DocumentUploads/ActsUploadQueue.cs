@@ -105,7 +105,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
                 {
                     // If no settings are stored yet, a fresh record with the proxy turned off is
                     // created and saved.
-                    SettingsStation settings = (SettingsStation) _datasourceService.Get<SettingsStation>() ??
+                    SettingsStation settings = _datasourceService.Get<SettingsStation>() ??
                                                new SettingsStation(false) {UseProxy = false};
 
                     settings.SendChannelTypeDate = DateTime.Now;
