@@ -151,25 +151,25 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
                 var subjects = _scheduleLoaderService.GetSubjects();
                 // Only exams on the selected date are offered; subject names are filled from the
                 // schedule where the codes match, and otherwise stay as the service returned them.
-                var ex = exams.Where(x => x.ExamDate == examDate.Value).ToArray();
-                foreach (var subject in ex)
+                var examsOnDate = exams.Where(x => x.ExamDate == examDate.Value).ToArray();
+                foreach (var exam in examsOnDate)
                 {
-                    var s = subjects.FirstOrDefault(x => x.Code == subject.SubjectCode);
-                    if (s != null)
+                    var subject = subjects.FirstOrDefault(x => x.Code == exam.SubjectCode);
+                    if (subject != null)
                     {
-                        subject.SubjectName = s.Name;
+                        exam.SubjectName = subject.Name;
                     }
                 }
-                var fileSelector = new InvoiceCreator(ex, this._authorizationHelper.RegionCode, this._authorizationHelper.StationCode);
-                fileSelector.Control.Dock = DockStyle.Fill;
-                if (FormViewer.ShowModal(this.ViewControl, fileSelector.Control, "Создание заявки", null,
+                var invoiceCreator = new InvoiceCreator(examsOnDate, this._authorizationHelper.RegionCode, this._authorizationHelper.StationCode);
+                invoiceCreator.Control.Dock = DockStyle.Fill;
+                if (FormViewer.ShowModal(this.ViewControl, invoiceCreator.Control, "Создание заявки", null,
                         null,
                         new Size(800, 600)) ==
                     DialogResult.OK)
                 {
                     // The request is sent only when the dialog closes with OK, but the list is
                     // reloaded either way.
-                    this._qualeRexManager.Execute<IInvoicePackages>(this.ViewControl, u => u.CreateInvoice(fileSelector.InvoiceDtoToCreate));
+                    this._qualeRexManager.Execute<IInvoicePackages>(this.ViewControl, u => u.CreateInvoice(invoiceCreator.InvoiceDtoToCreate));
                 }
 
                 FillForm();
@@ -304,9 +304,9 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
             }
 
         }
-        private void View_OnDownloadEm(EmFileItem number)
+        private void View_OnDownloadEm(EmFileItem emFileItem)
         {
-            this._fileDownloadPackageQueue.RunTask(number.Invoice);
+            this._fileDownloadPackageQueue.RunTask(emFileItem.Invoice);
         }
 
         /// <summary>
@@ -346,28 +346,28 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
             {
                 if (this._authorizationHelper != null && this._authorizationHelper.IsAuthorized)
                 {
-                    var pgResult = this._qualeRexManager.Execute<IInvoicePackages, FullPackagesResult<InvoiceDto[]>>(this.ViewControl, c => c.GetInvoices(new InvoicesArg()
+                    var invoicesResult = this._qualeRexManager.Execute<IInvoicePackages, FullPackagesResult<InvoiceDto[]>>(this.ViewControl, c => c.GetInvoices(new InvoicesArg()
                     {
                         RegionCode = this._authorizationHelper.RegionCode,
                         StationCode = this._authorizationHelper.StationCode,
                         ExamDate = examDate.Value
                     }));
-                    if (pgResult != null)
+                    if (invoicesResult != null)
                     {
-                        if (pgResult.ErrorType == FullPackageResult.UnknownStationCode)
+                        if (invoicesResult.ErrorType == FullPackageResult.UnknownStationCode)
                         {
                             View.RefreshList(new List<EmFileItem>());
                             MessageBox.Show(ViewControl, "Сведения о ППЭ отсутствуют на федеральном портале. Получение пакетов с ЭМ невозможно.\nУкажите корректный код ППЭ в настройках станции. Если код ППЭ указан правильно, обратитесь на горячую линию.", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                         }
                         else
                         {
-                            if (pgResult.ReturnValue != null)
+                            if (invoicesResult.ReturnValue != null)
                             {
                                 // Files of canceled requests are deleted before the list is shown,
                                 // so the disk matches what the server still offers.
-                                this.RemoveObsoletPackages(pgResult.ReturnValue);
+                                this.RemoveObsoletPackages(invoicesResult.ReturnValue);
                                 View.RefreshList(
-                                    pgResult.ReturnValue.Select(x => new EmFileItem(x, View.Control, _enviroment))
+                                    invoicesResult.ReturnValue.Select(x => new EmFileItem(x, View.Control, _enviroment))
                                             .ToList());
                             }
                         }
@@ -384,20 +384,20 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
         private void RemoveObsoletPackages(InvoiceDto[] invoices)
         {
 
-            var subjectsInvoices = invoices.Where(x => x.Status == InvoiceInfoStatuses.Canceled).ToArray();
-            if (subjectsInvoices.Any())
+            var canceledInvoices = invoices.Where(x => x.Status == InvoiceInfoStatuses.Canceled).ToArray();
+            if (canceledInvoices.Any())
             {
-                foreach (var subjectInvoice in subjectsInvoices)
+                foreach (var canceledInvoice in canceledInvoices)
                 {
-                    if (subjectInvoice.Packages != null)
+                    if (canceledInvoice.Packages != null)
                     {
-                        foreach (var package in subjectInvoice.Packages)
+                        foreach (var package in canceledInvoice.Packages)
                         {
                             if (!string.IsNullOrEmpty(package.PackagePath))
                             {
                                 // Only the file name of the server path is used, so the deletion
                                 // stays inside the local request folder.
-                                var filePath = this.GetPackagePath(subjectInvoice.Number, Path.GetFileName(package.PackagePath));
+                                var filePath = this.GetPackagePath(canceledInvoice.Number, Path.GetFileName(package.PackagePath));
                                 if (File.Exists(filePath))
                                 {
                                     try
