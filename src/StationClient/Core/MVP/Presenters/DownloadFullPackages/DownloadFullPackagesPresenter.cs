@@ -99,7 +99,7 @@ namespace StationClient.Core.MVP.Presenters.DownloadFullPackages
             applicationMessage.AuthorizationChange += RefreshAuthorizedState;
             _qualeRexManager.OnConnectionStateChanged += _checkConnector_OnConnectionChange;
             _qualeRexManager.OnFullPackageAdressChange += _qualeRexManager_OnFullPackageAdressChange;
-            _fileDownloadPackageQueue.OnFileInfoChange += (dto, l) => { View.UpdateTransferFile(dto, _enviroment, l); };
+            _fileDownloadPackageQueue.OnFileInfoChange += (dto, lastUploadChunk) => { View.UpdateTransferFile(dto, _enviroment, lastUploadChunk); };
             _fullPackagesFolderName = commonConstants.FullPackagesFolderName;
             View.OnBack += _packageRequestMonitor.Stop;
             // Each refresh from the request monitor restarts the download queue. It orders the
@@ -107,7 +107,7 @@ namespace StationClient.Core.MVP.Presenters.DownloadFullPackages
             // date, then the largest file.
             _packageRequestMonitor.PackageRequestRefresh += dtos =>
             {
-                var dto = dtos
+                var sortedDtos = dtos
                     .OrderByDescending(x => x.Status != FullPackageStatuses.Loaded)
                     .ThenBy(x => x.ExamDate)
                     .ThenByDescending(x => x.FileLength)
@@ -117,9 +117,9 @@ namespace StationClient.Core.MVP.Presenters.DownloadFullPackages
                 // package is switched to LoadCancel locally and on the service. The local status
                 // is set before the service call, so the list still shows the package as cancelled
                 // if that call fails.
-                if (dto.Length > 1)
+                if (sortedDtos.Length > 1)
                 {
-                    dto.Where(x => x.Status == FullPackageStatuses.WaitingLoad)
+                    sortedDtos.Where(x => x.Status == FullPackageStatuses.WaitingLoad)
                         .Skip(1)
                         .Do(x =>
                         {
@@ -146,7 +146,7 @@ namespace StationClient.Core.MVP.Presenters.DownloadFullPackages
                 // this, a package already downloading would get a second task on the next refresh.
                 _fileDownloadPackageQueue.StopTasks();
 
-                dto.Do(x => { _fileDownloadPackageQueue.RunTask(x); });
+                sortedDtos.Do(x => { _fileDownloadPackageQueue.RunTask(x); });
                 // The unsorted list is stored, so the form shows the packages in the order the
                 // service returned them. Setting the property also refreshes the list through
                 // FillForm.
@@ -154,7 +154,7 @@ namespace StationClient.Core.MVP.Presenters.DownloadFullPackages
             };
         }
 
-        private void _qualeRexManager_OnFullPackageAdressChange(string arg1, ServerConnectionState arg2)
+        private void _qualeRexManager_OnFullPackageAdressChange(string address, ServerConnectionState state)
         {
             var eMConnection = SafeExecute(() => FullPackagesService.ClientCanConnect());
             View.RefreshControlsState(_authorizationHelper?.IsAuthorized == true, _authorizationHelper?.IsReserve != false, eMConnection);
@@ -329,12 +329,12 @@ namespace StationClient.Core.MVP.Presenters.DownloadFullPackages
             }
         }
 
-        private void View_OnDownloadEm(FullPackageItem number)
+        private void View_OnDownloadEm(FullPackageItem fullPackageItem)
         {
             // The status is set to WaitingLoad before queueing, so the next monitor refresh treats
             // this package as the one to keep waiting.
-            number.FullPackage.Status = FullPackageStatuses.WaitingLoad;
-            _fileDownloadPackageQueue.RunTask(number.FullPackage);
+            fullPackageItem.FullPackage.Status = FullPackageStatuses.WaitingLoad;
+            _fileDownloadPackageQueue.RunTask(fullPackageItem.FullPackage);
         }
 
         /// <summary>
