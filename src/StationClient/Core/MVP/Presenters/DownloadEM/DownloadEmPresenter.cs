@@ -108,9 +108,9 @@ namespace StationClient.Core.MVP.Presenters.DownloadEM
 
             // The queue reports progress per file; the view decides how to render it using the
             // environment's folder settings.
-            this._fileDownloadPackageQueue.OnFileInfoChange += (dto, i) =>
+            this._fileDownloadPackageQueue.OnFileInfoChange += (dto, lastUploadChunk) =>
             {
-                View.UpdateTransferFile(dto, _enviroment,i);
+                View.UpdateTransferFile(dto, _enviroment,lastUploadChunk);
             };
             // The monitor pushes refreshed request lists; a null list is ignored, leaving the view
             // as it was.
