@@ -52,8 +52,7 @@ namespace StationClient.Core.MVP.Presenters.PrintDBO2
             // later control refresh.
             _qualeRexManager.OnConnectionStateChanged += _checkConnector_OnConnectionChange;
 
-            var wmi = AutofacBuilder.Get<IWMIEvents>();
-            wmi.OnPrinters += PrintDBO2Presenter_OnPrinters;
+            AutofacBuilder.Get<IWMIEvents>().OnPrinters += PrintDBO2Presenter_OnPrinters;
 
             _wmiService = wmiService;
             _authorizationHelper = authorizationHelper;
