@@ -121,8 +121,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
                     // The check client is resolved with the typed settings passed under the
                     // constructor parameter name "connectionSettings", so that name must match the
                     // one in the registered implementation.
-                    var safeExecute = AutofacBuilder.Get<IFullPackages>(new Dictionary<string, object>() { { "connectionSettings", settings } }).ClientCanConnect();
-                    return safeExecute;
+                    return AutofacBuilder.Get<IFullPackages>(new Dictionary<string, object>() { { "connectionSettings", settings } }).ClientCanConnect();
                 }, errorMessage, false);
 
                 ViewControl.DoInvoke(() => View.CheckConnectionFullPackage = res);
@@ -158,12 +157,11 @@ namespace StationClient.Core.MVP.Presenters.Settings
                     return;
                 }
             }
-            var fileDialog = new OpenFileDialog
+            using (OpenFileDialog openFileDialog = new OpenFileDialog
             {
                 Filter = "Токена ОГЭ |*.tkn",
                 DefaultExt = ".tkn"
-            };
-            using (OpenFileDialog openFileDialog = fileDialog)
+            })
             {
                 // Multiselect is switched on, but only FileName, the first selected file, is read.
                 openFileDialog.Multiselect = true;
@@ -220,8 +218,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
             // The container is loaded into the crypto service before the dialog opens, so the
             // login dialog checks against this token.
             _cryptoService.LoadContainer(token);
-            var handle = ViewControl.Handle;
-            return _logInFormService.ShowDialog(handle).State;
+            return _logInFormService.ShowDialog(ViewControl.Handle).State;
         }
 
         private void RefreshTokenOge(string message = null)
@@ -375,22 +372,22 @@ namespace StationClient.Core.MVP.Presenters.Settings
                     };
                     // The same normalized address is set as both main and reserve, so the check
                     // tries this one address only.
-                    var state2 = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, ServerConnectionState>(c => c.ClientCanConnect(), false, 10, null, true, settings: endpointAddressArgument);
+                    var connectionState = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, ServerConnectionState>(c => c.ClientCanConnect(), false, 10, null, true, settings: endpointAddressArgument);
 
-                    if (state2 == ServerConnectionState.Ok)
+                    if (connectionState == ServerConnectionState.Ok)
                     {
                         // The lambda passes the TaskPool state object cast to int, which is the
                         // regionCode captured on the UI thread and handed to TaskPool.WorkItem
                         // below, not View.SelectedRegion read from the worker.
-                        var data = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, RegionSettings>(c => c.GetRegionSettings((int)state), false, 10, null, true, settings: endpointAddressArgument);
+                        var regionSettings = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, RegionSettings>(c => c.GetRegionSettings((int)state), false, 10, null, true, settings: endpointAddressArgument);
 
                         ViewControl.DoInvoke(() =>
                         {
                             DateTime receiveDate = DateTime.Now;
-                            if (data != null)
+                            if (regionSettings != null)
                             {
-                                _logger.Info($"{receiveDate:dd.MM.yyyy HH:mm} Получить настройки РЦОИ  {View.RegionAdress}-{data.Url}  ");
-                                View.RegionAdress = data.Url;
+                                _logger.Info($"{receiveDate:dd.MM.yyyy HH:mm} Получить настройки РЦОИ  {View.RegionAdress}-{regionSettings.Url}  ");
+                                View.RegionAdress = regionSettings.Url;
                                 View.RegionAdressReceiveDate = receiveDate;
                                 // An empty message clears an error shown earlier for the regional
                                 // connection.
@@ -404,7 +401,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
                             }
                         });
                     }
-                    return state2;
+                    return connectionState;
                 }, errorMessage);
 
                 ViewControl.DoInvoke(() => View.CheckConnectionFederal = res);
@@ -434,8 +431,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
             // unsubscribes, so the two calls must stay paired or the handler runs more than once.
             _regionCheckConnector.OnConnectionChangeWithError += _regionCheckConnector_OnConnectionChangeWithError;
 
-            var regions = Datasource.GetAll<Region>();
-            View.BindRegions(regions.OrderBy(x => x.RegionCode));
+            View.BindRegions(Datasource.GetAll<Region>().OrderBy(x => x.RegionCode));
 
             var settings = Datasource.Get<SettingsStation>();
             // On first run default settings are saved at once and listeners are told the federal
@@ -460,10 +456,10 @@ namespace StationClient.Core.MVP.Presenters.Settings
             var authorizationHelper = AutofacBuilder.Get<IAuthorizationHelper>();
             // A missing helper is treated as not authorized, and the authorized controls stay
             // editable.
-            var isAuthorizedContainer = authorizationHelper != null && authorizationHelper.IsAuthorized;
-            View.ChangeAuthorized(isAuthorizedContainer);
-            _logger.Info("Инициализация авторизации {0}", isAuthorizedContainer);
-            View.SetEnableAuthorizedControls(!isAuthorizedContainer);
+            var isAuthorized = authorizationHelper != null && authorizationHelper.IsAuthorized;
+            View.ChangeAuthorized(isAuthorized);
+            _logger.Info("Инициализация авторизации {0}", isAuthorized);
+            View.SetEnableAuthorizedControls(!isAuthorized);
             RefreshAuthorizedState();
             RefreshTokenOge();
         }
@@ -613,7 +609,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
                 Action<string> errorMessage = delegate(string message) { ViewControl.DoInvoke(() => View.ConnectionFederalErrorMessage(message)); };
                 bool res = SafeExecute(() =>
                 {
-                    var settings1 = new SettingsStation(false)
+                    var checkSettings = new SettingsStation(false)
                     {
                         FederalAdress = uri,
                         ReserveQualeRexAddress = uri,
@@ -622,11 +618,11 @@ namespace StationClient.Core.MVP.Presenters.Settings
                         ProxyPassword = View.ProxyPassword
                     };
 
-                    var safeExecute = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, ServerConnectionState>(c => c.ClientCanConnect(), false, 120, null, true, settings: settings1);
+                    var connectionState = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, ServerConnectionState>(c => c.ClientCanConnect(), false, 120, null, true, settings: checkSettings);
 
-                    if (safeExecute == ServerConnectionState.Ok)
+                    if (connectionState == ServerConnectionState.Ok)
                     {
-                        var examType = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, ExamType>(c => c.PortalType(), false, 120, null, true, settings: settings1);
+                        var examType = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, ExamType>(c => c.PortalType(), false, 120, null, true, settings: checkSettings);
                         // A portal of a different exam type counts as a failure: the exception is
                         // caught by SafeExecute and its text is shown as the error.
                         if (ConfigurationService.ConfigurationItem.ExamType != examType)
@@ -635,7 +631,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
                         }
                         // The full-package URL is stored straight away, without waiting for Save,
                         // so a later package check can use it.
-                        var fullPackageUrl = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, string>(c => c.GetFullPackageUrl(), false, 120, null, false, settings: settings1);
+                        var fullPackageUrl = _qualeRexManager.Execute<IFederalCheckConnectionSerivce, string>(c => c.GetFullPackageUrl(), false, 120, null, false, settings: checkSettings);
                         View.FullPackageUrl = fullPackageUrl;
                         var settingsStation = Datasource.Get<SettingsStation>();
                         if (settingsStation == null)
@@ -646,7 +642,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
                         Datasource.Save(settingsStation);
                     }
                     
-                    return safeExecute;
+                    return connectionState;
                 }, errorMessage, mainAddress);
                 if (mainAddress)
                 {
@@ -678,7 +674,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
                         // the background; its result is not awaited.
                         Task.Factory.StartNew(() =>
                         {
-                            var settings1 = new SettingsStation(false)
+                            var logSettings = new SettingsStation(false)
                             {
                                 FederalAdress = View.FederalAdress,
                                 UseProxy = View.UseProxy,
@@ -686,7 +682,7 @@ namespace StationClient.Core.MVP.Presenters.Settings
                                 ProxyPassword = View.ProxyPassword
                             };
                             _qualeRexManager.Execute<IFederalCheckConnectionSerivce>(c => c.LogCheckReserveConnection(
-                                reserveQualeRexAddress, regionCode, stationCode, DateTime.Now), false, 10, false, settings: settings1);
+                                reserveQualeRexAddress, regionCode, stationCode, DateTime.Now), false, 10, false, settings: logSettings);
                         });
                     }
                     ViewControl.DoInvoke(() => View.CheckConnectionReserveFederal = res);
@@ -707,9 +703,9 @@ namespace StationClient.Core.MVP.Presenters.Settings
                     return;
                 }
                 NormilizeAdress(ref uri, HttpProtocol.Http);
-                SettingsStation settings1 = new SettingsStation(false) { RegionAdress = uri, UseProxy = View.UseProxy, ProxyLogin = View.ProxyLogin, ProxyPassword = View.ProxyPassword };
+                SettingsStation checkSettings = new SettingsStation(false) { RegionAdress = uri, UseProxy = View.UseProxy, ProxyLogin = View.ProxyLogin, ProxyPassword = View.ProxyPassword };
 
-                _regionCheckConnector.Check(settings1);
+                _regionCheckConnector.Check(checkSettings);
                 // Success is read from the connector's State after Check returns, not from a
                 // return value.
                 ViewControl.DoInvoke(() => View.CheckConnectionRcoi = _regionCheckConnector.State == ServerConnectionState.Ok);
@@ -750,15 +746,15 @@ namespace StationClient.Core.MVP.Presenters.Settings
         {
             try
             {
-                var invoke = func.Invoke();
-                if (invoke == ServerConnectionState.BadReceived)
+                var state = func.Invoke();
+                if (state == ServerConnectionState.BadReceived)
                 {
                     errorMessage("На стороне получателя " + ServerConnectionState.BadReceived.GetDescription());
                 }
                 // Operator precedence groups this as (isMain && Ok) || Ready || Ok, so Ok always
                 // counts as success and Ready counts too whatever isMain is; isMain changes
                 // nothing in the result.
-                return isMain && invoke == ServerConnectionState.Ok || invoke == ServerConnectionState.Ready || invoke == ServerConnectionState.Ok;
+                return isMain && state == ServerConnectionState.Ok || state == ServerConnectionState.Ready || state == ServerConnectionState.Ok;
             }
             catch (EndpointNotFoundException ex)
             {
