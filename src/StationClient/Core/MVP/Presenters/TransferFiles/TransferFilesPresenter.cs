@@ -77,7 +77,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
             _connectorChecker.OnConnectionChange += _connectorChecker_OnConnectionChange;
 
             _enviroment = enviroment;
-            _fileDownloadQueue.OnFileInfoChange += (dto, speed) => View.UpdateTransferFile(dto, _enviroment, speed);
+            _fileDownloadQueue.OnFileInfoChange += (dto, lastUploadChunk) => View.UpdateTransferFile(dto, _enviroment, lastUploadChunk);
 
             applicationMessage.AuthorizationChange += RefreshAuthorizedState;
             applicationMessage.IsReserveChange += ApplicationMessage_IsReserveChange;
@@ -97,9 +97,9 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
             _fileUploaderMonitor.Start();
         }
 
-        private void _connectorChecker_OnConnectionChange(ServerConnectionState obj)
+        private void _connectorChecker_OnConnectionChange(ServerConnectionState state)
         {
-            _connectionStatus = obj;
+            _connectionStatus = state;
             RefreshAuthorizedState();
         }
 
@@ -121,15 +121,14 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                     ViewControl, 120);
 
                 // Only keys the server returned from the pre-save SetState call are offered for
-                // copying, so a file the server refused is never written to the chosen folder. The
-                // name notSaved is misleading, because these are the files allowed to be saved. A
+                // copying, so a file the server refused is never written to the chosen folder. A
                 // null reply from the call leaves the list empty.
-                var notSaved = headerTransferFileDtos.Where(x => canSaveId?.Any(y => y == x.TransferKey) == true).ToList();
+                var allowedToSave = headerTransferFileDtos.Where(x => canSaveId?.Any(y => y == x.TransferKey) == true).ToList();
                
                 // An empty list here means the server accepted none of the selection, or the call
                 // returned nothing. The message then reports 0 of the total, and no folder dialog
                 // is shown.
-                if (!notSaved.Any())
+                if (!allowedToSave.Any())
                 {
                     MessageBox.Show(string.Format(ANY_FILES_NOT_SAVED, 0, headerTransferFileDtos.Count()),
                         @"Ошибка сохранения", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -142,7 +141,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                     {
                         var savedFiles = new List<HeaderTransferFileDto>();
 
-                        foreach (var file in notSaved)
+                        foreach (var file in allowedToSave)
                         {
                             // The local copy is stored under its hash, not its original name. A
                             // file that was never downloaded or was already deleted is skipped
@@ -235,9 +234,9 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                 // As in ViewOnSave, a null reply from the call leaves the list empty. The later steps
                 // match the folder save, except that the target is a fixed InternetPackages folder
                 // on the chosen drive.
-                var notSaved = headerTransferFileDtos.Where(x => canSaveId?.Any(y => y == x.TransferKey) == true).ToList();
+                var allowedToSave = headerTransferFileDtos.Where(x => canSaveId?.Any(y => y == x.TransferKey) == true).ToList();
 
-                if (!notSaved.Any())
+                if (!allowedToSave.Any())
                 {
                     MessageBox.Show(string.Format(ANY_FILES_NOT_SAVED, 0, headerTransferFileDtos.Count()),
                         "Ошибка сохранения", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -258,7 +257,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                         }
 
                         var savedFiles = new List<HeaderTransferFileDto>();
-                        foreach (var file in notSaved)
+                        foreach (var file in allowedToSave)
                         {
                             var filePath = Path.Combine(_enviroment.DownloadFolder, file.Hash);
                             if (File.Exists(filePath))
@@ -496,10 +495,10 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                     // Only the console UI checks whether the network is secured, using the region
                     // code from the token. If the token is not an OgeTokenContainer, the view
                     // keeps its current network type.
-                    var connectorSetting = Datasource.Get<SettingsStation>().OgeToken as OgeTokenContainer;
-                    if (connectorSetting != null)
+                    var ogeToken = Datasource.Get<SettingsStation>().OgeToken as OgeTokenContainer;
+                    if (ogeToken != null)
                     {
-                        var isSecuredNetwork = _urlManager.IsSecuredNetwork(connectorSetting.RegionCode);
+                        var isSecuredNetwork = _urlManager.IsSecuredNetwork(ogeToken.RegionCode);
                         View.SetNetworkType(isSecuredNetwork);
                     }
                     break;
