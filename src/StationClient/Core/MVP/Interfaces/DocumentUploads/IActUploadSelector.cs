@@ -17,16 +17,16 @@ namespace StationClient.Core.MVP.Interfaces.DocumentUploads
 
         void Clear();
 
-        void UpdateSoftVersion(SoftVersionDto[] sv);
+        void UpdateSoftVersion(SoftVersionDto[] softVersions);
 
-        void UpdateUploadedHistory(UploadHistory[] uh);
+        void UpdateUploadedHistory(UploadHistory[] uploadedHistory);
 
         /// <summary>
         /// Takes hashes of reports already uploaded.
         /// </summary>
-        void UpdateUploadedBaseReports(string[] hash);
+        void UpdateUploadedBaseReports(string[] hashes);
 
-        void UpdateFullPackages(FullPackageDto[] fp);
+        void UpdateFullPackages(FullPackageDto[] fullPackages);
 
         void RefreshVisibility(bool enableSendActs);
     }

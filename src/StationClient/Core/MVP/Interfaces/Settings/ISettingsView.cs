@@ -117,7 +117,7 @@ namespace StationClient.Core.MVP.Interfaces.Settings
 
         void ConnectionFederalErrorMessage(string message);
 
-        void BindRegions(IEnumerable<Region> orderBy);
+        void BindRegions(IEnumerable<Region> regions);
 
         void RefreshEnableBackButton();
 

@@ -39,7 +39,7 @@ namespace StationClient.Core.MVP.Interfaces.Token
         /// Replaces the list already bound by BindContainers, for example after a token is plugged
         /// in or pulled out.
         /// </summary>
-        void UpdateContainers(List<ICspProvider> toList);
+        void UpdateContainers(List<ICspProvider> containers);
         
         void StateChange();
 
