@@ -147,24 +147,24 @@ namespace StationClient.Core.MVP.Views.ActsUpload
         /// because each check reads them at the moment an item is created. Replacing them later
         /// does not re-check listed items.
         /// </summary>
-        public void UpdateUploadedHistory(UploadHistory[] uh)
+        public void UpdateUploadedHistory(UploadHistory[] uploadedHistory)
         {
-            _uploadHistory = uh;
+            _uploadHistory = uploadedHistory;
         }
 
-        public void UpdateSoftVersion(SoftVersionDto[] sv)
+        public void UpdateSoftVersion(SoftVersionDto[] softVersions)
         {
-            _softVersion = sv;
+            _softVersion = softVersions;
         }
 
-        public void UpdateUploadedBaseReports(string[] hash)
+        public void UpdateUploadedBaseReports(string[] hashes)
         {
-            _uploadedBaseReports = hash;
+            _uploadedBaseReports = hashes;
         }
 
-        public void UpdateFullPackages(FullPackageDto[] fp)
+        public void UpdateFullPackages(FullPackageDto[] fullPackages)
         {
-            _fullPackagesName = fp;
+            _fullPackagesName = fullPackages;
         }
 
         /// <summary>
