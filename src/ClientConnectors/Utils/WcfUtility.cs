@@ -12,7 +12,7 @@ namespace ClientConnectors.Utils
         /// Any exception is logged and swallowed and the caller gets default(TResult), such as null
         /// or 0. A failed call and a genuine default result therefore look the same.
         /// </summary>
-        public static TResult ExeсuteSafetyWcf<TContract, TResult>(
+        public static TResult ExecuteSafetyWcf<TContract, TResult>(
             Func<TContract, TResult> command, ConnectionProxy<TContract> proxy, ILogger logger, long timeout = 120)
         {
             try
@@ -27,12 +27,12 @@ namespace ClientConnectors.Utils
             return default(TResult);
         }
 
-        public static TResult ExeсuteSafetyWcf<TContract, TResult>(
+        public static TResult ExecuteSafetyWcf<TContract, TResult>(
             Func<TContract, TResult> command, BaseConnector<TContract> connector, ILogger logger, SettingsStation settings = null, long timeout = 120)
         {
             // timeout is in seconds, so the default 120 becomes a two-minute TimeSpan.
             var proxy = connector.Connector(false, settings, TimeSpan.FromSeconds(timeout));
-            var result = ExeсuteSafetyWcf(command, proxy, logger, timeout);
+            var result = ExecuteSafetyWcf(command, proxy, logger, timeout);
             // This runs after both success and failure, because the inner overload never rethrows.
             connector.Close(proxy);
             return result;
@@ -42,17 +42,17 @@ namespace ClientConnectors.Utils
         /// For calls made from a view: failures are logged like the other overloads, and the caller
         /// reports the default result to the user itself.
         /// </summary>
-        public static TResult ExeсuteSafetyWcf<TContract, TResult>(
+        public static TResult ExecuteSafetyWcf<TContract, TResult>(
             Func<TContract, TResult> command, BaseConnector<TContract> connector, ILogger logger, IWin32Window owner, long timeout = 120)
         {
-            return ExeсuteSafetyWcf(command, connector, logger, (SettingsStation)null, timeout);
+            return ExecuteSafetyWcf(command, connector, logger, (SettingsStation)null, timeout);
         }
 
-        public static void ExeсuteSafetyWcf<TContract>(Action<TContract> command, BaseConnector<TContract> connector, ILogger logger, SettingsStation settings = null, long timeout = 120)
+        public static void ExecuteSafetyWcf<TContract>(Action<TContract> command, BaseConnector<TContract> connector, ILogger logger, SettingsStation settings = null, long timeout = 120)
         {
             // Wraps the action in a function that returns null, so this overload gets the same
             // connection handling and error logging. The null result is discarded.
-            ExeсuteSafetyWcf(ConvertToFunc(command, (object)null), connector, logger, settings, timeout);
+            ExecuteSafetyWcf(ConvertToFunc(command, (object)null), connector, logger, settings, timeout);
         }
 
         private static Func<T, TResult> ConvertToFunc<T, TResult>(Action<T> action, TResult result)

@@ -239,7 +239,7 @@ namespace StationClient.Core.Core.Download
                     {
                         // The server must confirm the key in its returned array before the local
                         // status becomes BreakUserLoop; either way this task stops.
-                        var result = WcfUtility.ExeсuteSafetyWcf<ITransferFileService, int[]>(x => x.SetState(new System.Collections.Generic.Dictionary<int, TransferFileToPpeStatus> { { task.TransferKey, TransferFileToPpeStatus.BreakUserLoop } }),
+                        var result = WcfUtility.ExecuteSafetyWcf<ITransferFileService, int[]>(x => x.SetState(new System.Collections.Generic.Dictionary<int, TransferFileToPpeStatus> { { task.TransferKey, TransferFileToPpeStatus.BreakUserLoop } }),
                             _regionFileTransfer, _logger);
                         if (result?.Any(x => x == task.TransferKey) == true)
                         {
@@ -289,7 +289,7 @@ namespace StationClient.Core.Core.Download
                         }
                         // The final status, Supported or the unchanged Stop after a hash mismatch,
                         // is sent to the server.
-                        WcfUtility.ExeсuteSafetyWcf<ITransferFileService, int[]>(x => x.SetState(new System.Collections.Generic.Dictionary<int, TransferFileToPpeStatus> { { task.TransferKey, task.TransferStatus } }),
+                        WcfUtility.ExecuteSafetyWcf<ITransferFileService, int[]>(x => x.SetState(new System.Collections.Generic.Dictionary<int, TransferFileToPpeStatus> { { task.TransferKey, task.TransferStatus } }),
                              _regionFileTransfer, _logger);
                         _logger.Info($"У файла {task.FilePath} изменен статус на {task.TransferStatus.GetDescription()} ");
                     }
@@ -318,7 +318,7 @@ namespace StationClient.Core.Core.Download
             if (lastUploadedChunck < headerTransferFileDto.Length)
             {
 
-                var fileChunc = WcfUtility.ExeсuteSafetyWcf<ITransferFileService, TransferChunkDto>(
+                var fileChunc = WcfUtility.ExecuteSafetyWcf<ITransferFileService, TransferChunkDto>(
                     x => x.GetFileChunk(headerTransferFileDto.TransferKey, lastUploadedChunck),
                     _regionFileTransfer, _logger);
 

@@ -117,7 +117,7 @@ namespace StationClient.Core.Core.Upload
                 CommentPpe = f.CommentPPE,
                 CommentRcoi = f.CommentRCOI
             }).ToArray();
-            var states = WcfUtility.ExeсuteSafetyWcf(x => x.GetFileGeneration(station.StationId, request)?.ToList(), _connector, _logger);
+            var states = WcfUtility.ExecuteSafetyWcf(x => x.GetFileGeneration(station.StationId, request)?.ToList(), _connector, _logger);
             foreach (var state in states ?? Enumerable.Empty<FileTransferGeneration>())
             {
                 files.FirstOrDefault(f => f.TransferKey == state.TransferKey)?

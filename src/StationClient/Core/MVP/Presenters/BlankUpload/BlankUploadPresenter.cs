@@ -191,7 +191,7 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
 	    /// </summary>
 	    private DateTime? GetConfirmDate(DateTime examDate)
 	    {
-	        return WcfUtility.ExeсuteSafetyWcf(
+	        return WcfUtility.ExecuteSafetyWcf(
                 x => x.GetClientCompleteState(Station.StationId, examDate),
                 _regionConnector,
                 _logger,
@@ -271,7 +271,7 @@ namespace StationClient.Core.MVP.Presenters.BlankUpload
 	        // GetExamDate().Value assumes a date is still selected. It is read again rather than
 	        // reusing selectedDate, because this line also runs when isConfirm was false from the
 	        // start.
-	        var date = WcfUtility.ExeсuteSafetyWcf(
+	        var date = WcfUtility.ExecuteSafetyWcf(
                 x => x.SendClientCompleteState(Station.StationId, GetExamDate().Value, isConfirm),
                 _regionConnector,
                 _logger,

@@ -277,7 +277,7 @@ namespace StationClient.Core.MVP.Presenters.DocumentUploads
 		private DateTime? GetConfirmDate(DateTime examDate)
 		{
 			StationInfo si = Station;
-			return WcfUtility.ExeсuteSafetyWcf(
+			return WcfUtility.ExecuteSafetyWcf(
 				(IRegionService x) => x.GetClientCompleteState(si.StationId, examDate), _regionConnector, _logger, ViewControl);
 		}
 

@@ -116,7 +116,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                 // Если что-то пойдет не так при сохранении файлов - то в табличке будет отображено то, что файлы сохранены успешно, и это неправильно.
                 // Если убрать перестановку статусов файлов - то сервер может запретить сохранять будущие файлы в случае, если сохранено было больше
                 // чем установлено количество попыток сохранить файл.
-                var canSaveId = WcfUtility.ExeсuteSafetyWcf(x => x.SetState(
+                var canSaveId = WcfUtility.ExecuteSafetyWcf(x => x.SetState(
                         headerTransferFileDtos.ToDictionary(k => k.TransferKey, v => TransferFileToPpeStatus.SavedToStation)), _regionFileTransfer, _logger,
                     ViewControl, 120);
 
@@ -184,7 +184,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                             // SavedToStation is sent again, this time only for files that were
                             // actually copied. Only keys the server confirms are counted and shown
                             // as saved.
-                            var success = WcfUtility.ExeсuteSafetyWcf(x => x.SetState(
+                            var success = WcfUtility.ExecuteSafetyWcf(x => x.SetState(
                                     savedFiles.ToDictionary(k => k.TransferKey, v => TransferFileToPpeStatus.SavedToStation)), _regionFileTransfer, _logger,
                                 ViewControl, 120);
 
@@ -227,7 +227,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                 // Если что-то пойдет не так при сохранении файлов - то в табличке будет отображено то, что файлы сохранены успешно, и это неправильно.
                 // Если убрать перестановку статусов файлов - то сервер может запретить сохранять будущие файлы в случае, если сохранено было больше
                 // чем установлено количество попыток сохранить файл.
-                var canSaveId = WcfUtility.ExeсuteSafetyWcf(x => x.SetState(
+                var canSaveId = WcfUtility.ExecuteSafetyWcf(x => x.SetState(
                         headerTransferFileDtos.ToDictionary(k => k.TransferKey, v => TransferFileToPpeStatus.SavedToStation), false), _regionFileTransfer, _logger,
                     ViewControl, 120);
 
@@ -291,7 +291,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                         var savedCount = 0;
                         if (savedFiles.Count > 0)
                         {
-                            var success = WcfUtility.ExeсuteSafetyWcf(x => x.SetState(
+                            var success = WcfUtility.ExecuteSafetyWcf(x => x.SetState(
                                     savedFiles.ToDictionary(k => k.TransferKey, v => TransferFileToPpeStatus.SavedToStation)), _regionFileTransfer, _logger,
                                 ViewControl, 120);
 
@@ -362,7 +362,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                 
                 // The reply is not checked. All files in deletedFiles are shown as FileDelete even
                 // if the server rejects the change.
-                WcfUtility.ExeсuteSafetyWcf(x => x.SetState(
+                WcfUtility.ExecuteSafetyWcf(x => x.SetState(
                         deletedFiles.ToDictionary(k => k.TransferKey, v => TransferFileToPpeStatus.FileDelete)), _regionFileTransfer, _logger,
                     ViewControl, 120);
                 // Костыль хранения статусов пользователя.
@@ -390,7 +390,7 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
                 _fileDownloadQueue.StopTask(dto);
             }
             
-            var success = WcfUtility.ExeсuteSafetyWcf(x => x.SetState(
+            var success = WcfUtility.ExecuteSafetyWcf(x => x.SetState(
                     headerTransferFileDtos.ToDictionary(k => k.TransferKey, v => TransferFileToPpeStatus.Paused)), _regionFileTransfer, _logger,
                 ViewControl, 120);
 
@@ -453,9 +453,9 @@ namespace StationClient.Core.MVP.Presenters.TransferFiles
             _fileHeaders = Enumerable.Empty<HeaderTransferFileDto>();
             if (_authorizationHelper != null && _authorizationHelper.IsAuthorized)
             {
-                _fileHeaders = WcfUtility.ExeсuteSafetyWcf(x => x.GetAllTransferFilesToStation(_authorizationHelper.StationCode), _regionFileTransfer, _logger,
+                _fileHeaders = WcfUtility.ExecuteSafetyWcf(x => x.GetAllTransferFilesToStation(_authorizationHelper.StationCode), _regionFileTransfer, _logger,
                     ViewControl, 120);
-                // ExeсuteSafetyWcf can return null when the call fails. In that case, no dates are
+                // ExecuteSafetyWcf can return null when the call fails. In that case, no dates are
                 // offered and nothing is queued.
                 if (_fileHeaders != null)
                 {
