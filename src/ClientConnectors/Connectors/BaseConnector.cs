@@ -65,7 +65,7 @@ namespace ClientConnectors.Connectors
         if (useProxy) WebRequest.DefaultWebProxy.Credentials = new NetworkCredential(login, password);
 
         var bindings = new HttpBindings(BindingsType, timeout, _login ?? "1", _password ?? "1");
-        _logger.Debug($"check url [{$"{address}/{ServiceName}"}]", false);
+        _logger.Debug($"check url [{address}/{ServiceName}]", false);
         var connector = bindings.CreateChannel<T>($"{address}/{ServiceName}", useProxy, login, password);
         // Each proxy gets a fresh Guid so Close can remove exactly this entry.
         var proxy = new ConnectionProxy<T>(bindings) { Connector = connector, Id = Guid.NewGuid() };
