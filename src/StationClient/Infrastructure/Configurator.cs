@@ -68,7 +68,7 @@ namespace StationClient.Infrastructure
         private static void LogBuildVersion()
         {
             var entryAssembly = System.Reflection.Assembly.GetEntryAssembly();
-            AutofacBuilder.Get<ILogger>().Info($"{"Last Build"} - {entryAssembly.GetName().Version.Major}.{entryAssembly.GetName().Version.Minor}.{entryAssembly.GetName().Version.Build}.{entryAssembly.GetName().Version.Revision}");
+            AutofacBuilder.Get<ILogger>().Info($"Last Build - {entryAssembly.GetName().Version.Major}.{entryAssembly.GetName().Version.Minor}.{entryAssembly.GetName().Version.Build}.{entryAssembly.GetName().Version.Revision}");
         }
     }
 }
