@@ -424,10 +424,10 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             return new Item(fileName)
             {
                 CheckResult = CheckRuleResult.Error,
-                Text = Path.GetFileName(fileName) + $". Передача запрещена: {"Настройки не подтверждены"}",
-                DataError = new DataError { Title = $"{"Передача запрещена: Настройки ППЭ не подтверждены"}",
+                Text = Path.GetFileName(fileName) + ". Передача запрещена: Настройки не подтверждены",
+                DataError = new DataError { Title = "Передача запрещена: Настройки ППЭ не подтверждены",
                                             RedText = "Пакет " + Path.GetFileName(fileName) + " не может быть передан в РЦОИ",
-                                            Header = $"{"Настройки ППЭ не подтверждены. Передача запрещена"}",
+                                            Header = "Настройки ППЭ не подтверждены. Передача запрещена",
                                             Text =  "Дальнейшие действия:\r\n" +
                                                     "1. Для передачи пакета с бланками участников необходимо подтвердить настройки ППЭ, выполнив авторизацию с помощью токена члена ГЭК"
                 }
@@ -439,12 +439,12 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             return new Item(fileName)
             {
                 CheckResult = CheckRuleResult.Error,
-                Text = Path.GetFileName(fileName) + $". Передача запрещена: {"Резервная станция"}",
+                Text = Path.GetFileName(fileName) + ". Передача запрещена: Резервная станция",
                 DataError = new DataError
                             {
-                                Title = $"{"Передача запрещена: Резервная станция"}",
+                                Title = "Передача запрещена: Резервная станция",
                                 RedText = "Пакет " + Path.GetFileName(fileName) + " не может быть передан в РЦОИ",
-                                Header = $"{"Резервная станция авторизации. Передача запрещена"}",
+                                Header = "Резервная станция авторизации. Передача запрещена",
                                 Text= "Передача экзаменационных материалов с ответами участников в РЦОИ на резервной станции не предусмотрена, используйте основную станцию авторизации или снимите признак резерва на текущей станции."
                 }
             };
@@ -455,12 +455,12 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             return new Item(fileName)
             {
                 CheckResult = CheckRuleResult.Error,
-                Text = Path.GetFileName(fileName) + $". Передача запрещена: {"Неправильный формат"}",
+                Text = Path.GetFileName(fileName) + ". Передача запрещена: Неправильный формат",
                 DataError = new DataError
                             {
-                                Title = $"{"Передача запрещена: Неправильный формат"}",
+                                Title = "Передача запрещена: Неправильный формат",
                                 RedText = "Файл " + Path.GetFileName(fileName) + " не может быть передан в РЦОИ",
-                                Header = $"{"Неправильный формат файла. Передача запрещена"}",
+                                Header = "Неправильный формат файла. Передача запрещена",
                                 Text= "Дальнейшие действия:\r\n" +
                                       @"1. Убедитесь в том, что Вы добавляете файлы, сформированные на станции для передачи в РЦОИ (файл должны иметь расширение *.kbnk)" + "\r\n" +
                                       "2. В случае корректного имени файла, выполните экспорт пакета повторно или используйте другой флеш-накопитель."
@@ -473,12 +473,12 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             return new Item(fileName)
             {
                 CheckResult = CheckRuleResult.Error,
-                Text = Path.GetFileName(fileName) + $". Передача запрещена: {"Неправильный формат"}",
+                Text = Path.GetFileName(fileName) + ". Передача запрещена: Неправильный формат",
                 DataError = new DataError
                 {
-                    Title = $"{"Передача запрещена: Неправильный формат"}",
+                    Title = "Передача запрещена: Неправильный формат",
                     RedText = "Файл " + Path.GetFileName(fileName) + " не может быть передан в РЦОИ",
-                    Header = $"{"Неправильный формат файла. Передача запрещена"}",
+                    Header = "Неправильный формат файла. Передача запрещена",
                     Text = "Дальнейшие действия:\r\n" +
                           @"1. Убедитесь в том, что Вы добавляете файлы, сформированные на станции сканирования для передачи в РЦОИ (файл должны иметь расширение *.bnk)" + "\r\n" +
                           @"2. В случае корректного имени файла, выполните экспорт пакета повторно или используйте другой флеш-накопитель." 
@@ -547,12 +547,12 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             return new Item(fileName)
             {
                 CheckResult = CheckRuleResult.Error,
-                Text = Path.GetFileName(fileName) + $". Передача запрещена: {"Пакет поврежден"}",
+                Text = Path.GetFileName(fileName) + ". Передача запрещена: Пакет поврежден",
                 DataError = new DataError
                 {
-                    Title = $"{"Передача запрещена: Пакет поврежден"}",
+                    Title = "Передача запрещена: Пакет поврежден",
                     RedText = "Пакет " + Path.GetFileName(fileName) + " не может быть передан в РЦОИ",
-                    Header = $"{"Пакет поврежден. Передача запрещена."}",
+                    Header = "Пакет поврежден. Передача запрещена.",
                     Text = "Дальнейшие действия:\r\n" +
                           @"1. Выполните экспорт пакета повторно или используйте другой флеш-накопитель."
                 }
