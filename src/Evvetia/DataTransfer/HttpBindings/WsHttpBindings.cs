@@ -51,8 +51,8 @@ namespace Evvetia.DataTransfer.HttpBindings
             // The factory is kept so Dispose can close it; a second call replaces it.
             channelFactory = new ChannelFactory<T>(basicHttpBinding, epAddress);
             
-            (channelFactory as ChannelFactory<T>).Credentials.UserName.UserName = login ?? (1).ToString();
-            (channelFactory as ChannelFactory<T>).Credentials.UserName.Password = password ?? (1).ToString();
+            (channelFactory as ChannelFactory<T>).Credentials.UserName.UserName = login ?? "1";
+            (channelFactory as ChannelFactory<T>).Credentials.UserName.Password = password ?? "1";
 
             return (channelFactory as ChannelFactory<T>).CreateChannel();
         }
