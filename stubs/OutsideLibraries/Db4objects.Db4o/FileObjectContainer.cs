@@ -188,10 +188,13 @@ namespace Db4objects.Db4o
             }
         }
 
-        /// <summary>Writes all stored objects to a temporary file beside the target, then puts it in place.</summary>
+        /// <summary>
+        /// Writes all stored objects to a temporary file of its own beside the target, then puts it in place;
+        /// another container open on the same file (the program reopens its store by a static path) may write at once.
+        /// </summary>
         private void Write(string file)
         {
-            var temp = file + ".tmp";
+            var temp = file + "." + Guid.NewGuid().ToString("N") + ".tmp";
             using (var writer = new StreamWriter(temp))
             {
                 JsonSerializer.Create(Settings).Serialize(writer, _objects);
