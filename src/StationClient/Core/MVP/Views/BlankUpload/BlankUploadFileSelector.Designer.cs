@@ -57,7 +57,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
             this._btnAddFiles.TabIndex = 7;
             this._btnAddFiles.Text = "Добавить";
             this._btnAddFiles.UseVisualStyleBackColor = false;
-            this._btnAddFiles.Click += new System.EventHandler(this._btnAddFiles_Click);
+            this._btnAddFiles.Click += new System.EventHandler(this.btnAddFiles_Click);
             // 
             // _icFiles
             // 

@@ -102,7 +102,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
         #endregion
 
         #region Events
-        private void _btnAddFiles_Click(object sender, EventArgs e)
+        private void btnAddFiles_Click(object sender, EventArgs e)
         {
             string DefaultExt = "";
             string Filter = "";
@@ -268,7 +268,7 @@ namespace StationClient.Core.MVP.Views.BlankUpload
         private Item CheckHeader(KeyValuePair<string, DataPackage> file, IAuthorizationHelper authorizationHelper)
         {
 
-            // SelectedExam.Value is safe here only because _btnAddFiles_Click builds items only when an
+            // SelectedExam.Value is safe here only because btnAddFiles_Click builds items only when an
             // exam is selected.
             if (IsSuccessMetadata(_datasource, file.Value, _selectedExamHelper.SelectedExam.Value,
                                        authorizationHelper, _ignoreStation, out string invalidParamsMessage, out string recomendationMessage, out string informationMessage))
